@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[ExecuteInEditMode]
+[AddComponentMenu("PrivozaSmallBuildings/Building/Mesh/BuildingGroundShadowMesh")]
+public class BuildingGroundShadowMesh : BuildingHorizontalQuadGroupedVertexMesh 
+{
+}

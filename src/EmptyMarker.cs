@@ -1,0 +1,6 @@
+internal class EmptyMarker
+{
+	public EmptyMarker()
+	{
+	}
+}
