@@ -1,0 +1,224 @@
+using UnityEngine;
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+
+/// <summary>
+/// The host's part: runs frames and turns the user's commands into touches and typing, the way
+/// the engine and the tablet would. It holds no logic of the program.
+/// </summary>
+public class Host
+{
+	// Frames run at most by one command while transitions go on
+	private const int c_iMaxFramesByCommand = 600;
+
+	public Scene scene;
+
+	public Host(Scene a_rScene)
+	{
+		scene = a_rScene;
+		RunFramesUntilTransitionsEnd();
+	}
+
+	/// <summary>
+	/// Runs one command line; returns the lines it prints.
+	/// </summary>
+	public List<string> Execute(string a_oLine)
+	{
+		List<string> oOutput = new List<string>();
+		string oLine = a_oLine.Trim();
+		if (oLine.Length == 0 || oLine.StartsWith("#"))
+		{
+			return oOutput;
+		}
+		string oCommand = FirstWord(oLine, out string oRest);
+		switch (oCommand)
+		{
+		case "tap":
+			Tap(oRest);
+			break;
+		case "type":
+			{
+				string oName = FirstWord(oRest, out string oText);
+				TypeInField(oName, oText);
+			}
+			break;
+		case "choose":
+			{
+				string oName = FirstWord(oRest, out string oItem);
+				Choose(oName, oItem);
+			}
+			break;
+		case "slide":
+			{
+				string oName = FirstWord(oRest, out string oPercent);
+				Slide(oName, ParseFloat(oPercent));
+			}
+			break;
+		case "drag":
+			{
+				string oName = FirstWord(oRest, out string oDelta);
+				string[] oValues = oDelta.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+				Drag(oName, new Vector3(ParseFloat(oValues[0]), ParseFloat(oValues[1]), 0.0f));
+			}
+			break;
+		case "frames":
+			for (int i = 0; i < int.Parse(oRest, CultureInfo.InvariantCulture); i++)
+			{
+				EngineHost.RunFrame();
+			}
+			break;
+		case "screen":
+			oOutput.AddRange(ScreenLines());
+			break;
+		default:
+			throw new ArgumentException("unknown command: " + oCommand);
+		}
+		RunFramesUntilTransitionsEnd();
+		return oOutput;
+	}
+
+	/// <summary>
+	/// Touches the button of the active object named so, or whose own or child text reads so.
+	/// </summary>
+	public void Tap(string a_oName)
+	{
+		gkButton rButton = Active<gkButton>().FirstOrDefault(b => b.name == a_oName)
+			?? Active<gkButton>().FirstOrDefault(b => b.GetComponentsInChildren<TextMesh>().Any(t => t.text == a_oName));
+		if (rButton == null)
+		{
+			throw new ArgumentException("no button: " + a_oName);
+		}
+		gkHost.Press(rButton);
+	}
+
+	/// <summary>
+	/// Taps the text field, types the text on the keyboard and presses done.
+	/// </summary>
+	public void TypeInField(string a_oName, string a_oText)
+	{
+		TextField rField = Find<TextField>(a_oName);
+		TapControl(rField);
+		if (EngineHost.Keyboard == null)
+		{
+			throw new InvalidOperationException("the field took no touch: " + a_oName);
+		}
+		EngineHost.TypeOnKeyboard(a_oText);
+		EngineHost.CloseKeyboard();
+		EngineHost.RunFrame();
+	}
+
+	public void Choose(string a_oName, string a_oItem)
+	{
+		throw new NotSupportedException("no dropdown list in this scene yet");
+	}
+
+	public void Slide(string a_oName, float a_fPercent)
+	{
+		throw new NotSupportedException("no slider in this scene yet");
+	}
+
+	public void Drag(string a_oName, Vector3 a_f3Delta)
+	{
+		throw new NotSupportedException("no dragging handle in this scene yet");
+	}
+
+	/// <summary>
+	/// What the screen shows, a line an item.
+	/// </summary>
+	public List<string> ScreenLines()
+	{
+		List<string> oLines = new List<string>();
+		foreach (GameObject rObject in EngineHost.GameObjects.Where(o => o.activeInHierarchy))
+		{
+			string oPath = PathOf(rObject.transform);
+			foreach (Component rComponent in rObject.GetComponents<Component>())
+			{
+				string oValue = ValueOf(rComponent);
+				if (oValue != null)
+				{
+					oLines.Add(oPath + ": " + oValue);
+				}
+			}
+		}
+		return oLines;
+	}
+
+	public void RunFramesUntilTransitionsEnd()
+	{
+		EngineHost.RunFrame();
+		for (int i = 0; i < c_iMaxFramesByCommand && gkHost.TransitionsPlaying; i++)
+		{
+			EngineHost.RunFrame();
+		}
+	}
+
+	/// <summary>
+	/// Taps the centre of a control's screen rectangle, during the next frame's GUI pass.
+	/// </summary>
+	public void TapControl(UIControl a_rControl)
+	{
+		Rect oRect = a_rControl.rectangleShape.GetScreenAlignedRectangle(a_rControl.cameraComponent);
+		EngineHost.Tap(new Vector2(oRect.center.x, Screen.height - oRect.center.y));
+		EngineHost.RunFrame();
+	}
+
+	public T Find<T>(string a_oName) where T : Component
+	{
+		T rComponent = Active<T>().FirstOrDefault(c => c.name == a_oName);
+		if (rComponent == null)
+		{
+			throw new ArgumentException("no " + typeof(T).Name + ": " + a_oName);
+		}
+		return rComponent;
+	}
+
+	public static IEnumerable<T> Active<T>() where T : Component
+	{
+		return EngineHost.GameObjects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<T>());
+	}
+
+	public static string PathOf(Transform a_rTransform)
+	{
+		return a_rTransform.parent == null ? a_rTransform.name : PathOf(a_rTransform.parent) + "/" + a_rTransform.name;
+	}
+
+	private static string ValueOf(Component a_rComponent)
+	{
+		switch (a_rComponent)
+		{
+		case TextMesh rTextMesh:
+			return rTextMesh.text;
+		case TextField rField:
+			return "[" + rField.Text + "]" + (rField.Invalid ? " invalid" : "");
+		case GoogleMap rMap:
+			return "map centre (" + rMap.centerLocation.address + "; " + Format(rMap.centerLocation.latitude) + ", " + Format(rMap.centerLocation.longitude) + ") zoom " + rMap.zoom + " request " + rMap.LastRequest;
+		case ScreenAnchor rAnchor:
+			return "anchored at " + rAnchor.transform.position;
+		case Camera rCamera:
+			return "viewport " + Format(rCamera.rect.x) + " " + Format(rCamera.rect.y) + " " + Format(rCamera.rect.width) + " " + Format(rCamera.rect.height);
+		case MeshFilter rFilter:
+			return rFilter.sharedMesh == null ? null : "bounds " + rFilter.GetComponent<Renderer>()?.bounds;
+		}
+		return null;
+	}
+
+	public static string Format(double a_dValue)
+	{
+		return a_dValue.ToString("0.###", CultureInfo.InvariantCulture);
+	}
+
+	private static float ParseFloat(string a_oText)
+	{
+		return float.Parse(a_oText.Trim(), CultureInfo.InvariantCulture);
+	}
+
+	private static string FirstWord(string a_oLine, out string a_oRest)
+	{
+		int iSpace = a_oLine.IndexOf(' ');
+		a_oRest = iSpace < 0 ? string.Empty : a_oLine.Substring(iSpace + 1);
+		return iSpace < 0 ? a_oLine : a_oLine.Substring(0, iSpace);
+	}
+}
