@@ -110,14 +110,34 @@ public class Host
 		EngineHost.RunFrame();
 	}
 
+	/// <summary>
+	/// Opens the dropdown list and taps the item that reads so: the selected item heads the open
+	/// list, the others follow a row each.
+	/// </summary>
 	public void Choose(string a_oName, string a_oItem)
 	{
-		throw new NotSupportedException("no dropdown list in this scene yet");
+		DropdownList rList = Find<DropdownList>(a_oName);
+		List<string> oOthers = rList.itemNames.Where((n, i) => i != rList.SelectedItemIndex).Select(DropdownList.LocalisedItemName).ToList();
+		int iRow = oOthers.IndexOf(a_oItem) + 1;
+		if (iRow == 0)
+		{
+			throw new ArgumentException("no item " + a_oItem + " in " + a_oName);
+		}
+		TapControl(rList);
+		Rect oRect = rList.rectangleShape.GetScreenAlignedRectangle(rList.cameraComponent);
+		EngineHost.Tap(new Vector2(oRect.center.x, Screen.height - (oRect.center.y + iRow * oRect.height)));
+		EngineHost.RunFrame();
 	}
 
+	/// <summary>
+	/// Puts the slider's thumb where that percent of its travel lies.
+	/// </summary>
 	public void Slide(string a_oName, float a_fPercent)
 	{
-		throw new NotSupportedException("no slider in this scene yet");
+		Slider rSlider = Find<Slider>(a_oName);
+		Vector3 f3Position = rSlider.thumb.localPosition;
+		f3Position.x = (rSlider.sliderLength - rSlider.thumbLength) * (a_fPercent - 0.5f);
+		rSlider.thumb.localPosition = f3Position;
 	}
 
 	public void Drag(string a_oName, Vector3 a_f3Delta)
@@ -131,7 +151,7 @@ public class Host
 	public List<string> ScreenLines()
 	{
 		List<string> oLines = new List<string>();
-		foreach (GameObject rObject in EngineHost.GameObjects.Where(o => o.activeInHierarchy))
+		foreach (GameObject rObject in EngineHost.GameObjects.Where(IsShown))
 		{
 			string oPath = PathOf(rObject.transform);
 			foreach (Component rComponent in rObject.GetComponents<Component>())
@@ -146,8 +166,13 @@ public class Host
 		return oLines;
 	}
 
+	/// <summary>
+	/// Runs two frames, so what one script changed in its late update reaches the others, then
+	/// runs frames while transitions play.
+	/// </summary>
 	public void RunFramesUntilTransitionsEnd()
 	{
+		EngineHost.RunFrame();
 		EngineHost.RunFrame();
 		for (int i = 0; i < c_iMaxFramesByCommand && gkHost.TransitionsPlaying; i++)
 		{
@@ -175,9 +200,18 @@ public class Host
 		return rComponent;
 	}
 
+	/// <summary>
+	/// The components on the objects that the screen shows: active, not scaled to nothing.
+	/// </summary>
 	public static IEnumerable<T> Active<T>() where T : Component
 	{
-		return EngineHost.GameObjects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<T>());
+		return EngineHost.GameObjects.Where(IsShown).SelectMany(o => o.GetComponents<T>());
+	}
+
+	public static bool IsShown(GameObject a_rObject)
+	{
+		Vector3 f3Scale = a_rObject.transform.lossyScale;
+		return a_rObject.activeInHierarchy && f3Scale.x != 0 && f3Scale.y != 0;
 	}
 
 	public static string PathOf(Transform a_rTransform)
@@ -192,7 +226,19 @@ public class Host
 		case TextMesh rTextMesh:
 			return rTextMesh.text;
 		case TextField rField:
-			return "[" + rField.Text + "]" + (rField.Invalid ? " invalid" : "");
+			return "[" + rField.Text + "]" + (rField.Invalid ? " invalid" : "") + (rField.controlEnableState != null && rField.controlEnableState.EnableState == false ? " disabled" : "");
+		case DropdownList rList:
+			return "choice " + rList.SelectedItemName_Localised + (rList.Opened ? " (open)" : "");
+		case CheckBox rCheckBox:
+			return rCheckBox.Check ? "checked" : null;
+		case Slider rSlider:
+			return "percent " + Format(rSlider.SliderPercent);
+		case gkButton rButton:
+			return rButton.enabled ? null : "disabled";
+		case gkVertexColor rVertexColor:
+			return "colour " + rVertexColor.VertexColor;
+		case Uni2DSprite rSprite:
+			return "frame " + rSprite.spriteAnimation.FrameName;
 		case GoogleMap rMap:
 			return "map centre (" + rMap.centerLocation.address + "; " + Format(rMap.centerLocation.latitude) + ", " + Format(rMap.centerLocation.longitude) + ") zoom " + rMap.zoom + " request " + rMap.LastRequest;
 		case ScreenAnchor rAnchor:
@@ -200,7 +246,7 @@ public class Host
 		case Camera rCamera:
 			return "viewport " + Format(rCamera.rect.x) + " " + Format(rCamera.rect.y) + " " + Format(rCamera.rect.width) + " " + Format(rCamera.rect.height);
 		case MeshFilter rFilter:
-			return rFilter.sharedMesh == null ? null : "bounds " + rFilter.GetComponent<Renderer>()?.bounds;
+			return rFilter.sharedMesh == null || rFilter.sharedMesh.vertexCount == 0 ? null : "bounds " + rFilter.GetComponent<Renderer>()?.bounds;
 		}
 		return null;
 	}

@@ -28,8 +28,12 @@ public partial class Scene
 		EngineHost.SetScreenSize(a_iScreenWidth, a_iScreenHeight);
 		Scene oScene = new Scene();
 		oScene.LoadDataFiles();
+		GameObject rProgram = oScene.Make("Program");
 		oScene.BuildCameras();
-		oScene.BuildLocalisationPanel();
+		oScene.BuildCategoryPanels();
+		oScene.BuildNavigationBar();
+		oScene.BuildCategoryTabs();
+		oScene.BuildProgram(rProgram);
 		oScene.Activate();
 		return oScene;
 	}
@@ -62,6 +66,8 @@ public partial class Scene
 
 	private void BuildCameras()
 	{
+		guiSkin = new GUISkin();
+		guiSkin.customStyles = new GUIStyle[] { new GUIStyle("InvalidTextField"), new GUIStyle("DropdownList") };
 		GameObject rUI = Make("UI");
 		Add<UIControlsScheduler>(rUI);
 		uiCamera = Add<Camera>(Make("UICamera", rUI.transform, 0, 0, -10));
@@ -80,10 +86,8 @@ public partial class Scene
 	/// <summary>
 	/// The Localisation category's panel: the building site's address, coordinates and map.
 	/// </summary>
-	private void BuildLocalisationPanel()
+	private void BuildLocalisationPanel(Transform rParent)
 	{
-		GameObject rPanel = Make("Localisation");
-		Transform rParent = rPanel.transform;
 		Add<UIBox>(MakeRectangle("AddressBox", rParent, -2.5f, 1.0f, 4.2f, 4.0f), b => { b.cameraComponent = uiCamera; b.ControlDisplayPriority = -1; });
 		TextField rStreet = MakeTextField<TextField>("Street", rParent, -2.5f, 2.5f);
 		IntegerTextField rZipCode = MakeTextField<IntegerTextField>("ZipCode", rParent, -2.5f, 1.75f);
@@ -95,6 +99,29 @@ public partial class Scene
 		DoubleTextField rLongitude = MakeTextField<DoubleTextField>("Longitude", rParent, -2.5f, -1.25f);
 		rLongitude.min = -180;
 		rLongitude.max = 180;
+
+		// The country list; the fields are disabled while it is open
+		GameObject rCountryList = MakeRectangle("CountryList", rParent, 2.5f, 3.3f, 3.0f, 0.4f);
+		DropdownList rDropdownList = Add<DropdownList>(rCountryList, d =>
+		{
+			d.rectangleShape = rCountryList.GetComponent<gkRectangleShape>();
+			d.cameraComponent = uiCamera;
+			d.guiSkin = guiSkin;
+			d.itemNames = new List<string>();
+			d.maxDisplayedItem = 12;
+		});
+		Add<CountryDropdownList>(rCountryList, c => c.dropdownList = rDropdownList);
+		List<ControlEnableState> oFieldStates = new List<ControlEnableState>();
+		foreach (TextField rField in new TextField[] { rStreet, rZipCode, rCity, rCountry, rLatitude, rLongitude })
+		{
+			rField.controlEnableState = Add<ControlEnableState>(rField.gameObject);
+			oFieldStates.Add(rField.controlEnableState);
+		}
+		Add<DisableStatesWhenDropdownListOpened>(rCountryList, d =>
+		{
+			d.controlEnableStates = oFieldStates;
+			d.dropDownList = rDropdownList;
+		});
 
 		GameObject rMap = MakeRectangle("Map", rParent, 2.0f, 0.5f, 4.0f, 4.0f);
 		GoogleMap rGoogleMap = Add<GoogleMap>(rMap);
@@ -153,6 +180,6 @@ public partial class Scene
 	public T MakeTextField<T>(string a_oName, Transform a_rParent, float a_fX, float a_fY, float a_fWidth = 4.0f) where T : TextField
 	{
 		GameObject rObject = MakeRectangle(a_oName, a_rParent, a_fX, a_fY, a_fWidth, 0.6f);
-		return Add<T>(rObject, f => { f.rectangleShape = rObject.GetComponent<gkRectangleShape>(); f.cameraComponent = uiCamera; });
+		return Add<T>(rObject, f => { f.rectangleShape = rObject.GetComponent<gkRectangleShape>(); f.cameraComponent = uiCamera; f.guiSkin = guiSkin; });
 	}
 }

@@ -113,7 +113,7 @@ public class DropdownList : UIControl
 
     public void Sort()
     {
-        itemNames.Sort(1, itemNames.Count - 2, new CompareLocalisedItemName());
+        itemNames.Sort(1, itemNames.Count - 1, new CompareLocalisedItemName());
     }
 
     public static string LocalisedItemName(string m_oItemName)

@@ -169,7 +169,11 @@ public enum EModeCategory
 	Localisation,
 	Erection,
 	Pricing,
-	Count
+	Count,
+	// Other names the code reads
+	Undefined = Splash,
+	Launcher = Project,
+	SurfaceModding = Configuration
 }
 public enum ENavigationAction
 {

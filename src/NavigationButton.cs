@@ -55,6 +55,7 @@ public class NavigationButton : MonoBehaviour
     {
 		bool canDoAction = true;
 
+        if (askPermissionToNavigate != null)
         foreach (Delegate oDelegate in askPermissionToNavigate.GetInvocationList())
         {
             if (((AskPermissionHandler)oDelegate)(this) == false)

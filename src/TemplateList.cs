@@ -44,8 +44,8 @@ public class TemplateList : MonoBehaviour
 		List<RadioButtonName> radioButtonNames = new List<RadioButtonName>();
 		foreach(TextAsset templateFile in TemplateFilesManager.Instance.templateFiles)
 		{
-			radioButtonNames.Add(new RadioButtonName("Project_TemplateFile_" + templateFile.name));
+			radioButtonNames.Add(new RadioButtonName("Project_TemplateFile_" + templateFile.name, true));
 		}
-		radioButtonList.Initialize(radioButtonNames);
+		radioButtonList.Initialize(radioButtonNames, 0);
 	}
 }

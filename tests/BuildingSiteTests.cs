@@ -1,4 +1,6 @@
 using UnityEngine;
+using System;
+using System.Linq;
 using Xunit;
 
 /// <summary>
@@ -6,6 +8,12 @@ using Xunit;
 /// </summary>
 public class BuildingSiteTests : SceneTest
 {
+	public BuildingSiteTests()
+	{
+		CreateProjects("Site");
+		Run("tap Next", "tap Next", "tap Next");
+	}
+
 	private GoogleMap Map
 	{
 		get { return m_oHost.Find<GoogleMap>("Map"); }
@@ -42,6 +50,26 @@ public class BuildingSiteTests : SceneTest
 
 		Assert.Equal(1, Map.zoom);
 		Assert.Contains("zoom=1&", Map.LastRequest);
+	}
+
+	[Fact]
+	public void CountryListShowsSelectThenTheCountriesAToZAndDisablesTheFieldsWhileOpen()
+	{
+		DropdownList rList = m_oHost.Find<DropdownList>("CountryList");
+		Assert.Equal(new[] { "select", "Austria", "Belgium", "France", "Germany", "Italy", "Netherlands", "Poland", "Spain", "Switzerland", "United Kingdom" },
+			rList.itemNames.Select(DropdownList.LocalisedItemName));
+		Assert.Equal("choice select", Shown("Localisation/CountryList"));
+
+		m_oHost.TapControl(rList);
+		m_oHost.RunFramesUntilTransitionsEnd();
+		Assert.Equal("choice select (open)", Shown("Localisation/CountryList"));
+		Assert.Equal("[] disabled", Shown("Localisation/Street"));
+		Assert.Throws<InvalidOperationException>(() => m_oHost.TypeInField("Street", "5 Main Street"));
+		m_oHost.TapControl(rList);
+
+		Run("choose CountryList Poland");
+		Assert.Equal("choice Poland", Shown("Localisation/CountryList"));
+		Assert.Equal("[]", Shown("Localisation/Street"));
 	}
 
 	[Fact]

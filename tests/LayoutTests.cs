@@ -9,6 +9,8 @@ public class LayoutTests : SceneTest
 	[Fact]
 	public void LowerPriorityControlIsDrawnFirstAndTakesTheTap()
 	{
+		CreateProjects("Site");
+		Run("tap Next", "tap Next", "tap Next");
 		// A field over the street field, registered after it
 		TextField rStreet = m_oHost.Find<TextField>("Street");
 		TextField rCover = m_oHost.scene.MakeTextField<TextField>("Cover", rStreet.transform.parent, rStreet.transform.localPosition.x, rStreet.transform.localPosition.y);

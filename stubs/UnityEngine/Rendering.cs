@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's meshes, renderers, materials, textures, text meshes,
-// animations and gizmos: they hold their data and compute normals and bounds; nothing is drawn.
+// animations and gizmos: they hold their data, compute normals and bounds and sample animation
+// curves; nothing is drawn.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -219,11 +220,78 @@ namespace UnityEngine
 		public TextAlignment alignment { get { return m_eAlignment; } set { m_eAlignment = value; } }
 	}
 
-	public class AnimationClip : Object
+	// A curve through keys, linear between them and flat outside
+	public class AnimationCurve
 	{
+		private readonly List<Vector2> m_oKeys = new List<Vector2>();
+
+		public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
+		{
+			AnimationCurve oCurve = new AnimationCurve();
+			oCurve.m_oKeys.Add(new Vector2(timeStart, valueStart));
+			oCurve.m_oKeys.Add(new Vector2(timeEnd, valueEnd));
+			return oCurve;
+		}
+
+		internal float Duration { get { return m_oKeys[m_oKeys.Count - 1].x; } }
+
+		public float Evaluate(float time)
+		{
+			int i = 1;
+			while (i < m_oKeys.Count - 1 && time > m_oKeys[i].x)
+			{
+				++i;
+			}
+			Vector2 f2From = m_oKeys[i - 1];
+			Vector2 f2To = m_oKeys[i];
+			return Mathf.Lerp(f2From.y, f2To.y, (time - f2From.x) / (f2To.x - f2From.x));
+		}
 	}
 
-	// Holds the state's values; nothing animates
+	// Curves on the transforms' local position and scale ("localScale.x"...), by relative path
+	public class AnimationClip : Object
+	{
+		private readonly List<(string oPath, string oProperty, AnimationCurve rCurve)> m_oCurves = new List<(string, string, AnimationCurve)>();
+
+		public float length { get; private set; }
+
+		public void SetCurve(string relativePath, System.Type type, string propertyName, AnimationCurve curve)
+		{
+			m_oCurves.Add((relativePath, propertyName, curve));
+			length = Mathf.Max(length, curve.Duration);
+		}
+
+		public void SampleAnimation(GameObject go, float time)
+		{
+			foreach ((string oPath, string oProperty, AnimationCurve rCurve) in m_oCurves)
+			{
+				Transform rTransform = go.transform;
+				foreach (string oName in oPath.Split('/', System.StringSplitOptions.RemoveEmptyEntries))
+				{
+					rTransform = System.Linq.Enumerable.First(System.Linq.Enumerable.Cast<Transform>(rTransform), t => t.name == oName);
+				}
+				bool bScale = oProperty.StartsWith("localScale");
+				Vector3 f3Value = bScale ? rTransform.localScale : rTransform.localPosition;
+				float fValue = rCurve.Evaluate(time);
+				switch (oProperty[oProperty.Length - 1])
+				{
+				case 'x': f3Value.x = fValue; break;
+				case 'y': f3Value.y = fValue; break;
+				default: f3Value.z = fValue; break;
+				}
+				if (bScale)
+				{
+					rTransform.localScale = f3Value;
+				}
+				else
+				{
+					rTransform.localPosition = f3Value;
+				}
+			}
+		}
+	}
+
+	// Holds the state's values
 	public class AnimationState
 	{
 		public string name { get; internal set; }
@@ -232,7 +300,7 @@ namespace UnityEngine
 		public float normalizedTime { get; set; }
 	}
 
-	// Holds its clip and the clip's state; nothing animates, so nothing is ever playing
+	// Holds its clip and the clip's state, sampled by the caller; nothing plays by itself
 	public class Animation : Behaviour
 	{
 		[SerializeField] private AnimationClip m_rClip;
@@ -260,8 +328,14 @@ namespace UnityEngine
 		public bool Play() { return m_rClip != null; }
 		public bool IsPlaying(string name) { return false; }
 
-		// Would apply the enabled states' curves to the objects; there are none
-		public void Sample() { }
+		// Applies the clip's curves at the enabled state's time
+		public void Sample()
+		{
+			if (m_rClip != null && m_oStates.TryGetValue(m_rClip.name, out AnimationState rState) && rState.enabled)
+			{
+				m_rClip.SampleAnimation(gameObject, rState.normalizedTime * m_rClip.length);
+			}
+		}
 	}
 
 	// Editor drawing: does nothing

@@ -1,0 +1,123 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Xml.Serialization;
+using UnityEngine;
+
+[AddComponentMenu("PrivozaSmallBuildings/Project/ProjectStorage")]
+public class ProjectStorage : MonoBehaviour
+{
+	public System.Action onLoadProject;
+	
+	static XmlSerializer ms_oSerializer = new XmlSerializer(typeof(ProjectData));
+	
+	static ProjectStorage ms_oInstance;
+	
+	public static ProjectStorage Instance
+	{
+		get
+		{
+			return ms_oInstance;
+		}
+	}
+	
+	// Name of the project saved in that file
+	public static string GetProjectName(string a_oFilePath)
+	{
+		return ReadProjectData(File.ReadAllText(a_oFilePath)).projectName;
+	}
+	
+	// The name without its trailing spaces, numbered if a saved project already has it
+	public static string GenerateValidProjectName(string a_oProjectName)
+	{
+		string oBaseName = a_oProjectName.TrimEnd();
+		
+		HashSet<string> oUsedNames = new HashSet<string>();
+		foreach(string oFilePath in ProjectFileSystem.GetAllProjectFilePaths())
+		{
+			oUsedNames.Add(GetProjectName(oFilePath).ToLower());
+		}
+		
+		string oProjectName = oBaseName;
+		int iNumber = 2;
+		while(oUsedNames.Contains(oProjectName.ToLower()))
+		{
+			oProjectName = oBaseName + " (" + iNumber + ")";
+			iNumber++;
+		}
+		return oProjectName;
+	}
+	
+	// Writes the edited project to the file (in the folder if one is given);
+	// returns the file's text if asked, else its path
+	public string SaveProject(string a_oFileName, string a_oFolder, bool a_bReturnFile = false)
+	{
+		string oFilePath = a_oFileName;
+		if(a_oFolder != string.Empty)
+		{
+			oFilePath = Path.Combine(a_oFolder, Path.GetFileName(a_oFileName));
+		}
+		
+		ProjectData oProjectData = new ProjectData();
+		oProjectData.projectName = ProjectInfos.Instance.ProjectName;
+		
+		using(StreamWriter oWriter = new StreamWriter(oFilePath))
+		{
+			ms_oSerializer.Serialize(oWriter, oProjectData);
+		}
+		
+		if(a_bReturnFile)
+		{
+			return File.ReadAllText(oFilePath);
+		}
+		return oFilePath;
+	}
+	
+	// Loads a project file, or a template by its name, into the edited project
+	public void LoadProject(string a_oName, bool a_bFromTemplate = false)
+	{
+		string oText;
+		if(a_bFromTemplate)
+		{
+			oText = TemplateFilesManager.Instance.GetTemplateFile(a_oName);
+		}
+		else
+		{
+			oText = File.ReadAllText(a_oName);
+		}
+		
+		ProjectData oProjectData = ReadProjectData(oText);
+		ProjectInfos.Instance.ProjectName = oProjectData.projectName;
+		
+		if(onLoadProject != null)
+		{
+			onLoadProject();
+		}
+	}
+	
+	public void DeleteProject(string a_oFileName)
+	{
+		File.Delete(a_oFileName);
+	}
+	
+	static ProjectData ReadProjectData(string a_oText)
+	{
+		using(StringReader oReader = new StringReader(a_oText))
+		{
+			return (ProjectData)ms_oSerializer.Deserialize(oReader);
+		}
+	}
+	
+	void Awake()
+	{
+		if(ms_oInstance == null)
+		{
+			ms_oInstance = this;
+		}
+		else
+		{
+			Debug.LogWarning("A singleton can only be instantiated once!");
+			Destroy(gameObject);
+			return;
+		}
+	}
+}
