@@ -91,7 +91,10 @@ public class Host
 		{
 			throw new ArgumentException("no button: " + a_oName);
 		}
-		gkHost.Press(rButton);
+		if (gkHost.Press(rButton) == false)
+		{
+			throw new InvalidOperationException("the button ignores the touch: " + a_oName);
+		}
 	}
 
 	/// <summary>

@@ -33,6 +33,7 @@ public partial class Scene
 		oScene.BuildCategoryPanels();
 		oScene.BuildNavigationBar();
 		oScene.BuildCategoryTabs();
+		oScene.BuildBuilding();
 		oScene.BuildProgram(rProgram);
 		oScene.Activate();
 		return oScene;

@@ -19,13 +19,27 @@ public partial class Scene
 	/// </summary>
 	private void BuildProgram(GameObject rProgram)
 	{
-		Parameters_Countries rCountries = Add<Parameters_Countries>(rProgram);
+		List<XmlParametersContainer> oContainers = new List<XmlParametersContainer>
+		{
+			Add<Parameters_Countries>(rProgram),
+			Add<Parameters_SizeCategories>(rProgram),
+			Add<Parameters_BaySpacing>(rProgram),
+			Add<Parameters_Colors>(rProgram)
+		};
 		Add<XmlParametersLoader>(rProgram, l =>
 		{
 			l.parametersFile = dataFiles["Parameters"];
-			l.containers = new List<XmlParametersContainer> { rCountries };
+			l.containers = oContainers;
 		});
 		Add<Localisation>(rProgram, l => l.stringsFile = dataFiles["Strings"]);
+		Add<SizeCategory>(rProgram);
+		Add<BuildingShapeAndDimensions>(rProgram);
+		Add<BuildingSurfaceColors>(rProgram, c =>
+		{
+			c.roofRenderers = new List<Renderer> { roof.GetComponent<Renderer>() };
+			c.wallRenderers = new List<Renderer> { walls.GetComponent<Renderer>() };
+			c.gutterRenderers = gutters.ConvertAll(g => g.GetComponent<Renderer>());
+		});
 		Add<ProjectInfos>(rProgram);
 		Add<ProjectStorage>(rProgram);
 		Add<TemplateFilesManager>(rProgram, m => m.templateFiles = new List<TextAsset> { dataFiles["Garage"], dataFiles["Workshop"] });
@@ -50,6 +64,7 @@ public partial class Scene
 		}
 		m_rStartButton = MakeButton("StartButton", categoryPanels[(int)EModeCategory.Splash].transform, 0, 0, "Start");
 		BuildProjectPanel(categoryPanels[(int)EModeCategory.Project].transform);
+		BuildDimensionsPanel(categoryPanels[(int)EModeCategory.Dimensions].transform);
 		BuildLocalisationPanel(categoryPanels[(int)EModeCategory.Localisation].transform);
 		BuildPopUp();
 	}

@@ -35,21 +35,21 @@ public class BuildingArcPillarElementMeshInstance : MonoBehaviour
 
     private bool IsVisible()
     {
-        if (SizeCategory.Instance.SelectedSizeCategory >= SizeCategory.ESizeCategory.SC8)
+        if (SizeCategory.Instance.SelectedSizeCategory >= ESizeCategory.XXXL)
         {
             return false;
         }
 
         if (pillardType == EArcPillarType.Bar || pillardType == EArcPillarType.Roof)
         {
-            if (SizeCategory.Instance.SelectedSizeCategory >= SizeCategory.ESizeCategory.SC4)
+            if (SizeCategory.Instance.SelectedSizeCategory >= ESizeCategory.M2)
             {
                 return false;
             }
         }
         else if (pillardType == EArcPillarType.Truss)
         {
-            if (SizeCategory.Instance.SelectedSizeCategory < SizeCategory.ESizeCategory.SC4)
+            if (SizeCategory.Instance.SelectedSizeCategory < ESizeCategory.M2)
             {
                 return false;
             }

@@ -322,7 +322,7 @@ public class BuildingArcPillarMesh : BuildingShapeAndDimensionsAttribute
                                   Vector3 a_f3BottomExtern, Vector3 a_f3TopExtern, Vector3 a_f3RoofExtern,
                                   float a_fPillarWidth, float a_fRoofAngleRad, float a_fTrussWidth)
     {
-        bool bTraussSizeCategory = SizeCategory.Instance.SelectedSizeCategory >= SizeCategory.ESizeCategory.SC4;
+        bool bTraussSizeCategory = SizeCategory.Instance.SelectedSizeCategory >= ESizeCategory.M2;
         //data
 
         float fPanelConstructionLength = 1.0f / Mathf.Cos(a_fRoofAngleRad) - Mathf.Tan(a_fRoofAngleRad);

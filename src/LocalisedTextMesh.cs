@@ -57,6 +57,12 @@ public class LocalisedTextMesh : MonoBehaviour
 	void Awake()
 	{
 		Language.onLanguageChange += OnLanguageChange;
+
+		// Placed with its id: shows its text from the start
+		if(string.IsNullOrEmpty(stringId) == false)
+		{
+			ForceUpdate();
+		}
 	}
 
 	void OnDestroy()

@@ -59,6 +59,8 @@ public class ProjectStorage : MonoBehaviour
 		
 		ProjectData oProjectData = new ProjectData();
 		oProjectData.projectName = ProjectInfos.Instance.ProjectName;
+		SaveBuilding(oProjectData);
+		oProjectData.buildingColorValueIndices = BuildingSurfaceColors.Instance.ColorValueIndices;
 		
 		using(StreamWriter oWriter = new StreamWriter(oFilePath))
 		{
@@ -87,6 +89,9 @@ public class ProjectStorage : MonoBehaviour
 		
 		ProjectData oProjectData = ReadProjectData(oText);
 		ProjectInfos.Instance.ProjectName = oProjectData.projectName;
+		LoadBuilding(oProjectData);
+		// After the panel types: each colour is chosen in its panel type's list
+		BuildingSurfaceColors.Instance.ColorValueIndices = oProjectData.buildingColorValueIndices;
 		
 		if(onLoadProject != null)
 		{
@@ -97,6 +102,53 @@ public class ProjectStorage : MonoBehaviour
 	public void DeleteProject(string a_oFileName)
 	{
 		File.Delete(a_oFileName);
+	}
+	
+	// The size category, the dimensions and what the user set on the building
+	static void SaveBuilding(ProjectData a_rProjectData)
+	{
+		BuildingShapeAndDimensions rBuilding = BuildingShapeAndDimensions.Instance;
+		
+		a_rProjectData.sizeCategory = SizeCategory.Instance.SelectedSizeCategory;
+		a_rProjectData.width = rBuilding.Width;
+		a_rProjectData.height = rBuilding.Height;
+		a_rProjectData.roofSlope = rBuilding.RoofSlope;
+		for(int i = 0; i < rBuilding.SideWallBayCount; ++i)
+		{
+			a_rProjectData.sideWallBaySpacings.Add(rBuilding.GetSideWallBaySpacing(i));
+		}
+		a_rProjectData.endWallBaySpacingIndices.Add(rBuilding.GetEndWallBaySpacingIndex(EEndWallType.Front));
+		a_rProjectData.endWallBaySpacingIndices.Add(rBuilding.GetEndWallBaySpacingIndex(EEndWallType.Back));
+		a_rProjectData.panelTypes.Add((int)rBuilding.GetPanelType(EPanelGenre.Wall));
+		a_rProjectData.panelTypes.Add((int)rBuilding.GetPanelType(EPanelGenre.Roof));
+		a_rProjectData.panelThicknessIndices.Add(rBuilding.GetPanelThicknessIndex(EPanelGenre.Wall));
+		a_rProjectData.panelThicknessIndices.Add(rBuilding.GetPanelThicknessIndex(EPanelGenre.Roof));
+		a_rProjectData.rainWaterSystem = rBuilding.RainWaterSystem;
+		a_rProjectData.parapet = rBuilding.Parapet;
+	}
+	
+	// Selects the saved size category, then puts the saved values back
+	static void LoadBuilding(ProjectData a_rProjectData)
+	{
+		BuildingShapeAndDimensions rBuilding = BuildingShapeAndDimensions.Instance;
+		
+		SizeCategory.Instance._SelectSizeCategory(a_rProjectData.sizeCategory);
+		rBuilding.Width = a_rProjectData.width;
+		rBuilding.Height = a_rProjectData.height;
+		rBuilding.RoofSlope = a_rProjectData.roofSlope;
+		rBuilding.SideWallBayCount = a_rProjectData.sideWallBaySpacings.Count;
+		for(int i = 0; i < a_rProjectData.sideWallBaySpacings.Count; ++i)
+		{
+			rBuilding.SetSideWallBaySpacing(i, a_rProjectData.sideWallBaySpacings[i]);
+		}
+		rBuilding.SetEndWallBaySpacingIndex(EEndWallType.Front, a_rProjectData.endWallBaySpacingIndices[0]);
+		rBuilding.SetEndWallBaySpacingIndex(EEndWallType.Back, a_rProjectData.endWallBaySpacingIndices[1]);
+		rBuilding.SetPanelType(EPanelGenre.Wall, (EPanelType)a_rProjectData.panelTypes[0]);
+		rBuilding.SetPanelType(EPanelGenre.Roof, (EPanelType)a_rProjectData.panelTypes[1]);
+		rBuilding.SetPanelThicknessIndex(EPanelGenre.Wall, a_rProjectData.panelThicknessIndices[0]);
+		rBuilding.SetPanelThicknessIndex(EPanelGenre.Roof, a_rProjectData.panelThicknessIndices[1]);
+		rBuilding.RainWaterSystem = a_rProjectData.rainWaterSystem;
+		rBuilding.Parapet = a_rProjectData.parapet;
 	}
 	
 	static ProjectData ReadProjectData(string a_oText)

@@ -123,13 +123,39 @@ namespace UnityEngine
 				{
 					return a_rType.IsValueType ? System.Activator.CreateInstance(a_rType) : null;
 				}
-				object oCopy = a_rType.IsValueType || a_rType.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, System.Type.EmptyTypes, null) != null
-					? System.Activator.CreateInstance(a_rType, true)
-					: RuntimeHelpers.GetUninitializedObject(a_rType);
+				object oCopy = CreateEmpty(a_rType);
 				CopyFields(a_rValue, oCopy, a_rType, a_oClones, a_iDepth + 1);
 				return oCopy;
 			}
 			return a_rValue;
+		}
+
+		// A new instance, by its parameterless constructor where it has one
+		private static object CreateEmpty(System.Type a_rType)
+		{
+			return a_rType.IsValueType || a_rType.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, System.Type.EmptyTypes, null) != null
+				? System.Activator.CreateInstance(a_rType, true)
+				: RuntimeHelpers.GetUninitializedObject(a_rType);
+		}
+
+		// As the engine's serialization leaves them: a null serialized list, array or plain
+		// serializable class becomes empty, and so on inside the plain classes
+		internal static void FillNullSerializedFields(object a_rObject, int a_iDepth = 0)
+		{
+			foreach (FieldInfo rField in SerializedFields(a_rObject.GetType()))
+			{
+				System.Type rType = rField.FieldType;
+				object rValue = rField.GetValue(a_rObject);
+				if (rValue == null && (rType.IsArray || IsList(rType) || (IsPlainSerializable(rType) && rType.IsValueType == false && a_iDepth < c_iMaxDepth)))
+				{
+					rValue = rType.IsArray ? System.Array.CreateInstance(rType.GetElementType(), 0) : CreateEmpty(rType);
+					rField.SetValue(a_rObject, rValue);
+					if (IsPlainSerializable(rType))
+					{
+						FillNullSerializedFields(rValue, a_iDepth + 1);
+					}
+				}
+			}
 		}
 
 		// Public fields not marked NonSerialized and non-public ones marked SerializeField, of a type

@@ -102,6 +102,7 @@ namespace UnityEngine
 		public Component AddComponent(System.Type componentType)
 		{
 			Component oComponent = (Component)System.Activator.CreateInstance(componentType, true);
+			Cloner.FillNullSerializedFields(oComponent);
 			Engine.Attach(this, oComponent);
 			if (oComponent is MonoBehaviour rBehaviour)
 			{

@@ -168,8 +168,22 @@ namespace UnityEngine
 	{
 	}
 
+	// A shader by name; nothing is drawn with it
+	public class Shader : Object
+	{
+		public static Shader Find(string name)
+		{
+			return new Shader { name = name };
+		}
+	}
+
 	public class Material : Object
 	{
+		public Material(Shader shader)
+		{
+			name = shader.name;
+		}
+
 		public Material(Material source)
 		{
 			name = source.name;
