@@ -81,12 +81,19 @@ public class Host
 	}
 
 	/// <summary>
-	/// Touches the button of the active object named so, or whose own or child text reads so.
+	/// Touches the button of the active object named so, or whose own or child text reads so;
+	/// NAME#N touches the Nth of them, as the screen lists them.
 	/// </summary>
 	public void Tap(string a_oName)
 	{
-		gkButton rButton = Active<gkButton>().FirstOrDefault(b => b.name == a_oName)
-			?? Active<gkButton>().FirstOrDefault(b => b.GetComponentsInChildren<TextMesh>().Any(t => t.text == a_oName));
+		string[] oParts = a_oName.Split('#');
+		string oName = oParts[0];
+		List<gkButton> oButtons = Active<gkButton>().Where(b => b.name == oName || b.name == oName + "(Clone)").ToList();
+		if (oButtons.Count == 0)
+		{
+			oButtons = Active<gkButton>().Where(b => b.GetComponentsInChildren<TextMesh>().Any(t => t.text == oName)).ToList();
+		}
+		gkButton rButton = oButtons.ElementAtOrDefault(oParts.Length > 1 ? int.Parse(oParts[1]) - 1 : 0);
 		if (rButton == null)
 		{
 			throw new ArgumentException("no button: " + a_oName);
@@ -249,7 +256,12 @@ public class Host
 		case Camera rCamera:
 			return "viewport " + Format(rCamera.rect.x) + " " + Format(rCamera.rect.y) + " " + Format(rCamera.rect.width) + " " + Format(rCamera.rect.height);
 		case MeshFilter rFilter:
-			return rFilter.sharedMesh == null || rFilter.sharedMesh.vertexCount == 0 ? null : "bounds " + rFilter.GetComponent<Renderer>()?.bounds;
+			Renderer rRenderer = rFilter.GetComponent<Renderer>();
+			if (rFilter.sharedMesh == null || rFilter.sharedMesh.vertexCount == 0 || rRenderer == null)
+			{
+				return null;
+			}
+			return "bounds " + rRenderer.bounds + (rRenderer.sharedMaterial == null ? "" : " colour " + rRenderer.sharedMaterial.color);
 		}
 		return null;
 	}

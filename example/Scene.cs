@@ -30,10 +30,10 @@ public partial class Scene
 		oScene.LoadDataFiles();
 		GameObject rProgram = oScene.Make("Program");
 		oScene.BuildCameras();
+		oScene.BuildBuilding();
 		oScene.BuildCategoryPanels();
 		oScene.BuildNavigationBar();
 		oScene.BuildCategoryTabs();
-		oScene.BuildBuilding();
 		oScene.BuildProgram(rProgram);
 		oScene.Activate();
 		return oScene;

@@ -95,6 +95,13 @@ public partial class Scene
 		});
 		Add<BuildingArcPillarMeshInstance>(rArcPillars);
 
+		m_rBuildingSurfaceColors = Add<BuildingSurfaceColors>(rBuilding.gameObject, c =>
+		{
+			c.roofRenderers = new List<Renderer> { roof.GetComponent<Renderer>() };
+			c.wallRenderers = new List<Renderer> { walls.GetComponent<Renderer>() };
+			c.gutterRenderers = gutters.ConvertAll(g => g.GetComponent<Renderer>());
+		});
+
 		// The ridge vent that the roof's slope picks
 		GameObject rVents = Make("RidgeVents", rBuilding);
 		GameObject rSteepVent = Make("SteepRoofVent", rVents.transform);
@@ -111,6 +118,7 @@ public partial class Scene
 		});
 	}
 
+	private BuildingSurfaceColors m_rBuildingSurfaceColors;
 	public BuildingWallMesh walls;
 	public BuildingRoofMesh roof;
 	public List<BuildingGutterMesh> gutters = new List<BuildingGutterMesh>();

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Reflection;
 
 /// <summary>
 /// The program's singletons, the start screen, the navigation bar, the category tabs and the
@@ -34,12 +35,7 @@ public partial class Scene
 		Add<Localisation>(rProgram, l => l.stringsFile = dataFiles["Strings"]);
 		Add<SizeCategory>(rProgram);
 		Add<BuildingShapeAndDimensions>(rProgram);
-		Add<BuildingSurfaceColors>(rProgram, c =>
-		{
-			c.roofRenderers = new List<Renderer> { roof.GetComponent<Renderer>() };
-			c.wallRenderers = new List<Renderer> { walls.GetComponent<Renderer>() };
-			c.gutterRenderers = gutters.ConvertAll(g => g.GetComponent<Renderer>());
-		});
+		Add<BluePrintSideWallBaySelector>(rProgram);
 		Add<ProjectInfos>(rProgram);
 		Add<ProjectStorage>(rProgram);
 		Add<TemplateFilesManager>(rProgram, m => m.templateFiles = new List<TextAsset> { dataFiles["Garage"], dataFiles["Workshop"] });
@@ -62,9 +58,12 @@ public partial class Scene
 		{
 			categoryPanels.Add(Make(oName));
 		}
+		// Only the start screen is shown at first: the others wake up when their category opens
+		m_oRoots.RemoveAll(o => categoryPanels.IndexOf(o) > 0);
 		m_rStartButton = MakeButton("StartButton", categoryPanels[(int)EModeCategory.Splash].transform, 0, 0, "Start");
 		BuildProjectPanel(categoryPanels[(int)EModeCategory.Project].transform);
 		BuildDimensionsPanel(categoryPanels[(int)EModeCategory.Dimensions].transform);
+		BuildConfigurationPanel(categoryPanels[(int)EModeCategory.Configuration].transform);
 		BuildLocalisationPanel(categoryPanels[(int)EModeCategory.Localisation].transform);
 		BuildPopUp();
 	}
@@ -333,6 +332,8 @@ public partial class Scene
 			s.thumb = Make("Thumb", rObject.transform).transform;
 			s.invalidZoneMin = Make("InvalidZoneMin", rObject.transform).transform;
 			s.invalidZoneMax = Make("InvalidZoneMax", rObject.transform).transform;
+			// The applied range that the editor saves with the scene, as the inspector's
+			typeof(Slider).GetField("m_fSliderValueMax", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(s, s.sliderValueMax);
 		});
 	}
 }

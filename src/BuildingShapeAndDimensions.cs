@@ -301,6 +301,14 @@ public class BuildingShapeAndDimensions : MonoBehaviour
 			{
 				m_oSideWallBaySpacings.RemoveAt(Mathf.Max(0, m_oSideWallBaySpacings.Count - 2));
 			}
+			// The length stays within the size category: the bays scale together to its nearest limit
+			SizeCategoryParameters rParameters = SizeCategory.Instance.SelectedSizeCategoryParameters;
+			float fLength = Length;
+			float fRatio = Mathf.Clamp(fLength, rParameters.lengthMin, rParameters.lengthMax) / fLength;
+			for (int i = 0; i < m_oSideWallBaySpacings.Count; ++i)
+			{
+				m_oSideWallBaySpacings[i] *= fRatio;
+			}
 			NotifyChange();
 		}
 	}

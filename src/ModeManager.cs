@@ -7,6 +7,7 @@ public class ModeManager : MonoBehaviour
 	public static System.Action<EModeCategory, EModeCategory> onLaunchModeCategory;
 	public static System.Action onPressStartModeBegin;
 	public static System.Action onStartingModeBegin;
+	public static System.Action onOrbitalModeBegin;
 
 	public gkButton startButton;
 
@@ -67,6 +68,11 @@ public class ModeManager : MonoBehaviour
 		{
 			BeginPressStartMode();
 		}
+		// Configuration opens on the building seen from around
+		else if(m_eModeCategory == EModeCategory.Configuration)
+		{
+			BeginOrbitalMode();
+		}
 	}
 
 	public void NextModeCategory()
@@ -82,6 +88,21 @@ public class ModeManager : MonoBehaviour
 		if(m_eModeCategory > EModeCategory.Splash)
 		{
 			LaunchModeCategory(m_eModeCategory - 1);
+		}
+	}
+
+	// Edits the bays on the blueprint
+	public void StartBaysEdition()
+	{
+		m_eMode = EMode.Bays;
+	}
+
+	// Back to the orbital mode, without its event: the bays tab quits in the middle of a tab change
+	public void QuitBaysEdition()
+	{
+		if(m_eMode == EMode.Bays)
+		{
+			m_eMode = EMode.Orbital;
 		}
 	}
 
@@ -134,6 +155,16 @@ public class ModeManager : MonoBehaviour
 		if(onPressStartModeBegin != null)
 		{
 			onPressStartModeBegin();
+		}
+	}
+
+	void BeginOrbitalMode()
+	{
+		m_eMode = EMode.Orbital;
+
+		if(onOrbitalModeBegin != null)
+		{
+			onOrbitalModeBegin();
 		}
 	}
 

@@ -10,6 +10,8 @@ public class Parameters_BaySpacing : XmlParametersContainer
 
 	static Parameters_BaySpacing ms_oInstance;
 
+	AccessoryDimension m_oSideWallBayCountDimension = new AccessoryDimension();
+
 	public static Parameters_BaySpacing Instance
 	{
 		get
@@ -31,10 +33,65 @@ public class Parameters_BaySpacing : XmlParametersContainer
 		return null;
 	}
 
+	// The side wall bay count: a whole number between the selected size category's limits
+	public AccessoryDimension SideWallBayCountDimension
+	{
+		get
+		{
+			m_oSideWallBayCountDimension.dimensionType = EAccessoryDimensionType.IntRange;
+			m_oSideWallBayCountDimension.rangeMin = ComputeMinimumSideWallBayCount();
+			m_oSideWallBayCountDimension.RangeMax = ComputeMaximumSideWallBayCount();
+			m_oSideWallBayCountDimension.step = 1.0f;
+
+			return m_oSideWallBayCountDimension;
+		}
+	}
+
+	// The spacing of the selected size category's inner side wall bays
+	public AccessoryDimension SideWallBaySpacingDimension
+	{
+		get
+		{
+			return SelectedSideWallBaySpacings.SideWallBaySpacingDimension;
+		}
+	}
+
+	// The spacing of the selected size category's first and last side wall bays
+	public AccessoryDimension SideWallExtremityBaySpacingDimension
+	{
+		get
+		{
+			return SelectedSideWallBaySpacings.SideWallExtremityBaySpacingDimension;
+		}
+	}
+
+	// The fewest bays of the widest spacing that reach the category's shortest length
+	public int ComputeMinimumSideWallBayCount()
+	{
+		float fLengthMin = SizeCategory.Instance.SelectedSizeCategoryParameters.lengthMin;
+		return Mathf.CeilToInt(fLengthMin / SelectedSideWallBaySpacings.baySpacingMax);
+	}
+
+	// The most bays of the narrowest spacing that fit in the category's longest length
+	public int ComputeMaximumSideWallBayCount()
+	{
+		float fLengthMax = SizeCategory.Instance.SelectedSizeCategoryParameters.lengthMax;
+		return Mathf.FloorToInt(fLengthMax / SelectedSideWallBaySpacings.baySpacingMin);
+	}
+
 	// The end wall spacing choices of the selected size category
 	public List<EndWallBaySpacings> GetEndWallBaySpacingsList()
 	{
 		return GetCategoryBayParameters(SizeCategory.Instance.SelectedSizeCategory).endWallBaySpacingsList;
+	}
+
+	// The side wall bay spacings of the selected size category
+	SideWallBaySpacings SelectedSideWallBaySpacings
+	{
+		get
+		{
+			return GetCategoryBayParameters(SizeCategory.Instance.SelectedSizeCategory).sideWallBaySpacings;
+		}
 	}
 
 	/*

@@ -54,11 +54,11 @@ public class BuildingTests : SceneTest
 	public void MeshesFollowTheCategoryAndTheRightGutterShows()
 	{
 		Run("tap XS");
-		Assert.Equal("bounds Center: (0.0, 1.4, 0.0), Extents: (1.5, 1.4, 3.0)", Shown("Building/Walls"));
+		Assert.StartsWith("bounds Center: (0.0, 1.4, 0.0), Extents: (1.5, 1.4, 3.0)", Shown("Building/Walls"));
 		Assert.NotNull(Shown("Building/Gutters/GutterRainWaterSingle"));
 
 		Run("tap XL");
-		Assert.Equal("bounds Center: (0.0, 2.6, 0.0), Extents: (5.0, 2.6, 9.0)", Shown("Building/Roof"));
+		Assert.StartsWith("bounds Center: (0.0, 2.6, 0.0), Extents: (5.0, 2.6, 9.0)", Shown("Building/Roof"));
 		Assert.Equal(new[] { "Building/Gutters/GutterRainWaterDouble" }, m_oHost.ScreenLines().Where(l => l.StartsWith("Building/Gutters/")).Select(l => l.Split(':')[0]));
 	}
 
@@ -100,7 +100,7 @@ public class BuildingTests : SceneTest
 		Run("tap Shed");
 		Assert.Equal(ESizeCategory.XS, SizeCategory.Instance.SelectedSizeCategory);
 		Assert.Equal(3, Building.Width);
-		Assert.Equal("bounds Center: (0.0, 1.4, 0.0), Extents: (1.5, 1.4, 3.0)", Shown("Building/Walls"));
+		Assert.StartsWith("bounds Center: (0.0, 1.4, 0.0), Extents: (1.5, 1.4, 3.0)", Shown("Building/Walls"));
 	}
 
 	[Fact]
