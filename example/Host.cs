@@ -249,6 +249,8 @@ public class Host
 			return "colour " + rVertexColor.VertexColor;
 		case Uni2DSprite rSprite:
 			return "frame " + rSprite.spriteAnimation.FrameName;
+		case Accessory rAccessory:
+			return "accessory " + rAccessory.accessoryParameters.accessoryID + " size " + rAccessory.size.Size + " at " + (Vector2)rAccessory.transform.localPosition;
 		case GoogleMap rMap:
 			return "map centre (" + rMap.centerLocation.address + "; " + Format(rMap.centerLocation.latitude) + ", " + Format(rMap.centerLocation.longitude) + ") zoom " + rMap.zoom + " request " + rMap.LastRequest;
 		case ScreenAnchor rAnchor:

@@ -95,6 +95,27 @@ public partial class Scene
 		});
 		Add<BuildingArcPillarMeshInstance>(rArcPillars);
 
+		// The six surfaces that accessories stand on; a tap on one edits it
+		GameObject rSurfaces = Make("Surfaces", rBuilding);
+		List<BuildingSurface> oSurfaces = new List<BuildingSurface>();
+		foreach (ESurface eSurface in System.Enum.GetValues<ESurface>())
+		{
+			GameObject rSurface = Make(eSurface.ToString(), rSurfaces.transform);
+			Polygon rPolygon = Add<Polygon>(rSurface);
+			gkButton rButton = Add<gkButton>(rSurface);
+			oSurfaces.Add(Add<BuildingSurface>(rSurface, s =>
+			{
+				s.surface = eSurface;
+				s.polygon = rPolygon;
+				s.button = rButton;
+			}));
+		}
+		Add<BuildingSurfaces>(rSurfaces, s => s.surfaces = oSurfaces);
+		GameObject rWallFrames = Make("WallFrames", rBuilding);
+		Add<WallFrames>(rWallFrames);
+		Add<MeshRenderer>(rWallFrames);
+		Add<WallFramesRenderer>(rWallFrames);
+
 		m_rBuildingSurfaceColors = Add<BuildingSurfaceColors>(rBuilding.gameObject, c =>
 		{
 			c.roofRenderers = new List<Renderer> { roof.GetComponent<Renderer>() };

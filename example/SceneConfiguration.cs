@@ -11,7 +11,14 @@ public partial class Scene
 	{
 		GameObject rInspectorObject = Make("Inspector", a_rPanel, 1.5f, 0);
 		Inspector rInspector = Add<Inspector>(rInspectorObject);
-		Tabs rTabs = MakeTabs("InspectorTabs", rInspectorObject.transform, "Configuration", "Colors", "Bays");
+		Tabs rTabs = MakeTabs("InspectorTabs", rInspectorObject.transform, "Configuration", "Colors", "Bays", "Settings");
+
+		// The first tab quits a surface's edition
+		Add<QuitSurfaceModeWhenSelectTab>(rInspectorObject, q =>
+		{
+			q.tabs = rTabs;
+			q.tabToSelectIndex = 0;
+		});
 
 		// The building's colours: a selector row per coloured part
 		GameObject rColors = Make("Colors", rInspectorObject.transform, -2.0f, 2.0f);
@@ -46,6 +53,21 @@ public partial class Scene
 		MakeDimensionControl<SideWallBaySpacingControlValue>("BaySpacing", rBays.transform, -1.5f, -2.3f);
 		MakeEndWallBaySpacingList("FrontEndWallSpacings", rBays.transform, EEndWallType.Front, 1.5f, -1.5f);
 		MakeEndWallBaySpacingList("BackEndWallSpacings", rBays.transform, EEndWallType.Back, 1.5f, -2.8f);
+
+		// The building settings
+		GameObject rSettings = Make("Settings", rInspectorObject.transform);
+		Add<TabContent>(rSettings, c =>
+		{
+			c.tabs = rTabs;
+			c.tabIndex = 2;
+		});
+		BuildBuildingSettings(rSettings.transform);
+
+		// The buttons that switch the duplicate and delete modes
+		gkButton rDuplicate = MakeButton("Duplicate", a_rPanel, -4.0f, -3.2f, "Duplicate");
+		gkButton rDelete = MakeButton("Delete", a_rPanel, -3.0f, -3.2f, "Delete");
+		Add<DuplicateMode>(rDuplicate.gameObject, m => m.button = rDuplicate);
+		Add<DeleteMode>(rDelete.gameObject, m => m.button = rDelete);
 	}
 
 	/// <summary>

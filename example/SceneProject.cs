@@ -25,7 +25,13 @@ public partial class Scene
 			Add<Parameters_Countries>(rProgram),
 			Add<Parameters_SizeCategories>(rProgram),
 			Add<Parameters_BaySpacing>(rProgram),
-			Add<Parameters_Colors>(rProgram)
+			Add<Parameters_Colors>(rProgram),
+			Add<Parameters_Columns>(rProgram),
+			Add<Parameters_ForbiddenZone>(rProgram),
+			Add<Parameters_Accessories>(rProgram),
+			Add<Parameters_WindowRow>(rProgram),
+			Add<Parameters_DoorHandleTypes>(rProgram),
+			Add<Parameters_PanelThickness>(rProgram)
 		};
 		Add<XmlParametersLoader>(rProgram, l =>
 		{
@@ -40,6 +46,9 @@ public partial class Scene
 		Add<ProjectStorage>(rProgram);
 		Add<TemplateFilesManager>(rProgram, m => m.templateFiles = new List<TextAsset> { dataFiles["Garage"], dataFiles["Workshop"] });
 		Add<EditedFile>(rProgram, e => e.projectFilesLoader = m_rProjectFilesLoader);
+		// The accessories are saved to the project before the project is saved to its file
+		BuildAccessoryPrefabs(rProgram);
+		Add<AccessoryLayer>(rProgram);
 		Add<SaveEditedFile>(rProgram);
 		Add<PopUpManager>(rProgram, m => m.popUp = m_rPopUp);
 		Add<ModeManager>(rProgram, m =>

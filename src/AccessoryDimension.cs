@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Globalization;
+using System.Xml;
 using UnityEngine;
 
 // The rule of one of an accessory's dimensions (or of a bay spacing): its type and its range
@@ -180,5 +182,69 @@ public class AccessoryDimension
 		}
 
 		return a_fValue;
+	}
+
+	// The allowed value nearest to the given one on that surface: a panel is the width of the
+	// surface's panels (roof or wall) and a roof translucent height the height of the roof surface;
+	// without a surface, as Constrain(value)
+	public float Constrain(float a_fValue, BuildingSurface a_rSurface)
+	{
+		if(a_rSurface != null)
+		{
+			switch(dimensionType)
+			{
+				case EAccessoryDimensionType.Panel:
+					if(a_rSurface.surfaceType == ESurfaceType.Roof)
+					{
+						return BuildingShapeAndDimensions.Instance.RoofPanelWidth;
+					}
+					return BuildingShapeAndDimensions.Instance.WallPanelWidth;
+
+				case EAccessoryDimensionType.RoofTranslucentHeight:
+					return a_rSurface.Polygon.ComputeLocalHeight();
+			}
+		}
+
+		return Constrain(a_fValue);
+	}
+
+	// Reads a rule from the attributes of an element: type (an EAccessoryDimensionType), then
+	// value (Fixed), values "a|b|c" (List), min, max and step (Range, IntRange)
+	public static AccessoryDimension CreateFromXml(XmlNode a_rDimensionXmlNode)
+	{
+		AccessoryDimension oDimension = new AccessoryDimension();
+		XmlAttributeCollection rAttributes = a_rDimensionXmlNode.Attributes;
+		oDimension.dimensionType = (EAccessoryDimensionType)System.Enum.Parse(typeof(EAccessoryDimensionType), rAttributes["type"].Value);
+
+		if(rAttributes["value"] != null)
+		{
+			oDimension.fixedValue = ParseFloat(rAttributes["value"].Value);
+		}
+		if(rAttributes["values"] != null)
+		{
+			foreach(string oValue in rAttributes["values"].Value.Split('|'))
+			{
+				oDimension.valueList.Add(ParseFloat(oValue));
+			}
+		}
+		if(rAttributes["min"] != null)
+		{
+			oDimension.rangeMin = ParseFloat(rAttributes["min"].Value);
+		}
+		if(rAttributes["max"] != null)
+		{
+			oDimension.RangeMax = ParseFloat(rAttributes["max"].Value);
+		}
+		if(rAttributes["step"] != null)
+		{
+			oDimension.step = ParseFloat(rAttributes["step"].Value);
+		}
+
+		return oDimension;
+	}
+
+	static float ParseFloat(string a_oText)
+	{
+		return float.Parse(a_oText.Trim(), CultureInfo.InvariantCulture);
 	}
 }

@@ -8,6 +8,8 @@ public class ModeManager : MonoBehaviour
 	public static System.Action onPressStartModeBegin;
 	public static System.Action onStartingModeBegin;
 	public static System.Action onOrbitalModeBegin;
+	public static System.Action onSurfaceModeBegin;
+	public static System.Action onSurfaceModeEnd;
 
 	public gkButton startButton;
 
@@ -28,6 +30,7 @@ public class ModeManager : MonoBehaviour
 
 	EMode m_eMode = EMode.None;
 	EModeCategory m_eModeCategory = EModeCategory.Splash;
+	BuildingSurface m_rEditedSurface;
 
 	static ModeManager ms_oInstance;
 
@@ -47,6 +50,15 @@ public class ModeManager : MonoBehaviour
 		}
 	}
 
+	// The surface being edited, null out of the surface mode
+	public BuildingSurface EditedSurface
+	{
+		get
+		{
+			return m_rEditedSurface;
+		}
+	}
+
 	public static string GetCategoryNameID(EModeCategory a_eModeCategory)
 	{
 		return ms_oCategoryNameIDs[(int)a_eModeCategory];
@@ -54,6 +66,9 @@ public class ModeManager : MonoBehaviour
 
 	public void LaunchModeCategory(EModeCategory a_eModeCategory)
 	{
+		// Leaving the category leaves the edited surface
+		EndSurfaceMode();
+
 		EModeCategory ePreviousModeCategory = m_eModeCategory;
 		m_eModeCategory = a_eModeCategory;
 		ShowCategoryPanel();
@@ -94,6 +109,11 @@ public class ModeManager : MonoBehaviour
 	// Edits the bays on the blueprint
 	public void StartBaysEdition()
 	{
+		// The bays are edited on the blueprint, not on a surface
+		if(m_eMode == EMode.Surface)
+		{
+			EndSurfaceMode();
+		}
 		m_eMode = EMode.Bays;
 	}
 
@@ -103,6 +123,31 @@ public class ModeManager : MonoBehaviour
 		if(m_eMode == EMode.Bays)
 		{
 			m_eMode = EMode.Orbital;
+		}
+	}
+
+	// Edits the surface: from the building seen from around, in Configuration
+	public void StartSurfaceEdition(BuildingSurface a_rSurface)
+	{
+		if(m_eModeCategory == EModeCategory.Configuration && m_eMode == EMode.Orbital)
+		{
+			m_eMode = EMode.Surface;
+			m_rEditedSurface = a_rSurface;
+
+			if(onSurfaceModeBegin != null)
+			{
+				onSurfaceModeBegin();
+			}
+		}
+	}
+
+	// Back to the building seen from around
+	public void QuitSurfaceEdition()
+	{
+		if(m_eMode == EMode.Surface)
+		{
+			EndSurfaceMode();
+			BeginOrbitalMode();
 		}
 	}
 
@@ -165,6 +210,20 @@ public class ModeManager : MonoBehaviour
 		if(onOrbitalModeBegin != null)
 		{
 			onOrbitalModeBegin();
+		}
+	}
+
+	void EndSurfaceMode()
+	{
+		if(m_rEditedSurface != null)
+		{
+			m_rEditedSurface = null;
+			m_eMode = EMode.None;
+
+			if(onSurfaceModeEnd != null)
+			{
+				onSurfaceModeEnd();
+			}
 		}
 	}
 

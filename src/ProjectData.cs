@@ -21,4 +21,6 @@ public class ProjectData
 	public bool parapet;
 	// By BuildingSurfaceColors' colour index
 	public List<int> buildingColorValueIndices = new List<int>();
+	// The accessories on the building's surfaces, as AccessoryLayer saves them
+	public List<AccessorySave> accessories = new List<AccessorySave>();
 }

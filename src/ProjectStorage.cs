@@ -61,6 +61,9 @@ public class ProjectStorage : MonoBehaviour
 		oProjectData.projectName = ProjectInfos.Instance.ProjectName;
 		SaveBuilding(oProjectData);
 		oProjectData.buildingColorValueIndices = BuildingSurfaceColors.Instance.ColorValueIndices;
+		// Rebuilt from the surfaces while they hold the accessories
+		AccessoryLayer.Instance.UpdateSaveState();
+		oProjectData.accessories.AddRange(AccessoryLayer.Instance.AccessorySaves);
 		
 		using(StreamWriter oWriter = new StreamWriter(oFilePath))
 		{
@@ -92,6 +95,8 @@ public class ProjectStorage : MonoBehaviour
 		LoadBuilding(oProjectData);
 		// After the panel types: each colour is chosen in its panel type's list
 		BuildingSurfaceColors.Instance.ColorValueIndices = oProjectData.buildingColorValueIndices;
+		// Restored on the surfaces when the accessories' categories are entered
+		AccessoryLayer.Instance.AccessorySaves = oProjectData.accessories;
 		
 		if(onLoadProject != null)
 		{

@@ -1,0 +1,118 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// The accessories: the prefabs that the scene gives the factory (an accessory by id, with its
+/// renderer, dragging controller and selection parameters plug-ins), the factory and the layer.
+/// The prefabs stay under an inactive container: they are cloned, never run. Their art is a blank
+/// placeholder box.
+/// </summary>
+public partial class Scene
+{
+	private AccessoryFactory m_rAccessoryFactory;
+
+	private void BuildAccessoryPrefabs(GameObject a_rProgram)
+	{
+		GameObject rPrefabs = Make("AccessoryPrefabs");
+		m_oRoots.Remove(rPrefabs);
+		List<Accessory> oAccessories = new List<Accessory>
+		{
+			MakeAccessoryPrefab(rPrefabs.transform, "SingleDoor", "Door", EGirtAttachment.Bottom, a => Add<AccessoryDoorParameters>(a.gameObject, d => d.doorType = EDoorType.SingleDoor)),
+			MakeAccessoryPrefab(rPrefabs.transform, "DoubleDoor", "Door", EGirtAttachment.Bottom, a => Add<AccessoryDoorParameters>(a.gameObject, d => d.doorType = EDoorType.DoubleDoor)),
+			MakeAccessoryPrefab(rPrefabs.transform, "WindowRow", "WindowFrame", EGirtAttachment.Top, a => Add<WindowRowParameters>(a.gameObject, w => w.accessory = a))
+		};
+		m_rAccessoryFactory = Add<AccessoryFactory>(a_rProgram, f => f.accessoryPrefabs = oAccessories);
+	}
+
+	private Accessory MakeAccessoryPrefab(Transform a_rParent, string a_oID, string a_oColorsName, EGirtAttachment a_eGirtAttachment, System.Action<Accessory> a_rParameters)
+	{
+		// The accessory itself
+		GameObject rPrefab = Make(a_oID, a_rParent);
+		Accessory rAccessory = Add<Accessory>(rPrefab);
+		rAccessory.accessoryParameters.accessoryID = a_oID;
+		gkDraggingHandle rHandle = Add<gkDraggingHandle>(rPrefab);
+		Add<DraggableObject>(rPrefab, d =>
+		{
+			d.accessory = rAccessory;
+			d.draggingHandle = rHandle;
+		});
+		AccessorySize rSize = Add<AccessorySize>(rPrefab, s => s.accessory = rAccessory);
+		Polygon rPolygon = Add<Polygon>(rPrefab);
+		rAccessory.draggableObject = rPrefab.GetComponent<DraggableObject>();
+		rAccessory.size = rSize;
+		rAccessory.polygonShape = Add<PolygonShape>(rPrefab, p =>
+		{
+			p.accessorySize = rSize;
+			p.polygon = rPolygon;
+		});
+		rAccessory.accessoryIconParameters = Add<AccessoryIconParameters>(rPrefab);
+		a_rParameters(rAccessory);
+		rAccessory.accessoryDoorParameters = rPrefab.GetComponent<AccessoryDoorParameters>();
+		rAccessory.windowRowParameters = rPrefab.GetComponent<WindowRowParameters>();
+
+		// Its renderer: a box coloured by its colour part; a door swaps it by handle type
+		GameObject rRendererObject = Make(a_oID + "Renderer", a_rParent);
+		AccessoryRenderer rRenderer = Add<AccessoryRenderer>(rRendererObject);
+		GameObject rMesh = Make("Mesh", rRendererObject.transform);
+		Add<MeshFilter>(rMesh, f => f.sharedMesh = MakeBoxMesh(0));
+		Add<MeshRenderer>(rMesh);
+		gkVertexColor rColor = Add<gkVertexColor>(rMesh);
+		Add<AccessoryColors>(rRendererObject, c => c.coloredParts = new List<AccessoryColors.ColoredPart>
+		{
+			new AccessoryColors.ColoredPart { colorsParametersName = a_oColorsName, vertexColors = new List<gkVertexColor> { rColor } }
+		});
+		if (rAccessory.accessoryDoorParameters != null)
+		{
+			Add<AccessoryDoorRenderer>(rRendererObject, d =>
+			{
+				d.accessoryRenderer = rRenderer;
+				d.vertexColors = new List<gkVertexColor> { rColor };
+				d.meshByHandleTypes = new List<Mesh> { MakeBoxMesh(0), MakeBoxMesh(0), MakeBoxMesh(0) };
+			});
+		}
+		rAccessory.rendererPrefab = rRenderer;
+
+		// Its dragging controller: the infos, modifiers and constraints it updates
+		GameObject rControllerObject = Make(a_oID + "DraggingController", a_rParent);
+		gkDraggingMover rMover = Add<gkDraggingMover>(rControllerObject);
+		AccessoryDraggingController rController = Add<AccessoryDraggingController>(rControllerObject, c => c.draggingMover = rMover);
+		rController.surfaceDraggingInfos = AddInfos<SurfaceDraggingInfos>(rController);
+		rController.bayDraggingInfos = AddInfos<BayDraggingInfos>(rController);
+		rController.baysDraggingInfos = AddInfos<BaysDraggingInfos>(rController);
+		rController.interGirtsAreaDraggingInfos = AddInfos<InterGirtsAreaDraggingInfos>(rController);
+		rController.interGirtsAreasDraggingInfos = AddInfos<InterGirtsAreasDraggingInfos>(rController);
+		rController.girtDraggingInfos = AddInfos<GirtDraggingInfos>(rController);
+		rController.girtDraggingInfos.girtAttachment = a_eGirtAttachment;
+		rController.studDraggingInfos = AddInfos<StudDraggingInfos>(rController);
+		rController.surfaceStudsDraggingInfos = AddInfos<SurfaceStudsDraggingInfos>(rController);
+		rController.draggingValidityInfos = Add<DraggingValidityInfos>(rControllerObject, v =>
+		{
+			v.draggingController = rController;
+			v.surfaceDragger = rController.surfaceDraggingInfos;
+		});
+		rController.addInterGirtsAreasForbiddenZone = Add<DraggingModifier_AddInterGirtsAreasForbiddenZones>(rControllerObject, m => m.draggingController = rController);
+		rController.attachOnGirt = Add<DraggingConstraint_AttachOnGirt>(rControllerObject, c =>
+		{
+			c.draggingController = rController;
+			c.girtAttachment = a_eGirtAttachment;
+		});
+		rController.keepOnePanelFromSide = Add<DraggingConstraint_KeepOnePanelFromSide>(rControllerObject, c => c.draggingController = rController);
+		rAccessory.draggingControllerPrefab = rController;
+
+		// Its selection parameters, with the referential its position is saved in
+		GameObject rSelectionObject = Make(a_oID + "SelectionParameters", a_rParent);
+		AccessorySelectionParameters rSelection = Add<AccessorySelectionParameters>(rSelectionObject);
+		rSelection.placementReferential = Add<AccessoryPlacementReferential>(rSelectionObject, r =>
+		{
+			r.selectionParameters = rSelection;
+			r.placementReferentialType = EPlacementReferentialType.Bay;
+		});
+		rAccessory.selectionParametersPrefab = rSelection;
+		return rAccessory;
+	}
+
+	private T AddInfos<T>(AccessoryDraggingController a_rController) where T : DraggingInfos
+	{
+		return Add<T>(a_rController.gameObject, i => i.draggingController = a_rController);
+	}
+}

@@ -1,0 +1,70 @@
+/*
+ * Tells whether the accessory may be dropped where it is: it must be over its surface, usable on
+ * it, inside it (a ridge pole accessory only across the surface width; the others with their
+ * polygon inside the surface minus the forbidden space under the gutter), and clear of the other
+ * accessories of the surface. It is computed each time it is read.
+ */
+using UnityEngine;
+
+[AddComponentMenu("PrivozaSmallBuildings/Buildings/Accessories/DraggingControler/DraggingInfos/DraggingValidityInfos")]
+public class DraggingValidityInfos : DraggingInfos
+{
+	public SurfaceDraggingInfos surfaceDragger = null;
+	
+	private bool m_bIsDraggingValid = false;
+	
+	public bool IsDraggingValid
+	{
+		get
+		{
+			UpdateInfos();
+			return m_bIsDraggingValid;
+		}
+	}
+	
+	public override void UpdateInfos()
+	{
+		m_bIsDraggingValid = surfaceDragger.IsOnSurface && IsValidOnSurface(surfaceDragger.Surface);
+	}
+	
+	private bool IsValidOnSurface(BuildingSurface a_rSurface)
+	{
+		Accessory rAccessory = Accessory;
+		
+		if (!rAccessory.accessoryParameters.AccessoryParameters.CanBeUsed(a_rSurface))
+			return false;
+		
+		Vector3 f3Center = GetAccessoryPositionInSurfaceSpace(a_rSurface);
+		Vector2 f2HalfSize = rAccessory.size.Extent;
+		
+		if (rAccessory.IsARidgePoleAccessory)
+		{
+			float fWidth = a_rSurface.Polygon.ComputeLocalWidth();
+			if (!gkSegment1DUtility.SegmentContainsSegment_MinMax(0.0f, fWidth, f3Center.x - f2HalfSize.x, f3Center.x + f2HalfSize.x))
+				return false;
+		}
+		else
+		{
+			SurfaceMinusForbiddenUnderGutterSpace rSurfaceSpace = ForbiddenSpaceUnderGutter.BeginConstraintOnSurfaceMinusForbiddenUnderGutterSpace(a_rSurface, surfaceDragger);
+			bool bInside = a_rSurface.Polygon.ContainsAsConvex(surfaceDragger.polygonShape.polygon, null);
+			ForbiddenSpaceUnderGutter.EndConstraintOnSurfaceMinusForbiddenUnderGutterSpace(rSurfaceSpace);
+			
+			if (!bInside)
+				return false;
+		}
+		
+		foreach (Accessory rOtherAccessory in a_rSurface.Accessories.GetAccessoryList())
+		{
+			if (rOtherAccessory == rAccessory)
+				continue;
+			
+			Vector3 f3OtherCenter = a_rSurface.Origin.InverseTransformPoint(rOtherAccessory.transform.position);
+			Vector2 f2OtherHalfSize = rOtherAccessory.size.Extent;
+			if (Overlap(f3Center.x - f2HalfSize.x, f3Center.x + f2HalfSize.x, f3OtherCenter.x - f2OtherHalfSize.x, f3OtherCenter.x + f2OtherHalfSize.x)
+				&& Overlap(f3Center.y - f2HalfSize.y, f3Center.y + f2HalfSize.y, f3OtherCenter.y - f2OtherHalfSize.y, f3OtherCenter.y + f2OtherHalfSize.y))
+				return false;
+		}
+		
+		return true;
+	}
+}

@@ -1,0 +1,166 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+// Keeps a horizontal size handle inside the accessory's bay, between the studs of its inter-girts area
+[AddComponentMenu("PrivozaSmallBuildings/DragAndDrop/DraggingConstraint/Handle/HandleDraggingConstraint_SnapOnStud")]
+public class HandleDraggingConstraint_SnapOnStud : HandleDraggingConstraint
+{
+	#region STATIC
+
+	public static float ComputeConstrainedSize( float a_fWantedSize, Accessory a_rSelectedAccessory, BuildingSurfaceBay a_rBay, InterGirtsArea a_rInterGirtsArea)
+	{
+		float fHalfWantedSize = a_fWantedSize * 0.5f;
+		float fAccessoryCenter = a_rBay.Surface.Origin.transform.InverseTransformPoint( a_rSelectedAccessory.transform.position).x;
+		float fMinConstrainedPosition = ConstrainPosition( fAccessoryCenter - fHalfWantedSize, ESelectionHandleType.Left, a_rSelectedAccessory, a_rBay, a_rInterGirtsArea);
+		float fMaxConstrainedPosition = ConstrainPosition( fAccessoryCenter + fHalfWantedSize, ESelectionHandleType.Right, a_rSelectedAccessory, a_rBay, a_rInterGirtsArea);
+
+		float fHalfConstrainedSize = Mathf.Min( fAccessoryCenter - fMinConstrainedPosition, fMaxConstrainedPosition - fAccessoryCenter);
+
+		return fHalfConstrainedSize * 2.0f;
+	}
+
+	#region CONSTRAINT POSITION
+
+	public static float ComputeConstrainedPositionMin( float a_fWantedLeft, Accessory a_rSelectedAccessory, BuildingSurfaceBay a_rBay, InterGirtsArea a_rInterGirtsArea)
+	{
+		float fReferentialOffset = a_rSelectedAccessory.accessorySelectionParameters.placementReferential.GetPlacementReferentialOriginInSurfaceSpace().x;
+
+		float fConstrainedLeft = ConstrainPosition( a_fWantedLeft + fReferentialOffset, ESelectionHandleType.Left, a_rSelectedAccessory, a_rBay, a_rInterGirtsArea);
+
+		return fConstrainedLeft - fReferentialOffset;
+	}
+
+	public static float ComputeConstrainedPositionMax( float a_fWantedRight, Accessory a_rSelectedAccessory, BuildingSurfaceBay a_rBay, InterGirtsArea a_rInterGirtsArea)
+	{
+		float fReferentialOffset = a_rSelectedAccessory.accessorySelectionParameters.placementReferential.GetPlacementReferentialOriginInSurfaceSpace().x;
+
+		float fAccessoryWidth = a_rSelectedAccessory.size.Width;
+
+		float fConstrainedRight = ConstrainPosition( a_fWantedRight + fReferentialOffset + fAccessoryWidth, ESelectionHandleType.Right, a_rSelectedAccessory, a_rBay, a_rInterGirtsArea);
+
+		return fConstrainedRight - fReferentialOffset - fAccessoryWidth;
+	}
+
+	#endregion
+
+	#endregion
+
+	#region POSITION CONSTRAINT
+
+	// LateUpdate, after the gkDraggingHandle has moved the handle
+	private void LateUpdate()
+	{
+		if(    DraggingHandle.IsDragging
+			&& SizeHandle.IsHorizontal)
+		{
+			ConstrainPosition( Bay, InterGirtsArea);
+
+			UpdateForbiddenZone();
+			UpdateStudDraggingInfos();
+		}
+	}
+
+	private void ConstrainPosition( BuildingSurfaceBay a_rBay, InterGirtsArea a_rInterGirtsArea)
+	{
+		Transform rHandleTransform = DraggedTransform;
+		Transform rOrigin = a_rBay.Surface.Origin.transform;
+
+		Vector3 f3HandlePositionInSurfaceSpace = rOrigin.InverseTransformPoint( rHandleTransform.position);
+
+		f3HandlePositionInSurfaceSpace.x = ConstrainPosition( f3HandlePositionInSurfaceSpace.x, SizeHandle.handleType, SelectedAccessory, a_rBay, a_rInterGirtsArea);
+
+		rHandleTransform.position = rOrigin.TransformPoint( f3HandlePositionInSurfaceSpace);
+	}
+
+	// Clamps the abscissa (surface space) of a side of the accessory between the studs around its center,
+	// one forbidden zone thickness away, and inside the bay's columns
+	private static float ConstrainPosition( float a_fHandleAbscisse, ESelectionHandleType a_eHandleType, Accessory a_rSelectedAccessory, BuildingSurfaceBay a_rBay, InterGirtsArea a_rInterGirtsArea)
+	{
+		if( a_rInterGirtsArea != null)
+		{
+			BuildingSurface rSurface = a_rBay.Surface;
+			float fHalfPillarWidth = Parameters_Columns.Instance.ColumnHalfWidth;
+
+			float fForbiddenZoneHalfThickness = 0f;
+			switch( a_eHandleType)
+			{
+				case ESelectionHandleType.Left:
+					fForbiddenZoneHalfThickness = - Parameters_ForbiddenZone.Instance.AccessoryForbiddenZoneThickness;
+					break;
+				case ESelectionHandleType.Right:
+					fForbiddenZoneHalfThickness = + Parameters_ForbiddenZone.Instance.AccessoryForbiddenZoneThickness;
+					break;
+			}
+
+			a_fHandleAbscisse += fForbiddenZoneHalfThickness;
+
+			float fAccessoryCenter = rSurface.Origin.transform.InverseTransformPoint( a_rSelectedAccessory.transform.position).x;
+
+			float fBayPositionOffset = a_rBay.transform.localPosition.x;
+
+			// The bay's columns
+			float fBoundaryLeft = fBayPositionOffset + fHalfPillarWidth;
+			float fBoundaryRight = fBayPositionOffset + a_rBay.Polygon.ComputeLocalWidth() - fHalfPillarWidth;
+
+			float fForbiddenZoneThickness = 0;
+			if( !a_rSelectedAccessory.IsARidgePoleAccessory)
+			{
+				fForbiddenZoneThickness = Parameters_ForbiddenZone.Instance.AccessoryForbiddenZoneThickness;
+			}
+
+			List<SnapAnchor> anchors = WallFrames.Instance.GetSurfaceForbiddenZones( rSurface).GetHorizontalAnchors(
+				a_rSelectedAccessory, 0f, fForbiddenZoneThickness
+			);
+
+			// The studs of the area, but the accessory's own
+			SnapAnchor anchorToIgnore = null;
+			Stud accessoryStud = a_rInterGirtsArea.GetAccessoryStud( a_rSelectedAccessory);
+			if( accessoryStud != null)
+			{
+				anchorToIgnore = accessoryStud.Anchor;
+			}
+
+			foreach( Stud stud in a_rInterGirtsArea.Studs.StudsList)
+			{
+				if( stud.Anchor != anchorToIgnore)
+				{
+					SnapAnchor newAnchor = new SnapAnchor( stud.Anchor);
+					newAnchor.Offset( fBayPositionOffset);
+					anchors.Add( newAnchor);
+				}
+			}
+
+			foreach( SnapAnchor anchor in anchors)
+			{
+				UpdateBoundsInf( anchor.Max, fAccessoryCenter, ref fBoundaryLeft);
+				UpdateBoundsInf( anchor.Min, fAccessoryCenter, ref fBoundaryLeft);
+				UpdateBoundsSup( anchor.Min, fAccessoryCenter, ref fBoundaryRight);
+				UpdateBoundsSup( anchor.Max, fAccessoryCenter, ref fBoundaryRight);
+			}
+
+			a_fHandleAbscisse = Mathf.Clamp( a_fHandleAbscisse, fBoundaryLeft, fBoundaryRight);
+
+			a_fHandleAbscisse -= fForbiddenZoneHalfThickness;
+		}
+
+		return a_fHandleAbscisse;
+	}
+
+	private static void UpdateBoundsInf( float a_fPotentialNewInf, float a_fAccessoryCenter, ref float a_fCurrentInf)
+	{
+		if( a_fPotentialNewInf <= a_fAccessoryCenter && a_fPotentialNewInf > a_fCurrentInf)
+		{
+			a_fCurrentInf = a_fPotentialNewInf;
+		}
+	}
+
+	private static void UpdateBoundsSup( float a_fPotentialNewSup, float a_fAccessoryCenter, ref float a_fCurrentSup)
+	{
+		if( a_fPotentialNewSup >= a_fAccessoryCenter && a_fPotentialNewSup < a_fCurrentSup)
+		{
+			a_fCurrentSup = a_fPotentialNewSup;
+		}
+	}
+
+	#endregion
+}

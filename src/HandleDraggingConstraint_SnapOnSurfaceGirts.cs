@@ -1,0 +1,162 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+// Keeps a vertical size handle between the girts around the accessory in the inter-girts areas of its bays,
+// and under the top of its surface
+[AddComponentMenu("PrivozaSmallBuildings/DragAndDrop/DraggingConstraint/Handle/HandleDraggingConstraint_SnapOnSurfaceGirts")]
+public class HandleDraggingConstraint_SnapOnSurfaceGirts : HandleDraggingConstraint
+{
+	#region STATIC
+
+	public static float ComputeConstrainedSize( float a_fWantedSize, Accessory a_rSelectedAccessory, BuildingSurface a_rSurface, List<InterGirtsArea> a_rInterGirtsAreaList)
+	{
+		float fHalfWantedSize = a_fWantedSize * 0.5f;
+		float fAccessoryCenter = a_rSurface.Origin.transform.InverseTransformPoint( a_rSelectedAccessory.transform.position).y;
+		float fMinConstrainedPosition = ConstrainPosition( fAccessoryCenter - fHalfWantedSize, a_rSelectedAccessory, a_rSurface, a_rInterGirtsAreaList);
+		float fMaxConstrainedPosition = ConstrainPosition( fAccessoryCenter + fHalfWantedSize, a_rSelectedAccessory, a_rSurface, a_rInterGirtsAreaList);
+
+		float fHalfConstrainedSize = Mathf.Min( fAccessoryCenter - fMinConstrainedPosition, fMaxConstrainedPosition - fAccessoryCenter);
+
+		return fHalfConstrainedSize * 2.0f;
+	}
+
+	#region CONSTRAINT POSITION
+
+	public static float ComputeConstrainedPositionMin( float a_fWantedBottom, Accessory a_rSelectedAccessory, BuildingSurface a_rSurface, List<InterGirtsArea> a_rInterGirtsAreaList)
+	{
+		float fReferentialOffset = a_rSelectedAccessory.accessorySelectionParameters.placementReferential.GetPlacementReferentialOriginInSurfaceSpace().y;
+
+		float fConstrainedBottom = ConstrainPosition( a_fWantedBottom + fReferentialOffset, a_rSelectedAccessory, a_rSurface, a_rInterGirtsAreaList);
+
+		return fConstrainedBottom - fReferentialOffset;
+	}
+
+	public static float ComputeConstrainedPositionMax( float a_fWantedTop, Accessory a_rSelectedAccessory, BuildingSurface a_rSurface, List<InterGirtsArea> a_rInterGirtsAreaList)
+	{
+		float fReferentialOffset = a_rSelectedAccessory.accessorySelectionParameters.placementReferential.GetPlacementReferentialOriginInSurfaceSpace().y;
+
+		float fAccessoryHeight = a_rSelectedAccessory.size.Height;
+
+		float fConstrainedTop = ConstrainPosition( a_fWantedTop + fReferentialOffset + fAccessoryHeight, a_rSelectedAccessory, a_rSurface, a_rInterGirtsAreaList);
+
+		return fConstrainedTop - fReferentialOffset - fAccessoryHeight;
+	}
+
+	#endregion
+
+	#endregion
+
+	#region POSITION CONSTRAINT
+
+	// LateUpdate, after the gkDraggingHandle has moved the handle
+	private void LateUpdate()
+	{
+		if(    DraggingHandle.IsDragging
+			&& SizeHandle.IsVertical)
+		{
+			ConstrainPosition( Surface, BaysInterGirtsAreaList);
+		}
+	}
+
+	private void ConstrainPosition( BuildingSurface a_rSurface, List<InterGirtsArea> a_rInterGirtsAreaList)
+	{
+		Transform rHandleTransform = DraggedTransform;
+
+		Vector3 f3HandlePositionInSurfaceSpace = a_rSurface.Origin.transform.InverseTransformPoint( rHandleTransform.position);
+
+		f3HandlePositionInSurfaceSpace.y = ConstrainPosition( f3HandlePositionInSurfaceSpace.y, SelectedAccessory, a_rSurface, a_rInterGirtsAreaList);
+
+		rHandleTransform.position = a_rSurface.Origin.transform.TransformPoint( f3HandlePositionInSurfaceSpace);
+	}
+
+	// Clamps the ordinate (surface space) of a side of the accessory between the nearest girts below
+	// and above its center, from the ground to the top of the surface over the accessory
+	private static float ConstrainPosition( float a_fHandleOrdinate, Accessory a_rSelectedAccessory, BuildingSurface a_rSurface, List<InterGirtsArea> a_rInterGirtsAreaList)
+	{
+		if( a_rInterGirtsAreaList != null)
+		{
+			float fAccessoryCenter = a_rSurface.Origin.transform.InverseTransformPoint( a_rSelectedAccessory.transform.position).y;
+
+			float fBoundaryBottom = 0.0f;
+			float fBoundaryTop = GetHeightBound( a_rSelectedAccessory, a_rSurface);
+
+			foreach( InterGirtsArea rInterGirtsArea in a_rInterGirtsAreaList)
+			{
+				float fBayPositionOffset = rInterGirtsArea.Bay.transform.localPosition.y;
+
+				UpdateBounds( fBayPositionOffset, rInterGirtsArea.BottomGirt, fAccessoryCenter, ref fBoundaryBottom, ref fBoundaryTop);
+				UpdateBounds( fBayPositionOffset, rInterGirtsArea.TopGirt, fAccessoryCenter, ref fBoundaryBottom, ref fBoundaryTop);
+			}
+
+			a_fHandleOrdinate = Mathf.Clamp( a_fHandleOrdinate, fBoundaryBottom, fBoundaryTop);
+		}
+
+		return a_fHandleOrdinate;
+	}
+
+	private static void UpdateBounds( float a_fOffset, SnapAnchor a_rGirt, float a_fAccessoryCenter, ref float a_fCurrentInf, ref float a_fCurrentSup)
+	{
+		UpdateBoundsInf( a_fOffset + a_rGirt.Max, a_fAccessoryCenter, ref a_fCurrentInf);
+		UpdateBoundsInf( a_fOffset + a_rGirt.Min, a_fAccessoryCenter, ref a_fCurrentInf);
+		UpdateBoundsSup( a_fOffset + a_rGirt.Min, a_fAccessoryCenter, ref a_fCurrentSup);
+		UpdateBoundsSup( a_fOffset + a_rGirt.Max, a_fAccessoryCenter, ref a_fCurrentSup);
+	}
+
+	private static void UpdateBoundsInf( float a_fPotentialNewInf, float a_fAccessoryCenter, ref float a_fCurrentInf)
+	{
+		if( a_fPotentialNewInf <= a_fAccessoryCenter && a_fPotentialNewInf > a_fCurrentInf)
+		{
+			a_fCurrentInf = a_fPotentialNewInf;
+		}
+	}
+
+	private static void UpdateBoundsSup( float a_fPotentialNewSup, float a_fAccessoryCenter, ref float a_fCurrentSup)
+	{
+		if( a_fPotentialNewSup >= a_fAccessoryCenter && a_fPotentialNewSup < a_fCurrentSup)
+		{
+			a_fCurrentSup = a_fPotentialNewSup;
+		}
+	}
+
+	#endregion
+
+	#region Sloped top boundary
+
+	// Lowest top of the surface (minus the space under the gutter) over the accessory's two sides, in origin space
+	private static float GetHeightBound( Accessory a_rAccessory, BuildingSurface a_rSurface)
+	{
+		SurfaceMinusForbiddenUnderGutterSpace surfaceSpace = ForbiddenSpaceUnderGutter.BeginConstraintOnSurfaceMinusForbiddenUnderGutterSpace( a_rSurface, a_rAccessory.draggingController.surfaceDraggingInfos);
+
+		Vector3 f3OriginOffset = a_rSurface.Origin.localPosition;
+
+		float fAccessoryHalfWidth = a_rAccessory.size.Width * 0.5f;
+		Vector3 f3AccessoryPositionInSurface = a_rSurface.transform.InverseTransformPoint( a_rAccessory.transform.position);
+		gkPolygon2D polygon2D = a_rSurface.Polygon.polygon2D;
+		float fPolygonHeight = a_rSurface.Polygon.ComputeLocalHeight();
+
+		float fTopLeft = GetHeightBound( polygon2D, f3AccessoryPositionInSurface.x - fAccessoryHalfWidth, fPolygonHeight, f3OriginOffset);
+		float fTopRight = GetHeightBound( polygon2D, f3AccessoryPositionInSurface.x + fAccessoryHalfWidth, fPolygonHeight, f3OriginOffset);
+
+		ForbiddenSpaceUnderGutter.EndConstraintOnSurfaceMinusForbiddenUnderGutterSpace( surfaceSpace);
+
+		return Mathf.Min( fTopLeft, fTopRight) - f3OriginOffset.y;
+	}
+
+	private static float GetHeightBound( gkPolygon2D a_rPolygon2D, float a_fAbscisse, float a_fPolygonHeight, Vector3 a_f3OriginOffset)
+	{
+		float fAddOnPerimeter = 0.1f;
+
+		Vector2 f2HitPoint;
+
+		Ray raycastInside = new Ray( new Vector2( a_fAbscisse, a_fPolygonHeight + fAddOnPerimeter + a_f3OriginOffset.y), Vector3.down);
+
+		if( a_rPolygon2D.RaycastPerimeter( raycastInside, out f2HitPoint))
+		{
+			return f2HitPoint.y;
+		}
+
+		return a_fPolygonHeight + a_f3OriginOffset.y;
+	}
+
+	#endregion
+}
