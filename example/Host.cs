@@ -150,9 +150,16 @@ public class Host
 		rSlider.thumb.localPosition = f3Position;
 	}
 
+	/// <summary>
+	/// Drags the dragging handle of the active object named so (or its clone) by world units.
+	/// </summary>
 	public void Drag(string a_oName, Vector3 a_f3Delta)
 	{
-		throw new NotSupportedException("no dragging handle in this scene yet");
+		gkDraggingHandle rHandle = Active<gkDraggingHandle>().FirstOrDefault(h => h.name == a_oName || h.name == a_oName + "(Clone)");
+		if (rHandle == null || gkHost.Drag(rHandle, a_f3Delta) == false)
+		{
+			throw new ArgumentException("no dragging handle: " + a_oName);
+		}
 	}
 
 	/// <summary>

@@ -11,7 +11,7 @@ public partial class Scene
 	{
 		GameObject rInspectorObject = Make("Inspector", a_rPanel, 1.5f, 0);
 		Inspector rInspector = Add<Inspector>(rInspectorObject);
-		Tabs rTabs = MakeTabs("InspectorTabs", rInspectorObject.transform, "Configuration", "Colors", "Bays", "Settings");
+		Tabs rTabs = MakeTabs("InspectorTabs", rInspectorObject.transform, "Configuration", "Colors", "Bays", "Properties", "AccessoryColors", "Settings");
 
 		// The first tab quits a surface's edition
 		Add<QuitSurfaceModeWhenSelectTab>(rInspectorObject, q =>
@@ -54,12 +54,23 @@ public partial class Scene
 		MakeEndWallBaySpacingList("FrontEndWallSpacings", rBays.transform, EEndWallType.Front, 1.5f, -1.5f);
 		MakeEndWallBaySpacingList("BackEndWallSpacings", rBays.transform, EEndWallType.Back, 1.5f, -2.8f);
 
+		// The selected accessory's properties and colours
+		foreach (string oName in new[] { "Properties", "AccessoryColors" })
+		{
+			int iTabIndex = oName == "Properties" ? 2 : 3;
+			Add<TabContent>(Make(oName, rInspectorObject.transform), c =>
+			{
+				c.tabs = rTabs;
+				c.tabIndex = iTabIndex;
+			});
+		}
+
 		// The building settings
 		GameObject rSettings = Make("Settings", rInspectorObject.transform);
 		Add<TabContent>(rSettings, c =>
 		{
 			c.tabs = rTabs;
-			c.tabIndex = 2;
+			c.tabIndex = 4;
 		});
 		BuildBuildingSettings(rSettings.transform);
 
@@ -68,6 +79,17 @@ public partial class Scene
 		gkButton rDelete = MakeButton("Delete", a_rPanel, -3.0f, -3.2f, "Delete");
 		Add<DuplicateMode>(rDuplicate.gameObject, m => m.button = rDuplicate);
 		Add<DeleteMode>(rDelete.gameObject, m => m.button = rDelete);
+		Add<DuplicateAndDeleteInfos>(Make("DuplicateAndDeleteInfos", a_rPanel, -3.5f, -3.6f), i => i.infosTextMesh = MakeText("Text", i.transform, 0, 0));
+
+		// What the selected tab needs first: a surface, an accessory, properties or colours
+		GameObject rInfos = Make("InspectorInfos", rInspectorObject.transform, 0, 2.5f);
+		Add<InspectorInfos>(rInfos, i =>
+		{
+			i.infosTextMesh = MakeText("Text", rInfos.transform, 0, 0);
+			i.tabs = rTabs;
+			i.surfaceTabIndices = new List<int> { 2, 3 };
+			i.accessoryTabIndices = new List<int> { 2, 3 };
+		});
 	}
 
 	/// <summary>

@@ -14,6 +14,7 @@ public partial class Scene
 	private ProjectFilesLoader m_rProjectFilesLoader;
 	private PopUp m_rPopUp;
 	private gkButton m_rStartButton;
+	private AccessorySelection m_rAccessorySelection;
 
 	/// <summary>
 	/// The objects that the others use when they wake up; they wake up first.
@@ -42,6 +43,7 @@ public partial class Scene
 		Add<SizeCategory>(rProgram);
 		Add<BuildingShapeAndDimensions>(rProgram);
 		Add<BluePrintSideWallBaySelector>(rProgram);
+		Add<AccessorySelectionManager>(rProgram, m => m.accessorySelection = m_rAccessorySelection);
 		Add<ProjectInfos>(rProgram);
 		Add<ProjectStorage>(rProgram);
 		Add<TemplateFilesManager>(rProgram, m => m.templateFiles = new List<TextAsset> { dataFiles["Garage"], dataFiles["Workshop"] });
@@ -75,6 +77,9 @@ public partial class Scene
 		BuildConfigurationPanel(categoryPanels[(int)EModeCategory.Configuration].transform);
 		BuildLocalisationPanel(categoryPanels[(int)EModeCategory.Localisation].transform);
 		BuildPopUp();
+
+		// The selection that follows the selected accessory, hidden while none is
+		m_rAccessorySelection = Add<AccessorySelection>(Make("AccessorySelection"));
 	}
 
 	private void BuildNavigationBar()

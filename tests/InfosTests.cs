@@ -1,0 +1,46 @@
+using Xunit;
+
+/// <summary>
+/// J24 and J25 as far as they need no selected accessory: the inspector's info line and the
+/// duplicate and delete instructions.
+/// </summary>
+public class InfosTests : SceneTest
+{
+	private const string c_oInfos = "Configuration/Inspector/InspectorInfos/Text";
+	private const string c_oModeInfos = "Configuration/DuplicateAndDeleteInfos/Text";
+
+	public InfosTests()
+	{
+		Run("tap Start", "tap Workshop");
+		CreateProjects("Shed");
+		Run("tap Next", "tap Next");
+	}
+
+	[Fact]
+	public void InfoLineTellsWhatTheAccessoryTabsNeed()
+	{
+		Assert.Null(Shown(c_oInfos));
+
+		Run("tap Properties");
+		Assert.Equal("Tap a surface of the building", Shown(c_oInfos));
+		Run("tap Front");
+		Assert.Equal("Tap an accessory", Shown(c_oInfos));
+		Run("tap Accessory colours");
+		Assert.Equal("Tap an accessory", Shown(c_oInfos));
+		Run("tap Colours");
+		Assert.Null(Shown(c_oInfos));
+	}
+
+	[Fact]
+	public void InstructionLineFollowsTheDuplicateAndDeleteModes()
+	{
+		Assert.Equal("Use the buttons to duplicate or delete accessories", Shown(c_oModeInfos));
+
+		Run("tap Duplicate");
+		Assert.Equal("Tap an accessory to duplicate it", Shown(c_oModeInfos));
+		Run("tap Delete");
+		Assert.Equal("Tap an accessory to delete it", Shown(c_oModeInfos));
+		Run("tap Delete");
+		Assert.Equal("Use the buttons to duplicate or delete accessories", Shown(c_oModeInfos));
+	}
+}
