@@ -10,11 +10,27 @@ using System.Collections.Generic;
 public partial class Scene
 {
 	private AccessoryFactory m_rAccessoryFactory;
+	private HandleDraggingController m_rHandleDraggingController;
 
 	private void BuildAccessoryPrefabs(GameObject a_rProgram)
 	{
 		GameObject rPrefabs = Make("AccessoryPrefabs");
 		m_oRoots.Remove(rPrefabs);
+
+		// What a size handle plugs in to be dragged: its mover and the stud snapping
+		GameObject rHandleController = Make("HandleDraggingController", rPrefabs.transform);
+		m_rHandleDraggingController = Add<HandleDraggingController>(rHandleController);
+		gkDraggingMover rHandleMover = Add<gkDraggingMover>(rHandleController);
+		Add<HandleDraggingStandardSetup>(rHandleController, h =>
+		{
+			h.handleDraggingController = m_rHandleDraggingController;
+			h.draggingMover = rHandleMover;
+		});
+		m_rHandleDraggingController.snapOnSurfaceStuds = Add<HandleDraggingConstraint_SnapOnSurfaceStuds>(rHandleController, c =>
+		{
+			c.handleDraggingController = m_rHandleDraggingController;
+			c.ignoredStudTypes = new List<EStudType>();
+		});
 		List<Accessory> oAccessories = new List<Accessory>
 		{
 			MakeAccessoryPrefab(rPrefabs.transform, "SingleDoor", "Door", EGirtAttachment.Bottom, a => Add<AccessoryDoorParameters>(a.gameObject, d => d.doorType = EDoorType.SingleDoor)),
@@ -46,6 +62,12 @@ public partial class Scene
 			p.polygon = rPolygon;
 		});
 		rAccessory.accessoryIconParameters = Add<AccessoryIconParameters>(rPrefab);
+		gkButton rButton = Add<gkButton>(rPrefab);
+		Add<SelectAccessory>(rPrefab, s =>
+		{
+			s.accessory = rAccessory;
+			s.button = rButton;
+		});
 		a_rParameters(rAccessory);
 		rAccessory.accessoryDoorParameters = rPrefab.GetComponent<AccessoryDoorParameters>();
 		rAccessory.windowRowParameters = rPrefab.GetComponent<WindowRowParameters>();
@@ -107,8 +129,60 @@ public partial class Scene
 			r.selectionParameters = rSelection;
 			r.placementReferentialType = EPlacementReferentialType.Bay;
 		});
+		rSelection.wallFramesDisplayer = Add<AccessoryWallFramesConstraintDisplayer>(rSelectionObject, d =>
+		{
+			d.selectionParameters = rSelection;
+			d.wallFramesDisplayFilter = new WallFrameDisplayFilter();
+		});
+		rSelection.handleDraggingControllerPrefab = m_rHandleDraggingController;
 		rAccessory.selectionParametersPrefab = rSelection;
 		return rAccessory;
+	}
+
+	/// <summary>
+	/// The selection that follows the selected accessory: its border, validity colour and size
+	/// handles, hidden while no accessory is selected.
+	/// </summary>
+	private void BuildAccessorySelection()
+	{
+		GameObject rSelectionObject = Make("AccessorySelection");
+		m_rAccessorySelection = Add<AccessorySelection>(rSelectionObject);
+		GameObject rBorder = Make("Border", rSelectionObject.transform);
+		Add<MeshFilter>(rBorder, f => f.sharedMesh = MakeBoxMesh());
+		Add<MeshRenderer>(rBorder);
+		Add<AccessorySelectionBorder>(rBorder, b => b.accessorySelection = m_rAccessorySelection);
+		gkVertexColor rBorderColor = Add<gkVertexColor>(rBorder);
+		Add<AccessorySelectionValidityRenderer>(rSelectionObject, r =>
+		{
+			r.accessorySelection = m_rAccessorySelection;
+			r.validityVertexColors = new List<gkVertexColor> { rBorderColor };
+		});
+		GameObject rHandles = Make("SizeHandles", rSelectionObject.transform);
+		Transform rPivot = Make("Pivot", rHandles.transform).transform;
+		GameObject rHandle = Make("SizeHandle", rPivot);
+		gkDraggingHandle rDraggingHandle = Add<gkDraggingHandle>(rHandle);
+		AccessorySelectionSizeHandle rSizeHandle = Add<AccessorySelectionSizeHandle>(rHandle, h =>
+		{
+			h.accessorySelection = m_rAccessorySelection;
+			h.selectionBorder = rBorder.GetComponent<AccessorySelectionBorder>();
+			h.handleBody = Make("Body", rHandle.transform).transform;
+			h.handleRenderer = Make("Renderer", rHandle.transform).transform;
+			h.handleBounds = Make("Bounds", rHandle.transform).transform;
+		});
+		rSizeHandle.handleDraggingControllerPlug = Add<HandleDraggingControllerPlug>(rHandle, p =>
+		{
+			p.accessorySelection = m_rAccessorySelection;
+			p.draggingHandle = rDraggingHandle;
+			p.handleTransform = rHandle.transform;
+			p.sizeHandle = rSizeHandle;
+			p.handleCamera = threeDCamera;
+		});
+		m_rAccessorySelection.accessorySelectionSizeHandles = Add<AccessorySelectionSizeHandles>(rHandles, h =>
+		{
+			h.accessorySelection = m_rAccessorySelection;
+			h.sizeHandleModel = rSizeHandle;
+			h.sizeHandlePivot = rPivot;
+		});
 	}
 
 	private T AddInfos<T>(AccessoryDraggingController a_rController) where T : DraggingInfos

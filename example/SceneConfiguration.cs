@@ -81,6 +81,11 @@ public partial class Scene
 		Add<DeleteMode>(rDelete.gameObject, m => m.button = rDelete);
 		Add<DuplicateAndDeleteInfos>(Make("DuplicateAndDeleteInfos", a_rPanel, -3.5f, -3.6f), i => i.infosTextMesh = MakeText("Text", i.transform, 0, 0));
 
+		// A touch on the edited surface off its accessories unselects
+		GameObject rEditedSurface = Make("EditedSurface", a_rPanel);
+		Add<TouchZone_EditedSurface>(rEditedSurface);
+		Add<AccessoryUnselector>(rEditedSurface, u => u.button = Add<gkButton>(rEditedSurface));
+
 		// What the selected tab needs first: a surface, an accessory, properties or colours
 		GameObject rInfos = Make("InspectorInfos", rInspectorObject.transform, 0, 2.5f);
 		Add<InspectorInfos>(rInfos, i =>

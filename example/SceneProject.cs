@@ -78,8 +78,7 @@ public partial class Scene
 		BuildLocalisationPanel(categoryPanels[(int)EModeCategory.Localisation].transform);
 		BuildPopUp();
 
-		// The selection that follows the selected accessory, hidden while none is
-		m_rAccessorySelection = Add<AccessorySelection>(Make("AccessorySelection"));
+		BuildAccessorySelection();
 	}
 
 	private void BuildNavigationBar()
