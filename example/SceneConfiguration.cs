@@ -54,16 +54,37 @@ public partial class Scene
 		MakeEndWallBaySpacingList("FrontEndWallSpacings", rBays.transform, EEndWallType.Front, 1.5f, -1.5f);
 		MakeEndWallBaySpacingList("BackEndWallSpacings", rBays.transform, EEndWallType.Back, 1.5f, -2.8f);
 
-		// The selected accessory's properties and colours
-		foreach (string oName in new[] { "Properties", "AccessoryColors" })
+		// The selected accessory's position, size and door handle
+		GameObject rProperties = Make("Properties", rInspectorObject.transform);
+		Add<TabContent>(rProperties, c =>
 		{
-			int iTabIndex = oName == "Properties" ? 2 : 3;
-			Add<TabContent>(Make(oName, rInspectorObject.transform), c =>
-			{
-				c.tabs = rTabs;
-				c.tabIndex = iTabIndex;
-			});
-		}
+			c.tabs = rTabs;
+			c.tabIndex = 2;
+		});
+		MakeDimensionControl<AccessoryXControlValue>("PositionX", rProperties.transform, -1.5f, 1.5f);
+		MakeDimensionControl<AccessoryYControlValue>("PositionY", rProperties.transform, -1.5f, 0.9f);
+		MakeDimensionControl<AccessoryWidthControlValue>("Width", rProperties.transform, -1.5f, 0.3f);
+		MakeDimensionControl<AccessoryHeightControlValue>("Height", rProperties.transform, -1.5f, -0.3f);
+		GameObject rHandleTypes = Make("HandleTypes", rProperties.transform, -1.5f, -1.0f);
+		RadioButtonList rHandleTypeList = Add<RadioButtonList>(rHandleTypes, l => l.radioButtonListItemPrefab = MakeRadioButtonListItem(rHandleTypes.transform));
+		Add<HandleTypeList>(rProperties, h =>
+		{
+			h.handleTypeSection = rHandleTypes;
+			h.radioButtonList = rHandleTypeList;
+		});
+
+		// The selected accessory's colours
+		GameObject rAccessoryColors = Make("AccessoryColors", rInspectorObject.transform, -2.0f, 2.0f);
+		Add<TabContent>(rAccessoryColors, c =>
+		{
+			c.tabs = rTabs;
+			c.tabIndex = 3;
+		});
+		Add<AccessoryColorInspector>(rAccessoryColors, i =>
+		{
+			i.colorSection = rAccessoryColors;
+			i.colorSelectorsPrefab = MakeColorSelectorsPrefab(rAccessoryColors.transform);
+		});
 
 		// The building settings
 		GameObject rSettings = Make("Settings", rInspectorObject.transform);

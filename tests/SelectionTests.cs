@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -38,5 +39,54 @@ public class SelectionTests : SceneTest
 		Run("tap Bays");
 		Assert.Null(Shown(c_oBorder));
 		Assert.Null(AccessorySelectionManager.Instance.SelectedAccessory);
+	}
+}
+
+/// <summary>
+/// J19, J21 and J27 for the selected accessory's properties: position and size controls, door
+/// handle types.
+/// </summary>
+public class PropertiesTests : SceneTest
+{
+	private const string c_oProperties = "Configuration/Inspector/Properties/";
+
+	private static Accessory Selected
+	{
+		get { return AccessorySelectionManager.Instance.SelectedAccessory; }
+	}
+
+	public PropertiesTests()
+	{
+		Run("tap Start", "tap Workshop");
+		CreateProjects("Shed");
+		Run("tap Next", "tap Next", "tap Front", "tap SingleDoor", "tap Properties");
+	}
+
+	[Fact]
+	public void PositionControlsStepByACentimetreAndFixedSizesAreGreyed()
+	{
+		Assert.Equal("1.00", Shown(c_oProperties + "PositionX/Value"));
+		float fX = Selected.transform.localPosition.x;
+
+		Run("tap PositionXPlus", "tap PositionXPlus");
+		Assert.Equal("1.02", Shown(c_oProperties + "PositionX/Value"));
+		Assert.Equal(fX + 0.02f, Selected.transform.localPosition.x, 3);
+
+		Assert.Equal("1.00", Shown(c_oProperties + "Width/Value"));
+		Assert.Contains("disabled", ShownAll(c_oProperties + "Width/WidthPlus"));
+		Assert.Throws<System.InvalidOperationException>(() => Run("tap WidthPlus"));
+	}
+
+	[Fact]
+	public void HandleTypeListSwapsTheDoorMesh()
+	{
+		Assert.Equal(new[] { "Lever", "Knob" }, ShownAll(c_oProperties + "HandleTypes/RadioButtonItem(Clone)/CheckBox/Label"));
+		Mesh rKnobMesh = Selected.GetComponentsInChildren<AccessoryDoorRenderer>()[0].meshByHandleTypes[1];
+		gkVertexColor rDoorColour = Selected.GetComponentsInChildren<AccessoryDoorRenderer>()[0].vertexColors[0];
+		Assert.Same(rKnobMesh, rDoorColour.SharedMesh);
+
+		Run("tap Lever");
+		Assert.Equal(0, Selected.accessoryDoorParameters.HandleTypeIndex);
+		Assert.Same(Selected.GetComponentsInChildren<AccessoryDoorRenderer>()[0].meshByHandleTypes[0], rDoorColour.SharedMesh);
 	}
 }
