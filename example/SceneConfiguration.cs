@@ -73,6 +73,41 @@ public partial class Scene
 			h.radioButtonList = rHandleTypeList;
 		});
 
+		// A window row's count, and its spacing when the spacing is checked
+		GameObject rWindowRow = Make("WindowRow", rProperties.transform, 1.5f, -1.0f);
+		Add<WindowRowSection>(rWindowRow);
+		MakeDimensionControl<WindowCountControlValue>("WindowCount", rWindowRow.transform, 0, 0);
+		GameObject rSpacingState = Make("WindowSpacingState", rWindowRow.transform);
+		ControlEnableState rSpacingEnableState = Add<ControlEnableState>(rSpacingState);
+		WindowSpacingControlValue rSpacing = MakeDimensionControl<WindowSpacingControlValue>("WindowSpacing", rSpacingState.transform, 0, -1.2f);
+		rSpacing.GetComponent<ControlEnableState>().parentEnableState = rSpacingEnableState;
+		RadioButtonListItem rSpacingItem = MakeRadioButtonListItem(rWindowRow.transform);
+		rSpacingItem.gameObject.SetActive(true);
+		rSpacingItem.transform.localPosition = new Vector3(0, -0.6f, 0);
+		Add<LocalisedTextMesh>(rSpacingItem.itemNameTextMesh.gameObject, l => l.stringId = "Configuration_WindowSpacing");
+		CheckBox rSpacingCheckBox = rSpacingItem.checkBox;
+		ControlEnableState rCheckBoxEnableState = Add<ControlEnableState>(rSpacingCheckBox.gameObject);
+		Add<CheckBoxEnableStateManager>(rSpacingCheckBox.gameObject, m =>
+		{
+			m.controlEnableState = rCheckBoxEnableState;
+			m.textMesh = rSpacingItem.itemNameTextMesh;
+			m.backgroundVertexColor = Add<gkVertexColor>(rSpacingCheckBox.gameObject);
+			Add<gkRectangleShape>(rSpacingCheckBox.gameObject);
+			m.borderLineBuilder = Add<gkLineBuilder_RectangleShape>(rSpacingCheckBox.gameObject);
+			m.tickSprite = Add<Uni2DSprite>(rSpacingCheckBox.tickRenderer.gameObject);
+			m.buttons = new List<gkButton> { rSpacingCheckBox.button };
+		});
+		Add<EnableWindowSpacingCheckBox>(rSpacingCheckBox.gameObject, c =>
+		{
+			c.checkBox = rSpacingCheckBox;
+			c.checkBoxEnableState = rCheckBoxEnableState;
+		});
+		Add<EnableStateAccordinglyToCheckBox>(rSpacingState, e =>
+		{
+			e.controlEnableState = rSpacingEnableState;
+			e.checkBox = rSpacingCheckBox;
+		});
+
 		// The selected accessory's colours
 		GameObject rAccessoryColors = Make("AccessoryColors", rInspectorObject.transform, -2.0f, 2.0f);
 		Add<TabContent>(rAccessoryColors, c =>

@@ -90,3 +90,33 @@ public class PropertiesTests : SceneTest
 		Assert.Same(Selected.GetComponentsInChildren<AccessoryDoorRenderer>()[0].meshByHandleTypes[0], rDoorColour.SharedMesh);
 	}
 }
+
+/// <summary>
+/// J20: a window row's count, spacing check box and spacing control.
+/// </summary>
+public class WindowRowTests : SceneTest
+{
+	private const string c_oWindowRow = "Configuration/Inspector/Properties/WindowRow/";
+
+	public WindowRowTests()
+	{
+		Run("tap Start", "tap Workshop");
+		CreateProjects("Shed");
+		Run("tap Next", "tap Next", "tap Left", "tap WindowRow", "tap Properties");
+	}
+
+	[Fact]
+	public void SpacingControlFollowsItsCheckBoxAndTheRowFollowsItsWindows()
+	{
+		WindowRowParameters rRow = AccessorySelectionManager.Instance.SelectedAccessory.windowRowParameters;
+		Assert.Equal("3", Shown(c_oWindowRow + "WindowCount/Value"));
+		Assert.Contains("disabled", ShownAll(c_oWindowRow + "WindowSpacingState/WindowSpacing/WindowSpacingPlus"));
+
+		Run("tap Window spacing", "tap WindowSpacingPlus", "tap WindowCountMinus");
+
+		Assert.True(rRow.EnableWindowSpacing);
+		Assert.Equal(2, rRow.WindowCount);
+		Assert.Equal("0.05", Shown(c_oWindowRow + "WindowSpacingState/WindowSpacing/Value"));
+		Assert.Equal(2 * Parameters_WindowRow.Instance.WindowWidth + 0.05f, AccessorySelectionManager.Instance.SelectedAccessory.size.Width, 3);
+	}
+}
