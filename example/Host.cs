@@ -155,7 +155,8 @@ public class Host
 	/// </summary>
 	public void Drag(string a_oName, Vector3 a_f3Delta)
 	{
-		gkDraggingHandle rHandle = Active<gkDraggingHandle>().FirstOrDefault(h => h.name == a_oName || h.name == a_oName + "(Clone)");
+		string[] oParts = a_oName.Split('#');
+		gkDraggingHandle rHandle = Active<gkDraggingHandle>().Where(h => h.name == oParts[0] || h.name == oParts[0] + "(Clone)").ElementAtOrDefault(oParts.Length > 1 ? int.Parse(oParts[1]) - 1 : 0);
 		if (rHandle == null || gkHost.Drag(rHandle, a_f3Delta) == false)
 		{
 			throw new ArgumentException("no dragging handle: " + a_oName);
@@ -256,6 +257,8 @@ public class Host
 			return "colour " + rVertexColor.VertexColor;
 		case Uni2DSprite rSprite:
 			return "frame " + rSprite.spriteAnimation.FrameName;
+		case AccessorySelectionSizeHandle rHandle:
+			return "size handle " + rHandle.handleType + " at " + (Vector2)rHandle.transform.localPosition;
 		case Accessory rAccessory:
 			return "accessory " + rAccessory.accessoryParameters.accessoryID + " size " + rAccessory.size.Size + " at " + (Vector2)rAccessory.transform.localPosition;
 		case GoogleMap rMap:

@@ -145,7 +145,12 @@ public partial class Scene
 	/// </summary>
 	private void BuildAccessorySelection()
 	{
+		// The handles come first, so they take their drag before the selection places them back
+		GameObject rHandles = Make("SizeHandles");
 		GameObject rSelectionObject = Make("AccessorySelection");
+		m_oRoots.Remove(rHandles);
+		rHandles.transform.parent = rSelectionObject.transform;
+		rHandles.SetActive(true);
 		m_rAccessorySelection = Add<AccessorySelection>(rSelectionObject);
 		GameObject rBorder = Make("Border", rSelectionObject.transform);
 		Add<MeshFilter>(rBorder, f => f.sharedMesh = MakeBoxMesh());
@@ -157,7 +162,6 @@ public partial class Scene
 			r.accessorySelection = m_rAccessorySelection;
 			r.validityVertexColors = new List<gkVertexColor> { rBorderColor };
 		});
-		GameObject rHandles = Make("SizeHandles", rSelectionObject.transform);
 		Transform rPivot = Make("Pivot", rHandles.transform).transform;
 		GameObject rHandle = Make("SizeHandle", rPivot);
 		gkDraggingHandle rDraggingHandle = Add<gkDraggingHandle>(rHandle);

@@ -120,3 +120,40 @@ public class WindowRowTests : SceneTest
 		Assert.Equal(2 * Parameters_WindowRow.Instance.WindowWidth + 0.05f, AccessorySelectionManager.Instance.SelectedAccessory.size.Width, 3);
 	}
 }
+
+/// <summary>
+/// J18: dragging a size handle changes the accessory's size within its dimension rules, keeping
+/// the opposite side.
+/// </summary>
+public class SizeHandleTests : SceneTest
+{
+	public SizeHandleTests()
+	{
+		Run("tap Start", "tap Workshop");
+		CreateProjects("Shed");
+		Run("tap Next", "tap Next");
+	}
+
+	[Fact]
+	public void TopHandleResizesKeepingTheBottomAndSnapsToTheListValues()
+	{
+		Run("tap Front", "tap SingleDoor", "drag SizeHandle#2 0 -0.3");
+
+		Accessory rDoor = AccessorySelectionManager.Instance.SelectedAccessory;
+		Assert.Equal(2.0f, rDoor.size.Height, 3);
+		Assert.Equal(1.0f, rDoor.transform.localPosition.y, 3);
+	}
+
+	[Fact]
+	public void RangeHeightFollowsTheHandleUpToItsMaximum()
+	{
+		Run("tap Left", "tap WindowRow", "drag SizeHandle#4 0 0.3");
+		Accessory rRow = AccessorySelectionManager.Instance.SelectedAccessory;
+		Assert.Equal(1.3f, rRow.size.Height, 3);
+		Assert.Equal(2.65f, rRow.transform.localPosition.y, 3);
+
+		Run("drag SizeHandle#4 0 2");
+		Assert.Equal(1.5f, rRow.size.Height, 3);
+		Assert.Equal(2.75f, rRow.transform.localPosition.y, 3);
+	}
+}
