@@ -187,6 +187,32 @@ public partial class Scene
 			h.sizeHandleModel = rSizeHandle;
 			h.sizeHandlePivot = rPivot;
 		});
+		Add<DisplayAccessoryWallFramesConstraints>(rSelectionObject, d => d.selection = m_rAccessorySelection);
+
+		// The dimension arrows of the selected accessory, with their values
+		GameObject rArrows = Make("DimensionArrows");
+		Transform rArrowsAnchor = Make("Anchor", rArrows.transform).transform;
+		GameObject rArrowsModel = Make("AccessoryArrows", rArrows.transform);
+		GameObject rArrowModel = Make("Arrow", rArrowsModel.transform);
+		Transform rOrientation = Make("Orientation", rArrowModel.transform).transform;
+		Transform rOffset = Make("Offset", rOrientation).transform;
+		Transform rValue = Make("Value", rOffset).transform;
+		AccessoryDimensionArrow rArrow = Add<AccessoryDimensionArrow>(rArrowModel, a =>
+		{
+			a.arrowAnchor = rArrowModel.transform;
+			a.arrowOrientation = rOrientation;
+			a.arrowOffset = rOffset;
+			a.arrowHead = Make("Head", rOffset).transform;
+			a.arrowBody = Make("Body", rOffset).transform;
+			a.dimensionValue = rValue;
+			a.dimensionValueTextMesh = MakeText("Text", rValue, 0, 0);
+		});
+		AccessoryDimensionsArrows rAccessoryArrows = Add<AccessoryDimensionsArrows>(rArrowsModel, a => a.dimensionArrowModel = rArrow);
+		Add<AccessoriesDimensionsArrows>(rArrows, a =>
+		{
+			a.dimensionsArrowsModel = rAccessoryArrows;
+			a.arrowsAnchor = rArrowsAnchor;
+		});
 	}
 
 	private T AddInfos<T>(AccessoryDraggingController a_rController) where T : DraggingInfos

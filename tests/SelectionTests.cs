@@ -157,3 +157,25 @@ public class SizeHandleTests : SceneTest
 		Assert.Equal(2.75f, rRow.transform.localPosition.y, 3);
 	}
 }
+
+/// <summary>
+/// J23: the selected accessory's dimension arrows with their values, and the wall frames.
+/// </summary>
+public class GuidesTests : SceneTest
+{
+	[Fact]
+	public void SelectedAccessoryShowsItsArrowsAndTheWallFrames()
+	{
+		Run("tap Start", "tap Workshop");
+		CreateProjects("Shed");
+		Run("tap Next", "tap Next", "tap Front");
+		Assert.Null(Shown("Building/WallFrames"));
+
+		Run("tap SingleDoor");
+		Assert.Equal(new[] { "1.00", "2.20", "1.00" }, ShownAll("DimensionArrows/Anchor/AccessoryArrows(Clone)/Arrow(Clone)/Orientation/Offset/Value/Text"));
+		Assert.StartsWith("bounds Center: (0.0, 3.2, -9.0), Extents: (4.5, 3.2, 0.0)", Shown("Building/WallFrames"));
+
+		Run("tap EditedSurface");
+		Assert.Empty(ShownAll("DimensionArrows/Anchor/AccessoryArrows(Clone)/Arrow(Clone)/Orientation/Offset/Value/Text"));
+	}
+}
