@@ -13,6 +13,14 @@ public partial class Scene
 		Inspector rInspector = Add<Inspector>(rInspectorObject);
 		Tabs rTabs = MakeTabs("InspectorTabs", rInspectorObject.transform, "Configuration", "Colors", "Bays", "Properties", "AccessoryColors", "Settings");
 
+		// A surface's edition leaves the bays for the accessory's properties
+		Add<SelectTabWhenStartSurfaceMode>(rInspectorObject, t =>
+		{
+			t.tabs = rTabs;
+			t.tabThatCanBeUnselectedIndex = 1;
+			t.tabToSelectIndex = 2;
+		});
+
 		// The first tab quits a surface's edition
 		Add<QuitSurfaceModeWhenSelectTab>(rInspectorObject, q =>
 		{

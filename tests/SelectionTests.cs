@@ -179,3 +179,24 @@ public class GuidesTests : SceneTest
 		Assert.Empty(ShownAll("DimensionArrows/Anchor/AccessoryArrows(Clone)/Arrow(Clone)/Orientation/Offset/Value/Text"));
 	}
 }
+
+/// <summary>
+/// J22: the selected accessory's colour selectors.
+/// </summary>
+public class AccessoryColourTests : SceneTest
+{
+	[Fact]
+	public void SelectorAppliesItsColourToTheAccessory()
+	{
+		Run("tap Start", "tap Workshop");
+		CreateProjects("Shed");
+		Run("tap Next", "tap Next", "tap Front", "tap SingleDoor", "tap Accessory colours");
+		Assert.Equal("Door", Shown("Configuration/Inspector/AccessoryColors/ColorSelectors(Clone)/Name"));
+
+		Run("tap ColorSelector#3");
+
+		Color oColour = Parameters_Colors.Instance.GetColorsParameters("Door").ColorsList[2].color;
+		Assert.Equal(2, AccessorySelectionManager.Instance.SelectedAccessory.colors.ColorValueIndices[0]);
+		Assert.EndsWith("colour " + oColour, ShownAll("Building/Surfaces/Front/Origin/Accessories/SingleDoor(Clone)/SingleDoorRenderer(Clone)/Mesh")[1]);
+	}
+}
