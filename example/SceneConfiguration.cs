@@ -21,6 +21,13 @@ public partial class Scene
 			t.tabToSelectIndex = 2;
 		});
 
+		// Back around the building, the first tab shows again
+		Add<SelectTabWhenStartOrbitalMode>(rInspectorObject, t =>
+		{
+			t.tabs = rTabs;
+			t.tabToSelectIndex = 0;
+		});
+
 		// The first tab quits a surface's edition
 		Add<QuitSurfaceModeWhenSelectTab>(rInspectorObject, q =>
 		{
@@ -69,11 +76,12 @@ public partial class Scene
 			c.tabs = rTabs;
 			c.tabIndex = 2;
 		});
-		MakeDimensionControl<AccessoryXControlValue>("PositionX", rProperties.transform, -1.5f, 1.5f);
-		MakeDimensionControl<AccessoryYControlValue>("PositionY", rProperties.transform, -1.5f, 0.9f);
-		MakeDimensionControl<AccessoryWidthControlValue>("Width", rProperties.transform, -1.5f, 0.3f);
-		MakeDimensionControl<AccessoryHeightControlValue>("Height", rProperties.transform, -1.5f, -0.3f);
-		GameObject rHandleTypes = Make("HandleTypes", rProperties.transform, -1.5f, -1.0f);
+		Transform rSection = rProperties.transform;
+		MakeDimensionControl<AccessoryXControlValue>("PositionX", rSection, -1.5f, 1.5f);
+		MakeDimensionControl<AccessoryYControlValue>("PositionY", rSection, -1.5f, 0.9f);
+		MakeDimensionControl<AccessoryWidthControlValue>("Width", rSection, -1.5f, 0.3f);
+		MakeDimensionControl<AccessoryHeightControlValue>("Height", rSection, -1.5f, -0.3f);
+		GameObject rHandleTypes = Make("HandleTypes", rSection, -1.5f, -1.0f);
 		RadioButtonList rHandleTypeList = Add<RadioButtonList>(rHandleTypes, l => l.radioButtonListItemPrefab = MakeRadioButtonListItem(rHandleTypes.transform));
 		Add<HandleTypeList>(rProperties, h =>
 		{
@@ -82,7 +90,7 @@ public partial class Scene
 		});
 
 		// A window row's count, and its spacing when the spacing is checked
-		GameObject rWindowRow = Make("WindowRow", rProperties.transform, 1.5f, -1.0f);
+		GameObject rWindowRow = Make("WindowRow", rSection, 1.5f, -1.0f);
 		Add<WindowRowSection>(rWindowRow);
 		MakeDimensionControl<WindowCountControlValue>("WindowCount", rWindowRow.transform, 0, 0);
 		GameObject rSpacingState = Make("WindowSpacingState", rWindowRow.transform);
