@@ -45,7 +45,7 @@ public partial class Scene
 		Add<BuildingSurfacesColorInspector>(rColors, i =>
 		{
 			i.buildingSurfaceColors = m_rBuildingSurfaceColors;
-			i.colorSection = rColors;
+			i.colorProperties.transform = rColors;
 			i.colorSelectorsPrefab = MakeColorSelectorsPrefab(rColors.transform);
 			i.spaceBetweenSelectors = 0.8f;
 			i.spaceBetweenLine = 0.4f;
@@ -76,12 +76,11 @@ public partial class Scene
 			c.tabs = rTabs;
 			c.tabIndex = 2;
 		});
-		Transform rSection = rProperties.transform;
-		MakeDimensionControl<AccessoryXControlValue>("PositionX", rSection, -1.5f, 1.5f);
-		MakeDimensionControl<AccessoryYControlValue>("PositionY", rSection, -1.5f, 0.9f);
-		MakeDimensionControl<AccessoryWidthControlValue>("Width", rSection, -1.5f, 0.3f);
-		MakeDimensionControl<AccessoryHeightControlValue>("Height", rSection, -1.5f, -0.3f);
-		GameObject rHandleTypes = Make("HandleTypes", rSection, -1.5f, -1.0f);
+		MakeDimensionControl<AccessoryXControlValue>("PositionX", rProperties.transform, -1.5f, 1.5f);
+		MakeDimensionControl<AccessoryYControlValue>("PositionY", rProperties.transform, -1.5f, 0.9f);
+		MakeDimensionControl<AccessoryWidthControlValue>("Width", rProperties.transform, -1.5f, 0.3f);
+		MakeDimensionControl<AccessoryHeightControlValue>("Height", rProperties.transform, -1.5f, -0.3f);
+		GameObject rHandleTypes = Make("HandleTypes", rProperties.transform, -1.5f, -1.0f);
 		RadioButtonList rHandleTypeList = Add<RadioButtonList>(rHandleTypes, l => l.radioButtonListItemPrefab = MakeRadioButtonListItem(rHandleTypes.transform));
 		Add<HandleTypeList>(rProperties, h =>
 		{
@@ -90,7 +89,7 @@ public partial class Scene
 		});
 
 		// A window row's count, and its spacing when the spacing is checked
-		GameObject rWindowRow = Make("WindowRow", rSection, 1.5f, -1.0f);
+		GameObject rWindowRow = Make("WindowRow", rProperties.transform, 1.5f, -1.0f);
 		Add<WindowRowSection>(rWindowRow);
 		MakeDimensionControl<WindowCountControlValue>("WindowCount", rWindowRow.transform, 0, 0);
 		GameObject rSpacingState = Make("WindowSpacingState", rWindowRow.transform);
@@ -133,7 +132,7 @@ public partial class Scene
 		});
 		Add<AccessoryColorInspector>(rAccessoryColors, i =>
 		{
-			i.colorSection = rAccessoryColors;
+			i.colorProperties.transform = rAccessoryColors;
 			i.colorSelectorsPrefab = MakeColorSelectorsPrefab(rAccessoryColors.transform);
 		});
 
