@@ -45,7 +45,7 @@ public partial class Scene
 		Add<BuildingSurfacesColorInspector>(rColors, i =>
 		{
 			i.buildingSurfaceColors = m_rBuildingSurfaceColors;
-			i.colorProperties.transform = rColors;
+			i.colorSection = rColors;
 			i.colorSelectorsPrefab = MakeColorSelectorsPrefab(rColors.transform);
 			i.spaceBetweenSelectors = 0.8f;
 			i.spaceBetweenLine = 0.4f;
@@ -132,7 +132,7 @@ public partial class Scene
 		});
 		Add<AccessoryColorInspector>(rAccessoryColors, i =>
 		{
-			i.colorProperties.transform = rAccessoryColors;
+			i.colorSection = rAccessoryColors;
 			i.colorSelectorsPrefab = MakeColorSelectorsPrefab(rAccessoryColors.transform);
 		});
 
