@@ -43,4 +43,15 @@ public class InfosTests : SceneTest
 		Run("tap Delete");
 		Assert.Equal("Use the buttons to duplicate or delete accessories", Shown(c_oModeInfos));
 	}
+
+	[Fact]
+	public void TapInDuplicateModeCopiesBesideAndInDeleteModeRemoves()
+	{
+		const string c_oDoors = "Building/Surfaces/Front/Origin/Accessories/SingleDoor(Clone)";
+		Run("tap Front", "tap Duplicate", "tap SingleDoor");
+		Assert.Equal(new[] { "accessory SingleDoor size (1.0, 2.2) at (1.5, 1.1)", "accessory SingleDoor size (1.0, 2.2) at (2.5, 1.1)" }, ShownAll(c_oDoors));
+
+		Run("tap Delete", "tap SingleDoor#2");
+		Assert.Equal(new[] { "accessory SingleDoor size (1.0, 2.2) at (1.5, 1.1)" }, ShownAll(c_oDoors));
+	}
 }
