@@ -86,14 +86,13 @@ public class Host
 	/// </summary>
 	public void Tap(string a_oName)
 	{
-		string[] oParts = a_oName.Split('#');
-		string oName = oParts[0];
-		List<gkButton> oButtons = Active<gkButton>().Where(b => b.name == oName || b.name == oName + "(Clone)").ToList();
+		string oName = SplitIndex(a_oName, out int iIndex);
+		List<gkButton> oButtons = Named<gkButton>(oName);
 		if (oButtons.Count == 0)
 		{
 			oButtons = Active<gkButton>().Where(b => b.GetComponentsInChildren<TextMesh>().Any(t => t.text == oName)).ToList();
 		}
-		gkButton rButton = oButtons.ElementAtOrDefault(oParts.Length > 1 ? int.Parse(oParts[1]) - 1 : 0);
+		gkButton rButton = oButtons.ElementAtOrDefault(iIndex);
 		if (rButton == null)
 		{
 			throw new ArgumentException("no button: " + a_oName);
@@ -155,8 +154,7 @@ public class Host
 	/// </summary>
 	public void Drag(string a_oName, Vector3 a_f3Delta)
 	{
-		string[] oParts = a_oName.Split('#');
-		gkDraggingHandle rHandle = Active<gkDraggingHandle>().Where(h => h.name == oParts[0] || h.name == oParts[0] + "(Clone)").ElementAtOrDefault(oParts.Length > 1 ? int.Parse(oParts[1]) - 1 : 0);
+		gkDraggingHandle rHandle = Named<gkDraggingHandle>(SplitIndex(a_oName, out int iIndex)).ElementAtOrDefault(iIndex);
 		if (rHandle == null || gkHost.Drag(rHandle, a_f3Delta) == false)
 		{
 			throw new ArgumentException("no dragging handle: " + a_oName);
@@ -224,6 +222,24 @@ public class Host
 	public static IEnumerable<T> Active<T>() where T : Component
 	{
 		return EngineHost.GameObjects.Where(IsShown).SelectMany(o => o.GetComponents<T>());
+	}
+
+	/// <summary>
+	/// The components on the shown objects named so, or on their clones.
+	/// </summary>
+	private static List<T> Named<T>(string a_oName) where T : Component
+	{
+		return Active<T>().Where(c => c.name == a_oName || c.name == a_oName + "(Clone)").ToList();
+	}
+
+	/// <summary>
+	/// NAME#N: the name, and the index of the Nth match (the first without #N).
+	/// </summary>
+	private static string SplitIndex(string a_oName, out int a_iIndex)
+	{
+		string[] oParts = a_oName.Split('#');
+		a_iIndex = oParts.Length > 1 ? int.Parse(oParts[1]) - 1 : 0;
+		return oParts[0];
 	}
 
 	public static bool IsShown(GameObject a_rObject)
