@@ -283,6 +283,9 @@ public class Host
 			return "anchored at " + rAnchor.transform.position;
 		case Camera rCamera:
 			return "viewport " + Format(rCamera.rect.x) + " " + Format(rCamera.rect.y) + " " + Format(rCamera.rect.width) + " " + Format(rCamera.rect.height);
+		case WallFramesRenderer rFrames:
+			int iFrameVertices = rFrames.GetComponent<MeshFilter>().sharedMesh.vertexCount;
+			return iFrameVertices == 0 ? null : "frame lines " + iFrameVertices / 2;
 		case MeshFilter rFilter:
 			Renderer rRenderer = rFilter.GetComponent<Renderer>();
 			if (rFilter.sharedMesh == null || rFilter.sharedMesh.vertexCount == 0 || rRenderer == null)

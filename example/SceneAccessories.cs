@@ -35,8 +35,17 @@ public partial class Scene
 		{
 			MakeAccessoryPrefab(rPrefabs.transform, "SingleDoor", "Door", EGirtAttachment.Bottom, a => Add<AccessoryDoorParameters>(a.gameObject, d => d.doorType = EDoorType.SingleDoor)),
 			MakeAccessoryPrefab(rPrefabs.transform, "DoubleDoor", "Door", EGirtAttachment.Bottom, a => Add<AccessoryDoorParameters>(a.gameObject, d => d.doorType = EDoorType.DoubleDoor)),
-			MakeAccessoryPrefab(rPrefabs.transform, "WindowRow", "WindowFrame", EGirtAttachment.Top, a => Add<WindowRowParameters>(a.gameObject, w => w.accessory = a))
+			MakeAccessoryPrefab(rPrefabs.transform, "WindowRow", "WindowFrame", EGirtAttachment.Top, a => Add<WindowRowParameters>(a.gameObject, w => w.accessory = a)),
+			MakeAccessoryPrefab(rPrefabs.transform, "RoofTranslucentPanel", "Translucent", EGirtAttachment.Bottom, a => { })
 		};
+
+		// A translucent roof panel spans the roof from eave to ridge on the roof's panels, across its girts
+		AccessoryDraggingController rRoofPanelController = oAccessories[3].draggingControllerPrefab;
+		rRoofPanelController.attachOnGirt = null;
+		rRoofPanelController.snapOnSurfacePanel = Add<DraggingConstraint_SurfacePanel>(rRoofPanelController.gameObject, c => c.draggingController = rRoofPanelController);
+		AccessoryPlacementReferential rRoofPanelPlacement = oAccessories[3].selectionParametersPrefab.placementReferential;
+		rRoofPanelPlacement.placementReferentialType = EPlacementReferentialType.Surface;
+		rRoofPanelPlacement.canBePlacedVertically = false;
 		m_rAccessoryFactory = Add<AccessoryFactory>(a_rProgram, f => f.accessoryPrefabs = oAccessories);
 	}
 

@@ -69,8 +69,11 @@ public partial class Scene
 		MakeEndWallBaySpacingList("FrontEndWallSpacings", rBays.transform, EEndWallType.Front, 1.5f, -1.5f);
 		MakeEndWallBaySpacingList("BackEndWallSpacings", rBays.transform, EEndWallType.Back, 1.5f, -2.8f);
 
-		// The selected accessory's position, size and door handle
-		GameObject rProperties = Make("Properties", rInspectorObject.transform);
+		// The selected accessory's position, size and door handle, in a section that opens with a selection
+		GameObject rPropertiesSection = Make("PropertiesSection", rInspectorObject.transform);
+		AddAppearance(rPropertiesSection);
+		Add<OpenWithAnimationOnSelection>(rPropertiesSection);
+		GameObject rProperties = Make("Properties", rPropertiesSection.transform);
 		Add<TabContent>(rProperties, c =>
 		{
 			c.tabs = rTabs;
@@ -152,10 +155,14 @@ public partial class Scene
 		Add<DeleteMode>(rDelete.gameObject, m => m.button = rDelete);
 		Add<DuplicateAndDeleteInfos>(Make("DuplicateAndDeleteInfos", a_rPanel, -3.5f, -3.6f), i => i.infosTextMesh = MakeText("Text", i.transform, 0, 0));
 
-		// A touch on the edited surface off its accessories unselects
+		// A touch on the edited surface off its accessories unselects: the accessories' own buttons
+		// take a touch first, then the zone of the edited surface's accessories keeps it from the unselector
 		GameObject rEditedSurface = Make("EditedSurface", a_rPanel);
 		Add<TouchZone_EditedSurface>(rEditedSurface);
-		Add<AccessoryUnselector>(rEditedSurface, u => u.button = Add<gkButton>(rEditedSurface));
+		Add<AccessoryUnselector>(rEditedSurface, u => u.button = Add<gkButton>(rEditedSurface, b => b.touchButtonController.ControllerUpdatePriority = 2));
+		GameObject rEditedSurfaceAccessories = Make("EditedSurfaceAccessories", a_rPanel);
+		Add<TouchZone_EditedSurfaceAccessories>(rEditedSurfaceAccessories);
+		Add<gkButton>(rEditedSurfaceAccessories, b => b.touchButtonController.ControllerUpdatePriority = 1);
 
 		// What the selected tab needs first: a surface, an accessory, properties or colours
 		GameObject rInfos = Make("InspectorInfos", rInspectorObject.transform, 0, 2.5f);

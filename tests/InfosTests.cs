@@ -1,8 +1,7 @@
 using Xunit;
 
 /// <summary>
-/// J24 and J25 as far as they need no selected accessory: the inspector's info line and the
-/// duplicate and delete instructions.
+/// J24 and J25: the inspector's info line and the duplicate and delete instructions.
 /// </summary>
 public class InfosTests : SceneTest
 {
@@ -28,6 +27,21 @@ public class InfosTests : SceneTest
 		Run("tap Accessory colours");
 		Assert.Equal("Tap an accessory", Shown(c_oInfos));
 		Run("tap Colours");
+		Assert.Null(Shown(c_oInfos));
+	}
+
+	[Fact]
+	public void InfoLineTellsWhenTheSelectedAccessoryHasNoPropertiesOrNoColour()
+	{
+		Run("tap RoofLeft", "tap RoofTranslucentPanel", "tap Properties");
+		Assert.Equal("This accessory has no properties", Shown(c_oInfos));
+		Run("tap Accessory colours");
+		Assert.Equal("This accessory has no colour to choose", Shown(c_oInfos));
+
+		// A door has both
+		Run("tap Colours", "tap Front", "tap SingleDoor");
+		Assert.Null(Shown(c_oInfos));
+		Run("tap Properties");
 		Assert.Null(Shown(c_oInfos));
 	}
 

@@ -3,8 +3,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J17: tapping an accessory of the edited surface selects it; tapping off it or leaving the
-/// surface unselects it.
+/// J17: tapping an accessory of the edited surface selects it and opens its properties; tapping
+/// off it or leaving the surface unselects it.
 /// </summary>
 public class SelectionTests : SceneTest
 {
@@ -20,13 +20,32 @@ public class SelectionTests : SceneTest
 	[Fact]
 	public void SelectionBorderFitsTheTappedAccessoryUntilTappedOff()
 	{
-		Run("tap Front", "tap SingleDoor");
+		Run("tap Front", "tap Properties");
+		Assert.Null(Shown("Configuration/Inspector/PropertiesSection/Properties/Width/Value"));
+
+		Run("tap SingleDoor");
+		Assert.Equal("1.00", Shown("Configuration/Inspector/PropertiesSection/Properties/Width/Value"));
 		Assert.Equal("bounds Center: (-3.0, 1.1, -9.0), Extents: (0.6, 1.2, 0.5)", Shown(c_oBorder));
 		Assert.Equal("colour " + Color.cyan, ShownAll(c_oBorder)[1]);
 		Assert.Equal("SingleDoor", AccessorySelectionManager.Instance.SelectedAccessory.accessoryParameters.accessoryID);
 
 		Run("tap EditedSurface");
 		Assert.Null(Shown(c_oBorder));
+		Assert.Null(Shown("Configuration/Inspector/PropertiesSection/Properties/Width/Value"));
+		Assert.False(AccessorySelectionManager.Instance.IsThereAnAccessorySelected);
+	}
+
+	[Fact]
+	public void ScreenTouchesOnTheEditedSurfaceSelectItsAccessoryOrUnselect()
+	{
+		Run("tap Front");
+		Camera rCamera = EngineHost.GameObjects.Single(o => o.name == "ThreeDCamera").GetComponent<Camera>();
+		Accessory rDoor = EngineHost.GameObjects.Single(o => o.name == "SingleDoor(Clone)").GetComponent<Accessory>();
+
+		gkHost.TouchScreenPoint(rCamera.WorldToScreenPoint(rDoor.transform.position), rCamera);
+		Assert.True(AccessorySelectionManager.Instance.IsSelected(rDoor));
+
+		gkHost.TouchScreenPoint(rCamera.WorldToScreenPoint(rDoor.transform.position + new Vector3(1.0f, 0, 0)), rCamera);
 		Assert.False(AccessorySelectionManager.Instance.IsThereAnAccessorySelected);
 	}
 
@@ -48,7 +67,7 @@ public class SelectionTests : SceneTest
 /// </summary>
 public class PropertiesTests : SceneTest
 {
-	private const string c_oProperties = "Configuration/Inspector/Properties/";
+	private const string c_oProperties = "Configuration/Inspector/PropertiesSection/Properties/";
 
 	private static Accessory Selected
 	{
@@ -96,7 +115,7 @@ public class PropertiesTests : SceneTest
 /// </summary>
 public class WindowRowTests : SceneTest
 {
-	private const string c_oWindowRow = "Configuration/Inspector/Properties/WindowRow/";
+	private const string c_oWindowRow = "Configuration/Inspector/PropertiesSection/Properties/WindowRow/";
 
 	public WindowRowTests()
 	{
@@ -164,7 +183,7 @@ public class SizeHandleTests : SceneTest
 public class GuidesTests : SceneTest
 {
 	[Fact]
-	public void SelectedAccessoryShowsItsArrowsAndTheWallFrames()
+	public void SelectedAccessoryShowsItsArrowsTheWallFramesAndItsCentreLines()
 	{
 		Run("tap Start", "tap Workshop");
 		CreateProjects("Shed");
@@ -173,7 +192,12 @@ public class GuidesTests : SceneTest
 
 		Run("tap SingleDoor");
 		Assert.Equal(new[] { "1.00", "2.20", "1.00" }, ShownAll("DimensionArrows/Anchor/AccessoryArrows(Clone)/Arrow(Clone)/Orientation/Offset/Value/Text"));
-		Assert.StartsWith("bounds Center: (0.0, 3.2, -9.0), Extents: (4.5, 3.2, 0.0)", Shown("Building/WallFrames"));
+		Assert.Equal("frame lines 12", Shown("Building/WallFrames"));
+		Assert.StartsWith("bounds Center: (0.0, 3.2, -9.0), Extents: (4.5, 3.2, 0.0)", ShownAll("Building/WallFrames")[1]);
+
+		// On the centre between the bay's columns, the stud and surface-stud guides add a centre line each
+		Run("drag SingleDoor 0.75 0");
+		Assert.Equal("frame lines 14", Shown("Building/WallFrames"));
 
 		Run("tap EditedSurface");
 		Assert.Empty(ShownAll("DimensionArrows/Anchor/AccessoryArrows(Clone)/Arrow(Clone)/Orientation/Offset/Value/Text"));
