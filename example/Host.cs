@@ -150,12 +150,13 @@ public class Host
 	}
 
 	/// <summary>
-	/// Drags the dragging handle of the active object named so (or its clone) by world units.
+	/// Drags the dragging handle of the active object named so (or its clone) by world units along
+	/// its own axes: across and up the surface that it stands on.
 	/// </summary>
 	public void Drag(string a_oName, Vector3 a_f3Delta)
 	{
 		gkDraggingHandle rHandle = Named<gkDraggingHandle>(SplitIndex(a_oName, out int iIndex)).ElementAtOrDefault(iIndex);
-		if (rHandle == null || gkHost.Drag(rHandle, a_f3Delta) == false)
+		if (rHandle == null || gkHost.Drag(rHandle, rHandle.transform.rotation * a_f3Delta) == false)
 		{
 			throw new ArgumentException("no dragging handle: " + a_oName);
 		}

@@ -17,7 +17,8 @@ public partial class Scene
 		GameObject rPrefabs = Make("AccessoryPrefabs");
 		m_oRoots.Remove(rPrefabs);
 
-		// What a size handle plugs in to be dragged: its mover and the stud snapping
+		// What a size handle plugs in to be dragged: its mover, the stud snapping, and the surface's
+		// girts and side panels that bound it
 		GameObject rHandleController = Make("HandleDraggingController", rPrefabs.transform);
 		m_rHandleDraggingController = Add<HandleDraggingController>(rHandleController);
 		gkDraggingMover rHandleMover = Add<gkDraggingMover>(rHandleController);
@@ -31,6 +32,12 @@ public partial class Scene
 			c.handleDraggingController = m_rHandleDraggingController;
 			c.ignoredStudTypes = new List<EStudType>();
 		});
+		Add<HandleDraggingConstraint_SnapOnSurfaceGirts>(rHandleController, c => c.handleDraggingController = m_rHandleDraggingController);
+		Add<HandleDraggingConstraint_KeepOnePanelFromSide>(rHandleController, c => c.handleDraggingController = m_rHandleDraggingController);
+		// They bound the dragged handle before the size handles read it
+		EngineHost.ScriptExecutionOrder[typeof(HandleDraggingConstraint_SnapOnSurfaceStuds)] = -1;
+		EngineHost.ScriptExecutionOrder[typeof(HandleDraggingConstraint_SnapOnSurfaceGirts)] = -1;
+		EngineHost.ScriptExecutionOrder[typeof(HandleDraggingConstraint_KeepOnePanelFromSide)] = -1;
 		List<Accessory> oAccessories = new List<Accessory>
 		{
 			MakeAccessoryPrefab(rPrefabs.transform, "SingleDoor", "Door", EGirtAttachment.Bottom, a => Add<AccessoryDoorParameters>(a.gameObject, d => d.doorType = EDoorType.SingleDoor)),

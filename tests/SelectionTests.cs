@@ -164,16 +164,20 @@ public class SizeHandleTests : SceneTest
 	}
 
 	[Fact]
-	public void RangeHeightFollowsTheHandleUpToItsMaximum()
+	public void RangeHeightFollowsTheHandleWithinTheGirtsAndUpToItsMaximum()
 	{
+		// The row's top is on the girt at 3 m: the top handle stops there
 		Run("tap Left", "tap WindowRow", "drag SizeHandle#4 0 0.3");
 		Accessory rRow = AccessorySelectionManager.Instance.SelectedAccessory;
-		Assert.Equal(1.3f, rRow.size.Height, 3);
-		Assert.Equal(2.65f, rRow.transform.localPosition.y, 3);
+		Assert.Equal(1.0f, rRow.size.Height, 3);
 
-		Run("drag SizeHandle#4 0 2");
+		Run("drag SizeHandle#3 0 -0.3");
+		Assert.Equal(1.3f, rRow.size.Height, 3);
+		Assert.Equal(2.35f, rRow.transform.localPosition.y, 3);
+
+		Run("drag SizeHandle#3 0 -2");
 		Assert.Equal(1.5f, rRow.size.Height, 3);
-		Assert.Equal(2.75f, rRow.transform.localPosition.y, 3);
+		Assert.Equal(2.25f, rRow.transform.localPosition.y, 3);
 	}
 }
 

@@ -2,6 +2,7 @@
 // (frames, screen size, taps on the GUI, the touch screen keyboard). The example and the tests
 // drive the stand-in through it.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -36,6 +37,10 @@ namespace UnityEngine
 				}
 			}
 		}
+
+		// The project's script execution order: scripts of a listed type run their Start, Update
+		// and LateUpdate before (below 0) or after (above 0) the unlisted ones, in creation order otherwise
+		public static Dictionary<System.Type, int> ScriptExecutionOrder { get; } = new Dictionary<System.Type, int>();
 
 		public static void SetScreenSize(int width, int height)
 		{
@@ -81,6 +86,7 @@ namespace UnityEngine
 				}
 			}
 
+			oBehaviours = oBehaviours.OrderBy(b => ScriptExecutionOrder.TryGetValue(b.GetType(), out int iOrder) ? iOrder : 0).ToList();
 			foreach (MonoBehaviour rBehaviour in oBehaviours)
 			{
 				if (rBehaviour.m_bStarted == false && Engine.IsActiveAndEnabled(rBehaviour))
