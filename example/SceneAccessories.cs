@@ -34,10 +34,12 @@ public partial class Scene
 		});
 		Add<HandleDraggingConstraint_SnapOnSurfaceGirts>(rHandleController, c => c.handleDraggingController = m_rHandleDraggingController);
 		Add<HandleDraggingConstraint_KeepOnePanelFromSide>(rHandleController, c => c.handleDraggingController = m_rHandleDraggingController);
-		// They bound the dragged handle before the size handles read it
-		EngineHost.ScriptExecutionOrder[typeof(HandleDraggingConstraint_SnapOnSurfaceStuds)] = -1;
-		EngineHost.ScriptExecutionOrder[typeof(HandleDraggingConstraint_SnapOnSurfaceGirts)] = -1;
-		EngineHost.ScriptExecutionOrder[typeof(HandleDraggingConstraint_KeepOnePanelFromSide)] = -1;
+		// They bound the dragged handle before the size handles read it, and the size handles resize
+		// the accessory before the controls' sliders do
+		EngineHost.ScriptExecutionOrder[typeof(HandleDraggingConstraint_SnapOnSurfaceStuds)] = -2;
+		EngineHost.ScriptExecutionOrder[typeof(HandleDraggingConstraint_SnapOnSurfaceGirts)] = -2;
+		EngineHost.ScriptExecutionOrder[typeof(HandleDraggingConstraint_KeepOnePanelFromSide)] = -2;
+		EngineHost.ScriptExecutionOrder[typeof(AccessorySelectionSizeHandles)] = -1;
 		List<Accessory> oAccessories = new List<Accessory>
 		{
 			MakeAccessoryPrefab(rPrefabs.transform, "SingleDoor", "Door", EGirtAttachment.Bottom, a => Add<AccessoryDoorParameters>(a.gameObject, d => d.doorType = EDoorType.SingleDoor)),

@@ -70,12 +70,15 @@ public class HandleDraggingConstraint_SnapOnSurfaceGirts : HandleDraggingConstra
 	}
 
 	// Clamps the ordinate (surface space) of a side of the accessory between the nearest girts below
-	// and above its center, from the ground to the top of the surface over the accessory
+	// its bottom and above its top (the girts it already crosses do not bound it), from the ground to
+	// the top of the surface over the accessory
 	private static float ConstrainPosition( float a_fHandleOrdinate, Accessory a_rSelectedAccessory, BuildingSurface a_rSurface, List<InterGirtsArea> a_rInterGirtsAreaList)
 	{
 		if( a_rInterGirtsAreaList != null)
 		{
+			const float c_fTolerance = 0.001f;
 			float fAccessoryCenter = a_rSurface.Origin.transform.InverseTransformPoint( a_rSelectedAccessory.transform.position).y;
+			float fHalfHeight = a_rSelectedAccessory.size.Height * 0.5f;
 
 			float fBoundaryBottom = 0.0f;
 			float fBoundaryTop = GetHeightBound( a_rSelectedAccessory, a_rSurface);
@@ -84,8 +87,8 @@ public class HandleDraggingConstraint_SnapOnSurfaceGirts : HandleDraggingConstra
 			{
 				float fBayPositionOffset = rInterGirtsArea.Bay.transform.localPosition.y;
 
-				UpdateBounds( fBayPositionOffset, rInterGirtsArea.BottomGirt, fAccessoryCenter, ref fBoundaryBottom, ref fBoundaryTop);
-				UpdateBounds( fBayPositionOffset, rInterGirtsArea.TopGirt, fAccessoryCenter, ref fBoundaryBottom, ref fBoundaryTop);
+				UpdateBounds( fBayPositionOffset, rInterGirtsArea.BottomGirt, fAccessoryCenter - fHalfHeight + c_fTolerance, fAccessoryCenter + fHalfHeight - c_fTolerance, ref fBoundaryBottom, ref fBoundaryTop);
+				UpdateBounds( fBayPositionOffset, rInterGirtsArea.TopGirt, fAccessoryCenter - fHalfHeight + c_fTolerance, fAccessoryCenter + fHalfHeight - c_fTolerance, ref fBoundaryBottom, ref fBoundaryTop);
 			}
 
 			a_fHandleOrdinate = Mathf.Clamp( a_fHandleOrdinate, fBoundaryBottom, fBoundaryTop);
@@ -94,25 +97,25 @@ public class HandleDraggingConstraint_SnapOnSurfaceGirts : HandleDraggingConstra
 		return a_fHandleOrdinate;
 	}
 
-	private static void UpdateBounds( float a_fOffset, SnapAnchor a_rGirt, float a_fAccessoryCenter, ref float a_fCurrentInf, ref float a_fCurrentSup)
+	private static void UpdateBounds( float a_fOffset, SnapAnchor a_rGirt, float a_fAccessoryBottom, float a_fAccessoryTop, ref float a_fCurrentInf, ref float a_fCurrentSup)
 	{
-		UpdateBoundsInf( a_fOffset + a_rGirt.Max, a_fAccessoryCenter, ref a_fCurrentInf);
-		UpdateBoundsInf( a_fOffset + a_rGirt.Min, a_fAccessoryCenter, ref a_fCurrentInf);
-		UpdateBoundsSup( a_fOffset + a_rGirt.Min, a_fAccessoryCenter, ref a_fCurrentSup);
-		UpdateBoundsSup( a_fOffset + a_rGirt.Max, a_fAccessoryCenter, ref a_fCurrentSup);
+		UpdateBoundsInf( a_fOffset + a_rGirt.Max, a_fAccessoryBottom, ref a_fCurrentInf);
+		UpdateBoundsInf( a_fOffset + a_rGirt.Min, a_fAccessoryBottom, ref a_fCurrentInf);
+		UpdateBoundsSup( a_fOffset + a_rGirt.Min, a_fAccessoryTop, ref a_fCurrentSup);
+		UpdateBoundsSup( a_fOffset + a_rGirt.Max, a_fAccessoryTop, ref a_fCurrentSup);
 	}
 
-	private static void UpdateBoundsInf( float a_fPotentialNewInf, float a_fAccessoryCenter, ref float a_fCurrentInf)
+	private static void UpdateBoundsInf( float a_fPotentialNewInf, float a_fAccessoryBottom, ref float a_fCurrentInf)
 	{
-		if( a_fPotentialNewInf <= a_fAccessoryCenter && a_fPotentialNewInf > a_fCurrentInf)
+		if( a_fPotentialNewInf <= a_fAccessoryBottom && a_fPotentialNewInf > a_fCurrentInf)
 		{
 			a_fCurrentInf = a_fPotentialNewInf;
 		}
 	}
 
-	private static void UpdateBoundsSup( float a_fPotentialNewSup, float a_fAccessoryCenter, ref float a_fCurrentSup)
+	private static void UpdateBoundsSup( float a_fPotentialNewSup, float a_fAccessoryTop, ref float a_fCurrentSup)
 	{
-		if( a_fPotentialNewSup >= a_fAccessoryCenter && a_fPotentialNewSup < a_fCurrentSup)
+		if( a_fPotentialNewSup >= a_fAccessoryTop && a_fPotentialNewSup < a_fCurrentSup)
 		{
 			a_fCurrentSup = a_fPotentialNewSup;
 		}

@@ -97,6 +97,16 @@ public class PropertiesTests : SceneTest
 	}
 
 	[Fact]
+	public void ListHeightSliderSpreadsTheListValuesFromEndToEnd()
+	{
+		Assert.Equal("percent 1", Shown(c_oProperties + "HeightSlider"));
+
+		Run("slide HeightSlider 0.4");
+		Assert.Equal("2.00", Shown(c_oProperties + "Height/Value"));
+		Assert.Equal("percent 0", Shown(c_oProperties + "HeightSlider"));
+	}
+
+	[Fact]
 	public void HandleTypeListSwapsTheDoorMesh()
 	{
 		Assert.Equal(new[] { "Lever", "Knob" }, ShownAll(c_oProperties + "HandleTypes/RadioButtonItem(Clone)/CheckBox/Label"));
@@ -137,6 +147,16 @@ public class WindowRowTests : SceneTest
 		Assert.Equal(2, rRow.WindowCount);
 		Assert.Equal("0.05", Shown(c_oWindowRow + "WindowSpacingState/WindowSpacing/Value"));
 		Assert.Equal(2 * Parameters_WindowRow.Instance.WindowWidth + 0.05f, AccessorySelectionManager.Instance.SelectedAccessory.size.Width, 3);
+	}
+
+	[Fact]
+	public void CountSliderMapsItsPercentToWholeWindowCounts()
+	{
+		Assert.Equal("percent 0.222", Shown(c_oWindowRow + "WindowCountSlider"));
+
+		Run("slide WindowCountSlider 0.1");
+		Assert.Equal("2", Shown(c_oWindowRow + "WindowCount/Value"));
+		Assert.Equal("percent 0.111", Shown(c_oWindowRow + "WindowCountSlider"));
 	}
 }
 
