@@ -202,6 +202,24 @@ public class SizeHandleTests : SceneTest
 }
 
 /// <summary>
+/// J18 and J21 on the garage's double door: its list width and its own handle types.
+/// </summary>
+public class DoubleDoorTests : SceneTest
+{
+	[Fact]
+	public void LeftHandleSnapsToAListWidthKeepingTheRightSideAndPanicBarIsAHandleType()
+	{
+		Run("tap Start", "tap Garage", "type NewProjectName G", "tap Create", "tap Next", "tap Next", "tap Front", "tap DoubleDoor", "tap Properties");
+		Assert.Equal(new[] { "Lever", "Panic bar" }, ShownAll("Configuration/Inspector/PropertiesSection/Properties/HandleTypes/RadioButtonItem(Clone)/CheckBox/Label"));
+
+		Run("drag SizeHandle 0.3 0");
+		Accessory rDoor = AccessorySelectionManager.Instance.SelectedAccessory;
+		Assert.Equal(1.5f, rDoor.size.Width, 3);
+		Assert.Equal(3.0f, rDoor.transform.localPosition.x + rDoor.size.Width * 0.5f, 3);
+	}
+}
+
+/// <summary>
 /// J23: the selected accessory's dimension arrows with their values, and the wall frames.
 /// </summary>
 public class GuidesTests : SceneTest
