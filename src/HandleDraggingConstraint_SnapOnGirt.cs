@@ -1,6 +1,7 @@
 using UnityEngine;
 
-// Keeps a vertical size handle between the girts of the accessory's inter-girts area
+// The sizes and positions a vertical size handle allows between the girts of the accessory's inter-girts
+// area (the controls' limits when the accessory has no surface-wide areas)
 [AddComponentMenu("PrivozaSmallBuildings/DragAndDrop/DraggingConstraint/Handle/HandleDraggingConstraint_SnapOnGirt")]
 public class HandleDraggingConstraint_SnapOnGirt : HandleDraggingConstraint
 {
@@ -45,31 +46,6 @@ public class HandleDraggingConstraint_SnapOnGirt : HandleDraggingConstraint
 	#endregion
 
 	#region POSITION CONSTRAINT
-
-	// LateUpdate, after the gkDraggingHandle has moved the handle
-	private void LateUpdate()
-	{
-		if(    DraggingHandle.IsDragging
-			&& SizeHandle.IsVertical)
-		{
-			ConstrainPosition( Bay, InterGirtsArea);
-
-			UpdateGirtAttachement();
-			UpdateForbiddenZone();
-		}
-	}
-
-	private void ConstrainPosition( BuildingSurfaceBay a_rBay, InterGirtsArea a_rInterGirtsArea)
-	{
-		Transform rHandleTransform = DraggedTransform;
-		Transform rOrigin = a_rBay.Surface.Origin.transform;
-
-		Vector3 f3HandlePositionInSurfaceSpace = rOrigin.InverseTransformPoint( rHandleTransform.position);
-
-		f3HandlePositionInSurfaceSpace.y = ConstrainPosition( f3HandlePositionInSurfaceSpace.y, a_rBay, a_rInterGirtsArea);
-
-		rHandleTransform.position = rOrigin.TransformPoint( f3HandlePositionInSurfaceSpace);
-	}
 
 	// Clamps the ordinate (surface space) of a side of the accessory between the top of the lower girt
 	// and the bottom of the upper girt of the area

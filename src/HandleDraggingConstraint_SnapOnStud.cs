@@ -1,7 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-// Keeps a horizontal size handle inside the accessory's bay, between the studs of its inter-girts area
+// The sizes and positions a horizontal size handle allows inside the accessory's bay, between the studs of
+// its inter-girts area (the controls' limits when the accessory has no surface-wide areas)
 [AddComponentMenu("PrivozaSmallBuildings/DragAndDrop/DraggingConstraint/Handle/HandleDraggingConstraint_SnapOnStud")]
 public class HandleDraggingConstraint_SnapOnStud : HandleDraggingConstraint
 {
@@ -46,31 +47,6 @@ public class HandleDraggingConstraint_SnapOnStud : HandleDraggingConstraint
 	#endregion
 
 	#region POSITION CONSTRAINT
-
-	// LateUpdate, after the gkDraggingHandle has moved the handle
-	private void LateUpdate()
-	{
-		if(    DraggingHandle.IsDragging
-			&& SizeHandle.IsHorizontal)
-		{
-			ConstrainPosition( Bay, InterGirtsArea);
-
-			UpdateForbiddenZone();
-			UpdateStudDraggingInfos();
-		}
-	}
-
-	private void ConstrainPosition( BuildingSurfaceBay a_rBay, InterGirtsArea a_rInterGirtsArea)
-	{
-		Transform rHandleTransform = DraggedTransform;
-		Transform rOrigin = a_rBay.Surface.Origin.transform;
-
-		Vector3 f3HandlePositionInSurfaceSpace = rOrigin.InverseTransformPoint( rHandleTransform.position);
-
-		f3HandlePositionInSurfaceSpace.x = ConstrainPosition( f3HandlePositionInSurfaceSpace.x, SizeHandle.handleType, SelectedAccessory, a_rBay, a_rInterGirtsArea);
-
-		rHandleTransform.position = rOrigin.TransformPoint( f3HandlePositionInSurfaceSpace);
-	}
 
 	// Clamps the abscissa (surface space) of a side of the accessory between the studs around its center,
 	// one forbidden zone thickness away, and inside the bay's columns
@@ -132,10 +108,10 @@ public class HandleDraggingConstraint_SnapOnStud : HandleDraggingConstraint
 
 			foreach( SnapAnchor anchor in anchors)
 			{
-				UpdateBoundsInf( anchor.Max, fAccessoryCenter, ref fBoundaryLeft);
-				UpdateBoundsInf( anchor.Min, fAccessoryCenter, ref fBoundaryLeft);
-				UpdateBoundsSup( anchor.Min, fAccessoryCenter, ref fBoundaryRight);
-				UpdateBoundsSup( anchor.Max, fAccessoryCenter, ref fBoundaryRight);
+				HandleDraggingConstraint_SnapOnSurfaceStuds.UpdateBoundsInf( anchor.Max, fAccessoryCenter, ref fBoundaryLeft);
+				HandleDraggingConstraint_SnapOnSurfaceStuds.UpdateBoundsInf( anchor.Min, fAccessoryCenter, ref fBoundaryLeft);
+				HandleDraggingConstraint_SnapOnSurfaceStuds.UpdateBoundsSup( anchor.Min, fAccessoryCenter, ref fBoundaryRight);
+				HandleDraggingConstraint_SnapOnSurfaceStuds.UpdateBoundsSup( anchor.Max, fAccessoryCenter, ref fBoundaryRight);
 			}
 
 			a_fHandleAbscisse = Mathf.Clamp( a_fHandleAbscisse, fBoundaryLeft, fBoundaryRight);
@@ -144,22 +120,6 @@ public class HandleDraggingConstraint_SnapOnStud : HandleDraggingConstraint
 		}
 
 		return a_fHandleAbscisse;
-	}
-
-	private static void UpdateBoundsInf( float a_fPotentialNewInf, float a_fAccessoryCenter, ref float a_fCurrentInf)
-	{
-		if( a_fPotentialNewInf <= a_fAccessoryCenter && a_fPotentialNewInf > a_fCurrentInf)
-		{
-			a_fCurrentInf = a_fPotentialNewInf;
-		}
-	}
-
-	private static void UpdateBoundsSup( float a_fPotentialNewSup, float a_fAccessoryCenter, ref float a_fCurrentSup)
-	{
-		if( a_fPotentialNewSup >= a_fAccessoryCenter && a_fPotentialNewSup < a_fCurrentSup)
-		{
-			a_fCurrentSup = a_fPotentialNewSup;
-		}
 	}
 
 	#endregion

@@ -99,26 +99,10 @@ public class HandleDraggingConstraint_SnapOnSurfaceGirts : HandleDraggingConstra
 
 	private static void UpdateBounds( float a_fOffset, SnapAnchor a_rGirt, float a_fAccessoryBottom, float a_fAccessoryTop, ref float a_fCurrentInf, ref float a_fCurrentSup)
 	{
-		UpdateBoundsInf( a_fOffset + a_rGirt.Max, a_fAccessoryBottom, ref a_fCurrentInf);
-		UpdateBoundsInf( a_fOffset + a_rGirt.Min, a_fAccessoryBottom, ref a_fCurrentInf);
-		UpdateBoundsSup( a_fOffset + a_rGirt.Min, a_fAccessoryTop, ref a_fCurrentSup);
-		UpdateBoundsSup( a_fOffset + a_rGirt.Max, a_fAccessoryTop, ref a_fCurrentSup);
-	}
-
-	private static void UpdateBoundsInf( float a_fPotentialNewInf, float a_fAccessoryBottom, ref float a_fCurrentInf)
-	{
-		if( a_fPotentialNewInf <= a_fAccessoryBottom && a_fPotentialNewInf > a_fCurrentInf)
-		{
-			a_fCurrentInf = a_fPotentialNewInf;
-		}
-	}
-
-	private static void UpdateBoundsSup( float a_fPotentialNewSup, float a_fAccessoryTop, ref float a_fCurrentSup)
-	{
-		if( a_fPotentialNewSup >= a_fAccessoryTop && a_fPotentialNewSup < a_fCurrentSup)
-		{
-			a_fCurrentSup = a_fPotentialNewSup;
-		}
+		HandleDraggingConstraint_SnapOnSurfaceStuds.UpdateBoundsInf( a_fOffset + a_rGirt.Max, a_fAccessoryBottom, ref a_fCurrentInf);
+		HandleDraggingConstraint_SnapOnSurfaceStuds.UpdateBoundsInf( a_fOffset + a_rGirt.Min, a_fAccessoryBottom, ref a_fCurrentInf);
+		HandleDraggingConstraint_SnapOnSurfaceStuds.UpdateBoundsSup( a_fOffset + a_rGirt.Min, a_fAccessoryTop, ref a_fCurrentSup);
+		HandleDraggingConstraint_SnapOnSurfaceStuds.UpdateBoundsSup( a_fOffset + a_rGirt.Max, a_fAccessoryTop, ref a_fCurrentSup);
 	}
 
 	#endregion

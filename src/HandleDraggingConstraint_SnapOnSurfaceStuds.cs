@@ -183,7 +183,7 @@ public class HandleDraggingConstraint_SnapOnSurfaceStuds : HandleDraggingConstra
         return a_fHandleAbscisse;
     }
 
-    private static void UpdateBoundsInf( float a_fPotentialNewInf, float a_fAccessoryMin, ref float a_fCurrentInf)
+    internal static void UpdateBoundsInf( float a_fPotentialNewInf, float a_fAccessoryMin, ref float a_fCurrentInf)
     {
         if( a_fPotentialNewInf <= a_fAccessoryMin)
         {
@@ -194,7 +194,7 @@ public class HandleDraggingConstraint_SnapOnSurfaceStuds : HandleDraggingConstra
         }
     }
 
-    private static void UpdateBoundsSup( float a_fPotentialNewSup, float a_fAccessoryMax, ref float a_fCurrentSup)
+    internal static void UpdateBoundsSup( float a_fPotentialNewSup, float a_fAccessoryMax, ref float a_fCurrentSup)
     {
         if( a_fPotentialNewSup >= a_fAccessoryMax)
         {
