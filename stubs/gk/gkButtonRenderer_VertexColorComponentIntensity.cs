@@ -2,50 +2,14 @@
 // while pressed (alpha and the colour itself stay to other scripts).
 using UnityEngine;
 
-public class gkButtonRenderer_VertexColorComponentIntensity : MonoBehaviour
+public class gkButtonRenderer_VertexColorComponentIntensity : gkButtonRenderer_VertexColorBase
 {
-	// Left empty, the button and vertex colour of this object
-	public gkButton button;
-	public gkVertexColor vertexColor;
-
 	public float downIntensity = 0.7f;
 
 	private Color m_oUpRGB;
 
-	protected void Awake()
+	protected override void RenderPressState(bool a_bDown)
 	{
-		if (button == null)
-		{
-			button = GetComponent<gkButton>();
-		}
-		if (vertexColor == null)
-		{
-			vertexColor = GetComponent<gkVertexColor>();
-		}
-	}
-
-	protected void OnEnable()
-	{
-		if (button != null)
-		{
-			button.onPressStateChange += OnPressStateChange;
-		}
-	}
-
-	protected void OnDisable()
-	{
-		if (button != null)
-		{
-			button.onPressStateChange -= OnPressStateChange;
-		}
-	}
-
-	private void OnPressStateChange(bool a_bDown)
-	{
-		if (vertexColor == null)
-		{
-			return;
-		}
 		if (a_bDown)
 		{
 			m_oUpRGB = vertexColor.RGB;
