@@ -64,6 +64,12 @@ public class Host
 				Drag(oName, new Vector3(ParseFloat(oValues[0]), ParseFloat(oValues[1]), 0.0f));
 			}
 			break;
+		case "touch":
+			{
+				string[] oValues = oRest.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+				gkHost.TouchScreenPoint(new Vector2(ParseFloat(oValues[0]), ParseFloat(oValues[1])), scene.threeDCamera);
+			}
+			break;
 		case "frames":
 			for (int i = 0; i < int.Parse(oRest, CultureInfo.InvariantCulture); i++)
 			{

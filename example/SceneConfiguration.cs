@@ -13,11 +13,11 @@ public partial class Scene
 		Inspector rInspector = Add<Inspector>(rInspectorObject);
 		Tabs rTabs = MakeTabs("InspectorTabs", rInspectorObject.transform, "Configuration", "Colors", "Bays", "Properties", "AccessoryColors", "Settings");
 
-		// A surface's edition leaves the bays for the accessory's properties
+		// A surface's edition leaves the first tab for the accessory's properties
 		Add<SelectTabWhenStartSurfaceMode>(rInspectorObject, t =>
 		{
 			t.tabs = rTabs;
-			t.tabThatCanBeUnselectedIndex = 1;
+			t.tabThatCanBeUnselectedIndex = 0;
 			t.tabToSelectIndex = 2;
 		});
 

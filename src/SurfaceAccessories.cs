@@ -3,7 +3,7 @@ using UnityEngine;
 
 /*
  * The object under a building surface's origin that holds the surface's accessories as children:
- * their local positions are in the surface's plane.
+ * their local positions are in the surface's plane. They take touches only while it is edited.
  */
 [AddComponentMenu("PrivozaSmallBuildings/Building/Surfaces/SurfaceAccessories")]
 public class SurfaceAccessories : MonoBehaviour
@@ -19,6 +19,16 @@ public class SurfaceAccessories : MonoBehaviour
 		set
 		{
 			m_rSurface = value;
+		}
+	}
+
+	// The accessories take touches only while their surface is edited
+	void Update()
+	{
+		bool bEdited = (ModeManager.Instance.EditedSurface == m_rSurface);
+		foreach (Accessory rAccessory in GetAccessoryList())
+		{
+			rAccessory.GetComponent<SelectAccessory>().button.enabled = bEdited;
 		}
 	}
 

@@ -33,7 +33,7 @@ public class AccessoryTests : SceneTest
 
 		Run("tap Previous", "tap Next");
 		Assert.Equal("accessory SingleDoor size (1.0, 2.2) at (1.5, 1.1)", Shown(c_oDoor));
-		Assert.Single(ShownAll(c_oWindowRow));
+		Assert.Single(ShownAll(c_oWindowRow), l => l.StartsWith("accessory"));
 	}
 
 	[Fact]
@@ -59,11 +59,16 @@ public class AccessoryTests : SceneTest
 	[Fact]
 	public void TapOnASurfaceEditsItAndTheFirstTabQuitsIt()
 	{
+		Assert.Throws<System.InvalidOperationException>(() => Run("tap SingleDoor"));
 		Run("tap Front");
 		Assert.Equal(ESurface.Front, ModeManager.Instance.EditedSurface.surface);
+		Assert.Equal("Tap an accessory", Shown("Configuration/Inspector/InspectorInfos/Text"));
+		Assert.Throws<System.InvalidOperationException>(() => Run("tap WindowRow"));
 
-		Run("tap Building", "tap Colours");
+		Run("tap SingleDoor", "tap Colours");
 		Assert.Null(ModeManager.Instance.EditedSurface);
+		Assert.Null(Shown("AccessorySelection/Border"));
+		Assert.Empty(ShownAll("DimensionArrows/Anchor/AccessoryArrows(Clone)/Arrow(Clone)/Orientation/Offset/Value/Text"));
 		Run("tap Front", "tap Bays");
 		Assert.Null(ModeManager.Instance.EditedSurface);
 	}

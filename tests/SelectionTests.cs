@@ -36,17 +36,27 @@ public class SelectionTests : SceneTest
 	}
 
 	[Fact]
-	public void ScreenTouchesOnTheEditedSurfaceSelectItsAccessoryOrUnselect()
+	public void ScreenTouchesEditTheSurfaceThenSelectItsAccessoryOrUnselect()
 	{
-		Run("tap Front");
-		Camera rCamera = EngineHost.GameObjects.Single(o => o.name == "ThreeDCamera").GetComponent<Camera>();
 		Accessory rDoor = EngineHost.GameObjects.Single(o => o.name == "SingleDoor(Clone)").GetComponent<Accessory>();
+		Accessory rWindowRow = EngineHost.GameObjects.Single(o => o.name == "WindowRow(Clone)").GetComponent<Accessory>();
 
-		gkHost.TouchScreenPoint(rCamera.WorldToScreenPoint(rDoor.transform.position), rCamera);
+		Touch(rDoor.transform.position);
+		Assert.Equal(ESurface.Front, ModeManager.Instance.EditedSurface.surface);
+		Assert.False(AccessorySelectionManager.Instance.IsThereAnAccessorySelected);
+
+		Touch(rDoor.transform.position);
 		Assert.True(AccessorySelectionManager.Instance.IsSelected(rDoor));
 
-		gkHost.TouchScreenPoint(rCamera.WorldToScreenPoint(rDoor.transform.position + new Vector3(1.0f, 0, 0)), rCamera);
+		// The left wall's row, seen through the edited front wall, is not its accessory
+		Touch(rWindowRow.transform.position);
 		Assert.False(AccessorySelectionManager.Instance.IsThereAnAccessorySelected);
+	}
+
+	private void Touch(Vector3 a_f3WorldPosition)
+	{
+		Vector3 f3ScreenPoint = m_oHost.scene.threeDCamera.WorldToScreenPoint(a_f3WorldPosition);
+		Run(System.FormattableString.Invariant($"touch {f3ScreenPoint.x} {f3ScreenPoint.y}"));
 	}
 
 	[Fact]

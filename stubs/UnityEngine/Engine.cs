@@ -2,7 +2,6 @@
 // name, activation and destruction. A plain stand-in that lets the scripts run; nothing is drawn.
 using System.Collections.Generic;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 
 namespace UnityEngine
 {
@@ -43,21 +42,27 @@ namespace UnityEngine
 			return FindMessage(a_rBehaviour.GetType(), a_oMessage) != null;
 		}
 
-		// Calls the message; an exception in the script comes out as itself
+		// Calls the message, if the script has it
 		internal static void Send(MonoBehaviour a_rBehaviour, string a_oMessage)
 		{
 			MethodInfo rMethod = FindMessage(a_rBehaviour.GetType(), a_oMessage);
-			if (rMethod == null)
+			if (rMethod != null)
 			{
-				return;
+				Run(() => rMethod.Invoke(a_rBehaviour, null));
 			}
+		}
+
+		// Runs a script's message or callback: its exception goes to the log, as the engine writes
+		// it, and the other scripts and the next frames go on
+		internal static void Run(System.Action a_rScript)
+		{
 			try
 			{
-				rMethod.Invoke(a_rBehaviour, null);
+				a_rScript();
 			}
-			catch (TargetInvocationException oException)
+			catch (System.Exception oException)
 			{
-				ExceptionDispatchInfo.Capture(oException.InnerException).Throw();
+				Debug.LogError(oException is TargetInvocationException ? oException.InnerException : oException);
 			}
 		}
 

@@ -39,7 +39,7 @@ public class gkButton : MonoBehaviour
 		}
 		if (onDown != null)
 		{
-			onDown();
+			Engine.Run(onDown);
 		}
 		if (onPressStateChange != null)
 		{
@@ -47,7 +47,7 @@ public class gkButton : MonoBehaviour
 		}
 		if (IsTouchable && onClick != null)
 		{
-			onClick();
+			Engine.Run(onClick);
 		}
 		return true;
 	}
