@@ -256,6 +256,12 @@ public partial class Scene
 		GameObject rBaySelection = Make("Selection", rBayModel.transform);
 		Add<gkRectangleShape>(rBaySelection, s => { s.rectangle.width = 1; s.rectangle.height = 1; });
 		Add<LineBuilder_SideBayBorder>(rBaySelection, b => b.rectangleShape = rBaySelection.GetComponent<gkRectangleShape>());
+		// The outline that the line builder leaves in the scene, shown until a new bay builds its own
+		Mesh oOutline = new Mesh();
+		oOutline.vertices = rBaySelection.GetComponent<gkRectangleShape>().GetLocalVertices().ToArray();
+		oOutline.SetIndices(new[] { 0, 1, 1, 2, 2, 3, 3, 0 }, MeshTopology.Lines, 0);
+		Add<MeshFilter>(rBaySelection, f => f.sharedMesh = oOutline);
+		Add<MeshRenderer>(rBaySelection);
 		SideBayBluePrint rBay = Add<SideBayBluePrint>(rBayModel, b =>
 		{
 			b.selectionRenderer = rBaySelection;

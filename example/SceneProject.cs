@@ -224,6 +224,14 @@ public partial class Scene
 			m.controlEnableState = rSaveEnableState;
 			m.buttons = new List<gkButton> { rSave };
 		});
+		gkVertexColor rSaveColor = Add<gkVertexColor>(rSave.gameObject);
+		Add<ColorsEnableStateManager>(rSave.gameObject, m =>
+		{
+			m.controlEnableState = rSaveEnableState;
+			m.vertexColors = new List<gkVertexColor> { rSaveColor };
+			m.textMeshColors = new List<gkTextMeshColor> { rSave.transform.GetChild(0).GetComponent<gkTextMeshColor>() };
+			m.disableColor = Color.grey;
+		});
 		GameObject rDesktopButtons = Make("DesktopFileButtons", a_rPanel, -2.0f, -3.2f);
 		Add<SaveLoadProjectButtons>(rDesktopButtons);
 		gkButton rLoad = MakeButton("Load", rDesktopButtons.transform, 0, 0, "Load");

@@ -31,6 +31,8 @@ public class BuildingShapeAndDimensions : MonoBehaviour
 	ERoofType m_eRoofType;
 	int m_iRoofSlope;
 	bool m_bParapet;
+	// A loaded project's parapet, kept by the selection of its size category
+	bool? m_bLoadedParapet;
 	bool m_bRainWaterSystem = true;
 
 	List<float> m_oSideWallBaySpacings = new List<float>();
@@ -301,13 +303,17 @@ public class BuildingShapeAndDimensions : MonoBehaviour
 			{
 				m_oSideWallBaySpacings.RemoveAt(Mathf.Max(0, m_oSideWallBaySpacings.Count - 2));
 			}
-			// The length stays within the size category: the bays scale together to its nearest limit
+			// The length stays within the size category: out of it, every bay takes its nearest limit
+			// divided by the count, which the count's range keeps within the spacing range
 			SizeCategoryParameters rParameters = SizeCategory.Instance.SelectedSizeCategoryParameters;
 			float fLength = Length;
-			float fRatio = Mathf.Clamp(fLength, rParameters.lengthMin, rParameters.lengthMax) / fLength;
-			for (int i = 0; i < m_oSideWallBaySpacings.Count; ++i)
+			float fClampedLength = Mathf.Clamp(fLength, rParameters.lengthMin, rParameters.lengthMax);
+			if (fClampedLength != fLength)
 			{
-				m_oSideWallBaySpacings[i] *= fRatio;
+				for (int i = 0; i < m_oSideWallBaySpacings.Count; ++i)
+				{
+					m_oSideWallBaySpacings[i] = fClampedLength / m_oSideWallBaySpacings.Count;
+				}
 			}
 			NotifyChange();
 		}
@@ -376,6 +382,15 @@ public class BuildingShapeAndDimensions : MonoBehaviour
 		m_oPanelThicknessIndices[(int)a_ePanelGenre] = a_iThicknessIndex;
 	}
 
+	// Selects a loaded project's size category with its parapet, so that the selection's other
+	// listeners (the size category infos) read the project's roof type
+	public void SelectSizeCategory(ESizeCategory a_eSizeCategory, bool a_bParapet)
+	{
+		m_bLoadedParapet = a_bParapet;
+		SizeCategory.Instance._SelectSizeCategory(a_eSizeCategory);
+		m_bLoadedParapet = null;
+	}
+
 	void Awake()
 	{
 		if (ms_oInstance == null)
@@ -424,7 +439,7 @@ public class BuildingShapeAndDimensions : MonoBehaviour
 
 		NotifyChange();
 
-		Parapet = (rParameters.parapetType == EParapetType.WithParapet);
+		Parapet = m_bLoadedParapet ?? (rParameters.parapetType == EParapetType.WithParapet);
 	}
 
 	float GetDefaultSideWallBaySpacing()

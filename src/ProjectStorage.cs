@@ -132,12 +132,12 @@ public class ProjectStorage : MonoBehaviour
 		a_rProjectData.parapet = rBuilding.Parapet;
 	}
 	
-	// Selects the saved size category, then puts the saved values back
+	// Selects the saved size category with the saved parapet, then puts the other saved values back
 	static void LoadBuilding(ProjectData a_rProjectData)
 	{
 		BuildingShapeAndDimensions rBuilding = BuildingShapeAndDimensions.Instance;
 		
-		SizeCategory.Instance._SelectSizeCategory(a_rProjectData.sizeCategory);
+		rBuilding.SelectSizeCategory(a_rProjectData.sizeCategory, a_rProjectData.parapet);
 		rBuilding.Width = a_rProjectData.width;
 		rBuilding.Height = a_rProjectData.height;
 		rBuilding.RoofSlope = a_rProjectData.roofSlope;
@@ -153,7 +153,6 @@ public class ProjectStorage : MonoBehaviour
 		rBuilding.SetPanelThicknessIndex(EPanelGenre.Wall, a_rProjectData.panelThicknessIndices[0]);
 		rBuilding.SetPanelThicknessIndex(EPanelGenre.Roof, a_rProjectData.panelThicknessIndices[1]);
 		rBuilding.RainWaterSystem = a_rProjectData.rainWaterSystem;
-		rBuilding.Parapet = a_rProjectData.parapet;
 	}
 	
 	static ProjectData ReadProjectData(string a_oText)

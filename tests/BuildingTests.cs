@@ -101,6 +101,13 @@ public class BuildingTests : SceneTest
 		Assert.Equal(ESizeCategory.XS, SizeCategory.Instance.SelectedSizeCategory);
 		Assert.Equal(3, Building.Width);
 		Assert.StartsWith("bounds Center: (0.0, 1.4, 0.0), Extents: (1.5, 1.4, 3.0)", Shown("Building/Walls"));
+
+		// A saved parapet is the opened project's roof type in the infos
+		Run("tap Next", "tap M1");
+		Building.Parapet = true;
+		Run("tap Project", "tap Shed", "tap Next");
+		Assert.Equal("double pitch roof with parapet", Shown("Dimensions/SizeCategoryInfos/RoofType"));
+		Assert.NotNull(Shown("Building/Gutters/GutterParapetCap"));
 	}
 
 	[Fact]

@@ -61,6 +61,9 @@ public class ConfigurationTests : SceneTest
 		Run("tap BaySpacingMinus", "tap SideBay#2", "tap BaySpacingMinus", "tap BaySpacingMinus");
 
 		Assert.Equal(new[] { 5.9f, 5.8f, 6 }, Enumerable.Range(0, 3).Select(i => Building.GetSideWallBaySpacing(i)));
+		// The outline shows on the selected bay only
+		string oOutline = Assert.Single(ShownAll(c_oBays + "BluePrint/Labels/SideBay(Clone)/Selection"));
+		Assert.StartsWith("bounds Center: " + Host.Active<SideBayBluePrint>().ElementAt(1).transform.position, oOutline);
 		Assert.Equal("5.80", Shown(c_oBays + "BaySpacing/Value"));
 		Assert.Equal("17.70m", BluePrintValues[1]);
 	}
@@ -79,6 +82,8 @@ public class ConfigurationTests : SceneTest
 		Run("slide BayCountSlider 1");
 		Assert.Equal(Parameters_BaySpacing.Instance.ComputeMaximumSideWallBayCount(), Building.SideWallBayCount);
 		Assert.Equal(24, Building.Length, 3);
+		// Past the longest length, every bay takes an equal share of it, within the spacing range
+		Assert.Equal(Enumerable.Repeat(4f, 6), Enumerable.Range(0, 6).Select(Building.GetSideWallBaySpacing));
 		Assert.Equal("colour " + Color.grey, Shown(c_oBays + "BayCount/BayCountPlus"));
 	}
 

@@ -110,9 +110,9 @@ public class ProjectTests : SceneTest
 	public void LeavingACategoryAfterProjectSavesTheProject()
 	{
 		Run("tap Start");
-		Assert.Equal("disabled", Shown("Project/Save"));
+		Assert.Equal(new[] { "disabled", "colour " + Color.grey }, ShownAll("Project/Save"));
 		CreateProjects("Shed");
-		Assert.Null(Shown("Project/Save"));
+		Assert.Equal(new[] { "colour " + Color.white }, ShownAll("Project/Save"));
 
 		Run("tap Next");
 		ProjectInfos.Instance.ProjectName = "Edited";
