@@ -45,7 +45,8 @@ public partial class Scene
 			MakeAccessoryPrefab(rPrefabs.transform, "SingleDoor", "Door", EGirtAttachment.Bottom, a => Add<AccessoryDoorParameters>(a.gameObject, d => d.doorType = EDoorType.SingleDoor)),
 			MakeAccessoryPrefab(rPrefabs.transform, "DoubleDoor", "Door", EGirtAttachment.Bottom, a => Add<AccessoryDoorParameters>(a.gameObject, d => d.doorType = EDoorType.DoubleDoor)),
 			MakeAccessoryPrefab(rPrefabs.transform, "WindowRow", "WindowFrame", EGirtAttachment.Top, a => Add<WindowRowParameters>(a.gameObject, w => w.accessory = a)),
-			MakeAccessoryPrefab(rPrefabs.transform, "RoofTranslucentPanel", "Translucent", EGirtAttachment.Bottom, a => { })
+			MakeAccessoryPrefab(rPrefabs.transform, "RoofTranslucentPanel", "Translucent", EGirtAttachment.Bottom, a => { }),
+			MakeAccessoryPrefab(rPrefabs.transform, "RidgePole", "RidgePole", EGirtAttachment.Bottom, a => { })
 		};
 
 		// A translucent roof panel spans the roof from eave to ridge on the roof's panels, across its girts
@@ -55,6 +56,25 @@ public partial class Scene
 		AccessoryPlacementReferential rRoofPanelPlacement = oAccessories[3].selectionParametersPrefab.placementReferential;
 		rRoofPanelPlacement.placementReferentialType = EPlacementReferentialType.Surface;
 		rRoofPanelPlacement.canBePlacedVertically = false;
+
+		// A ridge pole accessory sits on the ridge, its renderer showing a steep roof's mesh or a
+		// shallow roof's, as the slope is when it is made
+		AccessoryDraggingController rRidgePoleController = oAccessories[4].draggingControllerPrefab;
+		rRidgePoleController.attachOnGirt = null;
+		rRidgePoleController.snapOnRidgePole = Add<DraggingConstraint_SnapAndParentOnRidgePole>(rRidgePoleController.gameObject, c => c.draggingController = rRidgePoleController);
+		oAccessories[4].selectionParametersPrefab.placementReferential.canBePlacedVertically = false;
+		List<gkVertexColor> oRidgePoleColors = oAccessories[4].rendererPrefab.GetComponent<AccessoryColors>().coloredParts[0].vertexColors;
+		GameObject rSteepMesh = oRidgePoleColors[0].gameObject;
+		rSteepMesh.name = "SteepRoofMesh";
+		GameObject rShallowMesh = Make("ShallowRoofMesh", oAccessories[4].rendererPrefab.transform);
+		Add<MeshFilter>(rShallowMesh, f => f.sharedMesh = MakeBoxMesh(0.5f));
+		Add<MeshRenderer>(rShallowMesh);
+		oRidgePoleColors.Add(Add<gkVertexColor>(rShallowMesh));
+		Add<ActivateAccordinglyToSlope>(oAccessories[4].rendererPrefab.gameObject, a =>
+		{
+			a.activeWhenEqualOrSuperior = rSteepMesh;
+			a.activeWhenInferior = rShallowMesh;
+		});
 		m_rAccessoryFactory = Add<AccessoryFactory>(a_rProgram, f => f.accessoryPrefabs = oAccessories);
 	}
 

@@ -122,21 +122,6 @@ public partial class Scene
 			c.wallRenderers = new List<Renderer> { walls.GetComponent<Renderer>() };
 			c.gutterRenderers = gutters.ConvertAll(g => g.GetComponent<Renderer>());
 		});
-
-		// The ridge vent that the roof's slope picks
-		GameObject rVents = Make("RidgeVents", rBuilding);
-		GameObject rSteepVent = Make("SteepRoofVent", rVents.transform);
-		GameObject rFlatVent = Make("FlatRoofVent", rVents.transform);
-		foreach (GameObject rVent in new[] { rSteepVent, rFlatVent })
-		{
-			Add<MeshFilter>(rVent, f => f.sharedMesh = MakeBoxMesh());
-			Add<MeshRenderer>(rVent);
-		}
-		Add<ActivateAccordinglyToSlope>(rVents, a =>
-		{
-			a.activeWhenEqualOrSuperior = rSteepVent;
-			a.activeWhenInferior = rFlatVent;
-		});
 	}
 
 	private BuildingSurfaceColors m_rBuildingSurfaceColors;

@@ -10,6 +10,7 @@ public class AccessoryTests : SceneTest
 {
 	private const string c_oDoor = "Building/Surfaces/Front/Origin/Accessories/SingleDoor(Clone)";
 	private const string c_oWindowRow = "Building/Surfaces/Left/Origin/Accessories/WindowRow(Clone)";
+	private const string c_oRidgePole = "Building/Surfaces/RoofRight/Origin/Accessories/RidgePole(Clone)";
 	private const string c_oItems = "Configuration/Inspector/Settings/BuildingSettings/Item(Clone)";
 
 	private static BuildingShapeAndDimensions Building
@@ -31,9 +32,18 @@ public class AccessoryTests : SceneTest
 		Assert.Equal("accessory WindowRow size (3.0, 1.0) at (9.0, 2.5)", Shown(c_oWindowRow));
 		Assert.Equal(1, BuildingSurfaces.Instance.GetSurface(ESurface.Left).Accessories.GetAccessoryList().Single().accessorySelectionParameters.placementReferential.BayIndex);
 
-		Run("tap Previous", "tap Next");
+		// The ridge pole accessory sits on the ridge with the mesh of the roof's slope, saved once
+		Assert.Equal("accessory RidgePole size (1.0, 0.4) at (8.5, 4.7)", Shown(c_oRidgePole));
+		Assert.NotNull(Shown(c_oRidgePole + "/RidgePoleRenderer(Clone)/SteepRoofMesh"));
+		Run("tap Previous");
+		Assert.Equal(AccessoryLayer.RidgePoleSaveSurface, AccessoryLayer.Instance.AccessorySaves.Single(a => a.accessoryID == "RidgePole").surface);
+		Building.RoofSlope = 25;
+		Run("frames 1", "tap Next");
 		Assert.Equal("accessory SingleDoor size (1.0, 2.2) at (1.5, 1.1)", Shown(c_oDoor));
 		Assert.Single(ShownAll(c_oWindowRow));
+		Assert.Equal(new[] { "accessory RidgePole size (1.0, 0.4) at (8.5, 4.6)" }, ShownAll(c_oRidgePole));
+		Assert.Null(Shown(c_oRidgePole + "/RidgePoleRenderer(Clone)/SteepRoofMesh"));
+		Assert.NotNull(Shown(c_oRidgePole + "/RidgePoleRenderer(Clone)/ShallowRoofMesh"));
 	}
 
 	[Fact]
