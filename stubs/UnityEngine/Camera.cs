@@ -19,7 +19,6 @@ namespace UnityEngine
 		[SerializeField] private float m_fOrthographicSize = 5.0f;
 		[SerializeField] private float m_fFieldOfView = 60.0f;
 		[SerializeField] private float m_fNearClipPlane = 0.3f;
-		[SerializeField] private float m_fFarClipPlane = 1000.0f;
 		[SerializeField] private Rect m_oRect = new Rect(0, 0, 1, 1);
 
 		public bool orthographic { get { return m_bOrthographic; } set { m_bOrthographic = value; } }
@@ -29,8 +28,6 @@ namespace UnityEngine
 
 		// Vertical, in degrees
 		public float fieldOfView { get { return m_fFieldOfView; } set { m_fFieldOfView = value; } }
-		public float nearClipPlane { get { return m_fNearClipPlane; } set { m_fNearClipPlane = value; } }
-		public float farClipPlane { get { return m_fFarClipPlane; } set { m_fFarClipPlane = value; } }
 
 		// The viewport on the screen, normalized
 		public Rect rect { get { return m_oRect; } set { m_oRect = value; } }
@@ -40,8 +37,6 @@ namespace UnityEngine
 			get { return new Rect(m_oRect.x * Screen.width, m_oRect.y * Screen.height, m_oRect.width * Screen.width, m_oRect.height * Screen.height); }
 		}
 
-		public int pixelWidth { get { return (int)pixelRect.width; } }
-		public int pixelHeight { get { return (int)pixelRect.height; } }
 		public float aspect { get { Rect r = pixelRect; return r.width / r.height; } }
 
 		// Viewport: (0, 0) bottom left to (1, 1) top right; z is the distance along the view direction
@@ -72,7 +67,6 @@ namespace UnityEngine
 		}
 
 		public Vector3 WorldToScreenPoint(Vector3 position) { return ViewportToScreenPoint(WorldToViewportPoint(position)); }
-		public Vector3 ScreenToWorldPoint(Vector3 position) { return ViewportToWorldPoint(ScreenToViewportPoint(position)); }
 
 		// From the near plane, away from the camera
 		public Ray ScreenPointToRay(Vector3 position)

@@ -7,17 +7,14 @@ namespace UnityEngine
 {
 	public enum TextAnchor
 	{
-		UpperLeft, UpperCenter, UpperRight,
+		UpperLeft, UpperCenter,
 		MiddleLeft, MiddleCenter, MiddleRight,
-		LowerLeft, LowerCenter, LowerRight
+		LowerCenter
 	}
 
 	public class RectOffset
 	{
 		public int left;
-		public int right;
-		public int top;
-		public int bottom;
 	}
 
 	public class GUIStyleState
@@ -211,14 +208,7 @@ namespace UnityEngine
 
 	public enum TouchScreenKeyboardType
 	{
-		Default,
-		ASCIICapable,
-		NumbersAndPunctuation,
-		URL,
-		NumberPad,
-		PhonePad,
-		NamePhonePad,
-		EmailAddress
+		Default
 	}
 
 	// The host types into the open keyboard and closes it with done (EngineHost)

@@ -20,16 +20,12 @@ namespace UnityEngine
 
 		public static bool isPlaying { get { return true; } }
 
-		// The variable's folder, else one under the user's local application data; created if missing
+		// The variable's folder; created if missing
 		public static string persistentDataPath
 		{
 			get
 			{
 				string oPath = System.Environment.GetEnvironmentVariable(c_oDataPathVariable);
-				if (string.IsNullOrEmpty(oPath))
-				{
-					oPath = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData), "Configurator");
-				}
 				Directory.CreateDirectory(oPath);
 				return oPath;
 			}
@@ -56,18 +52,10 @@ namespace UnityEngine
 	{
 		private static readonly List<string> ms_oLayerNames = new List<string>();
 
-		// The engine's built-in layers by name; the project's own layers are not available, so
-		// each other name gets the next free user layer (from 8) when first asked
+		// The project's layers are not available, so each name gets the next free user layer
+		// (from 8) when first asked
 		public static int NameToLayer(string layerName)
 		{
-			switch (layerName)
-			{
-			case "Default": return 0;
-			case "TransparentFX": return 1;
-			case "Ignore Raycast": return 2;
-			case "Water": return 4;
-			case "UI": return 5;
-			}
 			if (ms_oLayerNames.Contains(layerName) == false)
 			{
 				if (ms_oLayerNames.Count == 24)

@@ -24,7 +24,6 @@ namespace UnityEngine
 		// Copy of an asset (mesh, material...) for Instantiate
 		internal virtual Object CloneAsset() { return (Object)MemberwiseClone(); }
 
-		public static Object Instantiate(Object original) { return Cloner.Instantiate(original); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Instantiate(original); }
 
 		// Takes effect at the end of the frame
@@ -59,7 +58,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return (Transform)m_oComponents[0]; } }
-		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return m_bActiveSelf; } }
 
 		public bool activeInHierarchy
@@ -174,8 +172,6 @@ namespace UnityEngine
 		internal override void SetName(string a_oName) { m_rGameObject.name = a_oName; }
 
 		public T GetComponent<T>() { return m_rGameObject.GetComponent<T>(); }
-		public Component GetComponent(System.Type type) { return m_rGameObject.GetComponent(type); }
-		public T[] GetComponents<T>() { return m_rGameObject.GetComponents<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return m_rGameObject.GetComponentsInChildren<T>(includeInactive); }
 	}
 

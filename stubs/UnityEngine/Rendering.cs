@@ -8,10 +8,7 @@ namespace UnityEngine
 	public enum MeshTopology
 	{
 		Triangles = 0,
-		Quads = 2,
-		Lines = 3,
-		LineStrip = 4,
-		Points = 5
+		Lines = 3
 	}
 
 	// Arrays are copied in and out, as the engine does
@@ -210,13 +207,6 @@ namespace UnityEngine
 		}
 	}
 
-	public enum TextAlignment
-	{
-		Left,
-		Center,
-		Right
-	}
-
 	public class TextMesh : Component
 	{
 		[SerializeField] private string m_oText = string.Empty;
@@ -224,14 +214,12 @@ namespace UnityEngine
 		[SerializeField] private int m_iFontSize;
 		[SerializeField] private float m_fCharacterSize = 1.0f;
 		[SerializeField] private TextAnchor m_eAnchor = TextAnchor.UpperLeft;
-		[SerializeField] private TextAlignment m_eAlignment = TextAlignment.Left;
 
 		public string text { get { return m_oText; } set { m_oText = value; } }
 		public Color color { get { return m_oColor; } set { m_oColor = value; } }
 		public int fontSize { get { return m_iFontSize; } set { m_iFontSize = value; } }
 		public float characterSize { get { return m_fCharacterSize; } set { m_fCharacterSize = value; } }
 		public TextAnchor anchor { get { return m_eAnchor; } set { m_eAnchor = value; } }
-		public TextAlignment alignment { get { return m_eAlignment; } set { m_eAlignment = value; } }
 	}
 
 	// A curve through keys, linear between them and flat outside
@@ -339,9 +327,6 @@ namespace UnityEngine
 			}
 		}
 
-		public bool Play() { return m_rClip != null; }
-		public bool IsPlaying(string name) { return false; }
-
 		// Applies the clip's curves at the enabled state's time
 		public void Sample()
 		{
@@ -358,6 +343,5 @@ namespace UnityEngine
 		public static Color color { get; set; } = Color.white;
 
 		public static void DrawSphere(Vector3 center, float radius) { }
-		public static void DrawLine(Vector3 from, Vector3 to) { }
 	}
 }

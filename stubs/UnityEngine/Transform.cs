@@ -44,8 +44,6 @@ namespace UnityEngine
 			}
 		}
 
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 
 		public Matrix4x4 localToWorldMatrix
@@ -89,7 +87,6 @@ namespace UnityEngine
 			Engine.Refresh(gameObject);
 		}
 
-		public int childCount { get { return m_oChildren.Count; } }
 		public Transform GetChild(int index) { return m_oChildren[index]; }
 
 		// The children as they are when the loop starts
