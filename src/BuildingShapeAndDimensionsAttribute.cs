@@ -4,6 +4,7 @@ using UnityEngine;
 /// Base of the components that follow the building's shape and dimensions: each update, a change
 /// made since the component last looked is passed on to it.
 /// </summary>
+[AddComponentMenu("PrivozaSmallBuildings/Building/BuildingShapeAndDimensionsAttribute")]
 [ExecuteInEditMode]
 public abstract class BuildingShapeAndDimensionsAttribute : MonoBehaviour
 {

@@ -3,6 +3,7 @@
  * origin, written in the polygon at each size change, so that touches and the surface's
  * containment tests see the accessory as it is.
  */
+using System.Collections.Generic;
 using UnityEngine;
 
 [AddComponentMenu("PrivozaSmallBuildings/Building/Accessories/PolygonShape")]
@@ -30,11 +31,11 @@ public class PolygonShape : MonoBehaviour
 	{
 		Vector2 f2Extent = accessorySize.Extent;
 		
-		var vertices = polygon.polygon2D.vertices;
-		vertices.Clear();
-		vertices.Add(new Vector2(-f2Extent.x, -f2Extent.y));
-		vertices.Add(new Vector2(-f2Extent.x, f2Extent.y));
-		vertices.Add(new Vector2(f2Extent.x, f2Extent.y));
-		vertices.Add(new Vector2(f2Extent.x, -f2Extent.y));
+		List<Vector2> f2Vertices = polygon.polygon2D.vertices;
+		f2Vertices.Clear();
+		f2Vertices.Add(new Vector2(-f2Extent.x, -f2Extent.y));
+		f2Vertices.Add(new Vector2(-f2Extent.x, f2Extent.y));
+		f2Vertices.Add(new Vector2(f2Extent.x, f2Extent.y));
+		f2Vertices.Add(new Vector2(f2Extent.x, -f2Extent.y));
 	}
 }

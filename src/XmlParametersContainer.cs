@@ -2,6 +2,7 @@ using System.Xml;
 using UnityEngine;
 
 // Base of the parameters singletons: filled by the parameters loader from its section of the XML
+[AddComponentMenu("PrivozaSmallBuildings/Parameters/XmlParametersContainer")]
 public abstract class XmlParametersContainer : MonoBehaviour
 {
 	// Called with the container's section before its parameters
