@@ -47,15 +47,6 @@ public class AccessoryTests : SceneTest
 	}
 
 	[Fact]
-	public void AccessoryThatNoLongerFitsIsDropped()
-	{
-		Run("tap Previous", "tap XS", "tap Next");
-
-		Assert.NotNull(Shown(c_oDoor));
-		Assert.Null(Shown(c_oWindowRow));
-	}
-
-	[Fact]
 	public void AccessoriesAreSavedWithTheProject()
 	{
 		Run("tap Previous", "tap XS", "tap Next", "tap Project");

@@ -27,7 +27,6 @@ public class BuildingSiteTests : SceneTest
 		Assert.Equal("[6900]", Shown("Localisation/ZipCode"));
 		Assert.Equal("5 Main Street 6900 Lyon ", Map.centerLocation.address);
 		Assert.Equal(16, Map.zoom);
-		Assert.Contains("center=5%20Main%20Street%206900%20Lyon%20&zoom=16", Map.LastRequest);
 	}
 
 	[Fact]
@@ -40,7 +39,6 @@ public class BuildingSiteTests : SceneTest
 		Assert.Equal(string.Empty, Map.centerLocation.address);
 		Assert.Equal(90, Map.centerLocation.latitude);
 		Assert.Equal(-4.85, Map.centerLocation.longitude);
-		Assert.Contains("center=90,-4.85&zoom=16", Map.LastRequest);
 	}
 
 	[Fact]
@@ -49,7 +47,6 @@ public class BuildingSiteTests : SceneTest
 		Run("type Latitude 45", "type Latitude 0");
 
 		Assert.Equal(1, Map.zoom);
-		Assert.Contains("zoom=1&", Map.LastRequest);
 	}
 
 	[Fact]

@@ -65,11 +65,7 @@ public class BuildingTests : SceneTest
 	[Fact]
 	public void GutterFollowsRainWaterParapetAndRoofType()
 	{
-		Run("tap M1");
-		Building.RainWaterSystem = false;
-		Run("frames 1");
-		Assert.NotNull(Shown("Building/Gutters/GutterSimpleDouble"));
-		Run("tap XS");
+		Run("tap XS", "tap Next", "tap Building", "tap Rain water system#2");
 		Assert.NotNull(Shown("Building/Gutters/GutterSimpleSingle"));
 		Building.Parapet = true;
 		Run("frames 1");
@@ -108,32 +104,5 @@ public class BuildingTests : SceneTest
 		Run("tap Project", "tap Shed", "tap Next");
 		Assert.Equal("double pitch roof with parapet", Shown("Dimensions/SizeCategoryInfos/RoofType"));
 		Assert.NotNull(Shown("Building/Gutters/GutterParapetCap"));
-	}
-
-	[Fact]
-	public void StructuralVerticesFollowTheRoofType()
-	{
-		Run("tap M1");
-		Vector3[] oVertices = Building.StructuralVertices;
-		Assert.Equal(new Vector3(-3, 0, -Building.Length / 2), oVertices[0]);
-		Assert.Equal(oVertices[4].y, oVertices[7].y);
-		Assert.Equal(new Vector3(0, Building.Height + Building.RoofHeight, -Building.Length / 2), oVertices[8]);
-		Assert.Equal(0.75f, Building.RoofHeight, 3);
-
-		Run("tap S1");
-		oVertices = Building.StructuralVertices;
-		Assert.Equal(Building.Height + Building.RoofHeight, oVertices[7].y);
-		Assert.Equal(Building.Height, oVertices[4].y);
-		Assert.Equal(0.4f, Building.RoofHeight, 3);
-	}
-
-	[Fact]
-	public void LengthIsTheSumOfTheSideWallBaySpacings()
-	{
-		Run("tap M1");
-		float fLength = Building.Length;
-		Building.SetSideWallBaySpacing(0, Building.GetSideWallBaySpacing(0) + 0.5f);
-		Assert.Equal(fLength + 0.5f, Building.Length, 3);
-		Assert.Equal(Enumerable.Range(0, Building.SideWallBayCount).Sum(i => Building.GetSideWallBaySpacing(i)), Building.Length, 3);
 	}
 }

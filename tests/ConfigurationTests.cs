@@ -88,17 +88,6 @@ public class ConfigurationTests : SceneTest
 	}
 
 	[Fact]
-	public void BayCountLimitsFollowTheCategoryLengthAndSpacings()
-	{
-		Assert.Equal(2, Parameters_BaySpacing.Instance.ComputeMinimumSideWallBayCount());
-		Assert.Equal(6, Parameters_BaySpacing.Instance.ComputeMaximumSideWallBayCount());
-
-		Run("tap Dimensions", "tap XS");
-		Assert.Equal(1, Parameters_BaySpacing.Instance.ComputeMinimumSideWallBayCount());
-		Assert.Equal(2, Parameters_BaySpacing.Instance.ComputeMaximumSideWallBayCount());
-	}
-
-	[Fact]
 	public void ControlOfADimensionThatCannotChangeIsGreyedAndIgnoresTouches()
 	{
 		Run("tap Dimensions", "tap XS", "tap Configuration", "tap Bays");

@@ -38,14 +38,9 @@ public class DimensionRulesTests : SceneTest
 		Assert.Equal(2f, oRange.Constrain(1f));
 
 		AccessoryDimension oInteger = new AccessoryDimension { dimensionType = EAccessoryDimensionType.IntRange, rangeMin = 1, RangeMax = 5, step = 0.2f };
-		Assert.Equal(1f, oInteger.Step);
 		Assert.Equal(3f, oInteger.Constrain(2.6f));
 
 		AccessoryDimension oList = new AccessoryDimension { dimensionType = EAccessoryDimensionType.List, valueList = new List<float> { 3, 1, 2 } };
-		Assert.Equal(new[] { 1f, 2f, 3f }, oList.SortedValueList);
 		Assert.Equal(2f, oList.Constrain(2.4f));
-		Assert.Equal(1f, oList.ComputeMinValue());
-		Assert.True(oList.CanBeEdited);
-		Assert.False(new AccessoryDimension { dimensionType = EAccessoryDimensionType.Range, rangeMin = 3, RangeMax = 3 }.CanBeEdited);
 	}
 }

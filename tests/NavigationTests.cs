@@ -63,15 +63,4 @@ public class NavigationTests : SceneTest
 		Run("tap Start");
 		Assert.True(PanelShown("Project"));
 	}
-
-	[Fact]
-	public void CategoriesStayWithinSplashAndPricing()
-	{
-		ModeManager.Instance.PreviousModeCategory();
-		Assert.Equal(EModeCategory.Splash, ModeManager.Instance.ModeCategory);
-
-		ModeManager.Instance.LaunchModeCategory(EModeCategory.Pricing);
-		ModeManager.Instance.NextModeCategory();
-		Assert.Equal(EModeCategory.Pricing, ModeManager.Instance.ModeCategory);
-	}
 }

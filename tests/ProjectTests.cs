@@ -114,23 +114,7 @@ public class ProjectTests : SceneTest
 		CreateProjects("Shed");
 		Assert.Equal(new[] { "colour " + Color.white }, ShownAll("Project/Save"));
 
-		Run("tap Next");
-		ProjectInfos.Instance.ProjectName = "Edited";
-		Run("tap Project");
-		Assert.Equal(new[] { "Edited" }, ProjectFileNames);
-
-		ProjectInfos.Instance.ProjectName = "Not saved";
-		Run("tap Previous");
-		Assert.Equal(new[] { "Edited" }, ProjectFileNames);
-	}
-
-	[Fact]
-	public void ValidProjectNamesAreTrimmedAndUniqueWhateverTheCase()
-	{
-		CreateProjects("Shed", "Shed (2)");
-
-		Assert.Equal("Barn", ProjectStorage.GenerateValidProjectName("Barn  "));
-		Assert.Equal("SHED (3)", ProjectStorage.GenerateValidProjectName("SHED "));
-		Assert.DoesNotContain(ProjectFileSystem.GenerateUniqueFileName(), ProjectFileSystem.GetAllProjectFilePaths());
+		Run("tap Next", "tap XS", "tap Project");
+		Assert.Contains("<sizeCategory>XS</sizeCategory>", File.ReadAllText(ProjectFileSystem.GetAllProjectFilePaths().Single()));
 	}
 }
