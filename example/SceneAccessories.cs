@@ -40,6 +40,10 @@ public partial class Scene
 		EngineHost.ScriptExecutionOrder[typeof(HandleDraggingConstraint_SnapOnSurfaceGirts)] = -2;
 		EngineHost.ScriptExecutionOrder[typeof(HandleDraggingConstraint_KeepOnePanelFromSide)] = -2;
 		EngineHost.ScriptExecutionOrder[typeof(AccessorySelectionSizeHandles)] = -1;
+		// A dragged accessory is kept one panel from the sides before its infos look for its bays, and
+		// its infos follow it before the controls read them
+		EngineHost.ScriptExecutionOrder[typeof(DraggingConstraint_KeepOnePanelFromSide)] = -2;
+		EngineHost.ScriptExecutionOrder[typeof(SurfaceDraggingInfos)] = -1;
 		List<Accessory> oAccessories = new List<Accessory>
 		{
 			MakeAccessoryPrefab(rPrefabs.transform, "SingleDoor", "Door", EGirtAttachment.Bottom, a => Add<AccessoryDoorParameters>(a.gameObject, d => d.doorType = EDoorType.SingleDoor)),
@@ -139,18 +143,25 @@ public partial class Scene
 		rController.keepOnePanelFromSide = Add<DraggingConstraint_KeepOnePanelFromSide>(rControllerObject, c => c.draggingController = rController);
 		rAccessory.draggingControllerPrefab = rController;
 
-		// Its selection parameters, with the referential its position is saved in
+		// Its selection parameters, with the referential its position is saved in; a door stands on
+		// the ground: no vertical placement, no bottom handle
+		bool bDoor = rAccessory.accessoryDoorParameters != null;
 		GameObject rSelectionObject = Make(a_oID + "SelectionParameters", a_rParent);
 		AccessorySelectionParameters rSelection = Add<AccessorySelectionParameters>(rSelectionObject);
 		rSelection.placementReferential = Add<AccessoryPlacementReferential>(rSelectionObject, r =>
 		{
 			r.selectionParameters = rSelection;
 			r.placementReferentialType = EPlacementReferentialType.Bay;
+			r.canBePlacedVertically = !bDoor;
 		});
 		rSelection.wallFramesDisplayer = Add<AccessoryWallFramesConstraintDisplayer>(rSelectionObject, d =>
 		{
 			d.selectionParameters = rSelection;
 			d.wallFramesDisplayFilter = new WallFrameDisplayFilter();
+			if (bDoor)
+			{
+				d.wallFramesDisplayFilter.hiddenHandles.Add(ESelectionHandleType.Bottom);
+			}
 		});
 		rSelection.handleDraggingControllerPrefab = m_rHandleDraggingController;
 		rAccessory.selectionParametersPrefab = rSelection;
@@ -212,12 +223,14 @@ public partial class Scene
 		Transform rArrowsAnchor = Make("Anchor", rArrows.transform).transform;
 		GameObject rArrowsModel = Make("AccessoryArrows", rArrows.transform);
 		GameObject rArrowModel = Make("Arrow", rArrowsModel.transform);
-		Transform rOrientation = Make("Orientation", rArrowModel.transform).transform;
+		// The arrow hides its anchor at a zero length: a child, so that the arrow still runs
+		Transform rArrowAnchor = Make("Anchor", rArrowModel.transform).transform;
+		Transform rOrientation = Make("Orientation", rArrowAnchor).transform;
 		Transform rOffset = Make("Offset", rOrientation).transform;
 		Transform rValue = Make("Value", rOffset).transform;
 		AccessoryDimensionArrow rArrow = Add<AccessoryDimensionArrow>(rArrowModel, a =>
 		{
-			a.arrowAnchor = rArrowModel.transform;
+			a.arrowAnchor = rArrowAnchor;
 			a.arrowOrientation = rOrientation;
 			a.arrowOffset = rOffset;
 			a.arrowHead = Make("Head", rOffset).transform;

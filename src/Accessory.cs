@@ -68,19 +68,20 @@ public class Accessory : MonoBehaviour
 	}
 	
 	// Called by the selection manager. Selected while a mode is active, the accessory is deleted or
-	// duplicated
+	// duplicated, then unselected so that the next tap on it acts again
 	public void OnSelect(bool a_bSelect)
 	{
-		if (a_bSelect)
+		if (a_bSelect && (DeleteMode.Instance.Active || DuplicateMode.Instance.Active))
 		{
 			if (DeleteMode.Instance.Active)
 			{
 				AccessoryFactory.Instance.DestroyAccessory(this, false);
 			}
-			else if (DuplicateMode.Instance.Active)
+			else
 			{
 				DuplicateMode.Instance.Duplicate(this);
 			}
+			AccessorySelectionManager.Instance.Select(null);
 		}
 	}
 }

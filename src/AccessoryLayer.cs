@@ -158,7 +158,7 @@ public class AccessoryLayer : MonoBehaviour
     /// notification follows. Colours and door and window settings are applied last, before the drop
     /// and the final fit check.
     /// </summary>
-    private void TryToRestoreAccessory(AccessorySave a_rAccessorySave)
+    public void TryToRestoreAccessory(AccessorySave a_rAccessorySave)
     {
         var surface = BuildingSurfaces.Instance.GetSurface(a_rAccessorySave.surface);
         BuildingSurfaceBay toDropOn = null;
@@ -227,7 +227,7 @@ public class AccessoryLayer : MonoBehaviour
     /// <summary>
     /// Positions and bay indexes are read in their save form (a_bForSave true).
     /// </summary>
-    private AccessorySave CreateAccessorySave(BuildingSurface a_rSurface, Accessory a_rAccessory )
+    public AccessorySave CreateAccessorySave(BuildingSurface a_rSurface, Accessory a_rAccessory )
     {
         AccessorySave save = new AccessorySave();
         var placementReferential = a_rAccessory.accessorySelectionParameters.placementReferential;

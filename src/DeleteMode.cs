@@ -1,6 +1,7 @@
 /*
  * The delete mode, switched on and off by its button: while it is active, an accessory that gets
- * selected is deleted (Accessory.OnSelect). Switching it on switches the duplicate mode off.
+ * selected is deleted (Accessory.OnSelect). Switching it on switches the duplicate mode off and
+ * unselects, so that a tap on any accessory acts.
  */
 using System;
 using UnityEngine;
@@ -36,7 +37,10 @@ public class DeleteMode : MonoBehaviour
 			{
 				m_bActive = value;
 				if (m_bActive)
+				{
 					DuplicateMode.Instance.Active = false;
+					AccessorySelectionManager.Instance.Select(null);
+				}
 				
 				if (onActive != null)
 					onActive(m_bActive);

@@ -1,8 +1,9 @@
 /*
  * Tells whether the accessory may be dropped where it is: it must be over its surface, usable on
  * it, inside it (a ridge pole accessory only across the surface width; the others with their
- * polygon inside the surface minus the forbidden space under the gutter), and clear of the other
- * accessories of the surface. It is computed each time it is read.
+ * polygon inside the surface minus the forbidden space under the gutter), one panel from its sides
+ * when its constraints keep it so, and clear of the other accessories of the surface. It is
+ * computed each time it is read.
  */
 using UnityEngine;
 
@@ -10,6 +11,9 @@ using UnityEngine;
 public class DraggingValidityInfos : DraggingInfos
 {
 	public SurfaceDraggingInfos surfaceDragger = null;
+	
+	// Distance under which a side counts as one panel from the surface's side
+	private const float c_fTolerance = 0.001f;
 	
 	private bool m_bIsDraggingValid = false;
 	
@@ -50,6 +54,17 @@ public class DraggingValidityInfos : DraggingInfos
 			ForbiddenSpaceUnderGutter.EndConstraintOnSurfaceMinusForbiddenUnderGutterSpace(rSurfaceSpace);
 			
 			if (!bInside)
+				return false;
+		}
+		
+		// One panel from the surface's sides, for the accessories kept so
+		DraggingConstraint_KeepOnePanelFromSide rKeepOnePanelFromSide = draggingController.keepOnePanelFromSide;
+		if (rKeepOnePanelFromSide != null)
+		{
+			float fLeft = f3Center.x - f2HalfSize.x;
+			float fRight = f3Center.x + f2HalfSize.x;
+			if (DraggingConstraint_KeepOnePanelFromSide.ConstrainPosition(fLeft, a_rSurface, rKeepOnePanelFromSide.padding) > fLeft + c_fTolerance
+				|| DraggingConstraint_KeepOnePanelFromSide.ConstrainPosition(fRight, a_rSurface, rKeepOnePanelFromSide.padding) < fRight - c_fTolerance)
 				return false;
 		}
 		

@@ -1,10 +1,12 @@
 /*
  * The duplicate mode, switched on and off by its button: while it is active, an accessory that gets
- * selected is duplicated (Accessory.OnSelect): a copy with its size, colours and door or window
- * settings is dropped beside it on its surface, on its right or else on its left, and is dropped
- * again when it fits on neither side. Switching it on switches the delete mode off.
+ * selected is duplicated (Accessory.OnSelect): the accessory's save, moved by its width, is
+ * restored by the accessory layer beside it on its surface, on its right or else on its left, and
+ * the copy is kept only where it is valid. Switching it on switches the delete mode off and
+ * unselects, so that a tap on any accessory acts.
  */
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 [AddComponentMenu("PrivozaSmallBuildings/SurfaceMode/DuplicateMode")]
@@ -38,7 +40,10 @@ public class DuplicateMode : MonoBehaviour
 			{
 				m_bActive = value;
 				if (m_bActive)
+				{
 					DeleteMode.Instance.Active = false;
+					AccessorySelectionManager.Instance.Select(null);
+				}
 				
 				if (onActive != null)
 					onActive(m_bActive);
@@ -53,43 +58,27 @@ public class DuplicateMode : MonoBehaviour
 			return;
 		
 		BuildingSurface rSurface = surfaces[0];
-		Vector3 f3Offset = new Vector3(a_rAccessory.size.Width, 0.0f, 0.0f);
-		
-		if (TryToDuplicate(a_rAccessory, rSurface, a_rAccessory.transform.localPosition + f3Offset) == false)
-			TryToDuplicate(a_rAccessory, rSurface, a_rAccessory.transform.localPosition - f3Offset);
+		if (TryToDuplicate(a_rAccessory, rSurface, a_rAccessory.size.Width) == false)
+			TryToDuplicate(a_rAccessory, rSurface, -a_rAccessory.size.Width);
 	}
 	
-	// The copy is kept when its polygon lies inside the surface's
-	bool TryToDuplicate(Accessory a_rAccessory, BuildingSurface a_rSurface, Vector3 a_f3LocalPosition)
+	// The copy is restored from the accessory's save moved across by the offset, then kept if valid
+	bool TryToDuplicate(Accessory a_rAccessory, BuildingSurface a_rSurface, float a_fOffset)
 	{
-		Accessory oCopy = AccessoryFactory.Instance.CreateAccessory(a_rAccessory.accessoryParameters.accessoryID, EAccessoryCreationMode.Restoration);
-		Transform rCopyTransform = oCopy.transform;
-		rCopyTransform.parent = a_rAccessory.transform.parent;
-		
-		oCopy.size.SetValidSize(a_rAccessory.size.Size, a_rSurface, false);
-		rCopyTransform.localPosition = a_f3LocalPosition;
-		rCopyTransform.localRotation = Quaternion.identity;
-		rCopyTransform.localScale = Vector3.one;
-		oCopy.draggingController.surfaceDraggingInfos.ReinitializeInfos(a_rSurface);
-		oCopy.draggingController.UpdateAllDraggingInfosAndModifiers();
-		oCopy.size.ForceNotifySizeChange();
-		
-		oCopy.colors.ColorValueIndices = a_rAccessory.colors.ColorValueIndices;
-		if (a_rAccessory.accessoryDoorParameters != null)
+		AccessorySave oSave = AccessoryLayer.Instance.CreateAccessorySave(a_rSurface, a_rAccessory);
+		oSave.position.x += a_fOffset;
+		List<Accessory> oAccessories = a_rSurface.Accessories.GetAccessoryList();
+		AccessoryLayer.Instance.TryToRestoreAccessory(oSave);
+		foreach (Accessory rCopy in a_rSurface.Accessories.GetAccessoryList())
 		{
-			oCopy.accessoryDoorParameters.HandleTypeIndex = a_rAccessory.accessoryDoorParameters.HandleTypeIndex;
+			if (oAccessories.Contains(rCopy) == false)
+			{
+				if (rCopy.draggingController.draggingValidityInfos.IsDraggingValid)
+					return true;
+				
+				AccessoryFactory.Instance.DestroyAccessory(rCopy, true);
+			}
 		}
-		if (a_rAccessory.windowRowParameters != null)
-		{
-			oCopy.windowRowParameters.WindowCount = a_rAccessory.windowRowParameters.WindowCount;
-			oCopy.windowRowParameters.EnableWindowSpacing = a_rAccessory.windowRowParameters.EnableWindowSpacing;
-			oCopy.windowRowParameters.WindowSpacing = a_rAccessory.windowRowParameters.WindowSpacing;
-		}
-		
-		if (oCopy.draggableObject.TryToDropOnSurface(a_rSurface) && a_rSurface.Polygon.ContainsAsConvex(oCopy.polygonShape.polygon, null))
-			return true;
-		
-		AccessoryFactory.Instance.DestroyAccessory(oCopy, true);
 		return false;
 	}
 	

@@ -2,8 +2,9 @@
  * Keeps the surface the accessory is dragged on and whether its centre is over that surface's
  * polygon. While the accessory is dragged, the surface is the edited one; restoration gives the
  * surface through ReinitializeInfos. The controller does not update these infos: while the drag
- * handle drags, they update themselves in LateUpdate (after the mover has moved the accessory) and
- * then have the controller update the other infos, modifiers and constraints.
+ * handle drags, or while the accessory is selected (its handles and controls change it), they
+ * update themselves in LateUpdate (after the mover has moved the accessory) and then have the
+ * controller update the other infos, modifiers and constraints.
  */
 using UnityEngine;
 
@@ -44,7 +45,7 @@ public class SurfaceDraggingInfos : DraggingInfos
 	
 	private void LateUpdate()
 	{
-		if (draggingController.draggingMover.draggingHandle.IsDragging)
+		if (draggingController.draggingMover.draggingHandle.IsDragging || AccessorySelectionManager.Instance.IsSelected(Accessory))
 		{
 			UpdateInfos();
 			draggingController.UpdateAllDraggingInfosAndModifiers();

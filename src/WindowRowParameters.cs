@@ -1,7 +1,9 @@
 /*
  * The settings of a window row accessory: a row of windows of the same width, side by side, or
- * apart by the window spacing when the spacing is enabled and possible. The row's width follows its
- * windows: count x window width + (count - 1) x spacing, within the row's width dimension.
+ * apart by the window spacing when the spacing is enabled and possible. The row's width is its own
+ * (saved, restored, set by the handles and the width control); the count and the spacing are kept
+ * to what that width holds, and follow it when it changes, so the row is never narrower than its
+ * windows.
  */
 using UnityEngine;
 
@@ -18,42 +20,34 @@ public class WindowRowParameters : MonoBehaviour
 	[SerializeField]
 	private float windowSpacing = 0.0f;
 	
-	// Kept between its min and max; the row takes the width of its windows
+	// Kept between its min and max, then the spacing within its max
 	public int WindowCount
 	{
 		get { return windowCount; }
 		set
 		{
 			windowCount = Mathf.Clamp(value, GetMinWindowCount(), GetMaxWindowCount());
-			UpdateRowWidth();
+			windowSpacing = Mathf.Min(windowSpacing, GetMaxWindowSpacing());
 		}
 	}
 	
 	public bool EnableWindowSpacing
 	{
 		get { return enableWindowSpacing; }
-		set
-		{
-			enableWindowSpacing = value;
-			UpdateRowWidth();
-		}
+		set { enableWindowSpacing = value; }
 	}
 	
 	// Kept between zero and its max
 	public float WindowSpacing
 	{
 		get { return windowSpacing; }
-		set
-		{
-			windowSpacing = Mathf.Clamp(value, 0.0f, GetMaxWindowSpacing());
-			UpdateRowWidth();
-		}
+		set { windowSpacing = Mathf.Clamp(value, 0.0f, GetMaxWindowSpacing()); }
 	}
 	
-	// A spacing needs two windows and room left for it in the widest row
+	// A spacing needs two windows and room left for it in the row
 	public bool IsWindowSpacingPossible()
 	{
-		return windowCount > 1 && MaxRowWidth > windowCount * WindowWidth;
+		return windowCount > 1 && RowWidth > windowCount * WindowWidth;
 	}
 	
 	// The spacing applies when it is enabled and possible
@@ -67,22 +61,22 @@ public class WindowRowParameters : MonoBehaviour
 		return Mathf.RoundToInt(Parameters_WindowRow.Instance.WindowCountDimension.ComputeMinValue());
 	}
 	
-	// The most windows, with the current spacing, that the widest row holds
+	// The most windows, with the current spacing, that the row holds
 	public int GetMaxWindowCount()
 	{
-		float fSpacing = enableWindowSpacing ? windowSpacing : 0.0f;
-		int iFittingCount = Mathf.FloorToInt((MaxRowWidth + fSpacing) / (WindowWidth + fSpacing) + 0.0001f);
+		float fSpacing = IsWindowSpacingAllowed() ? windowSpacing : 0.0f;
+		int iFittingCount = Mathf.FloorToInt((RowWidth + fSpacing) / (WindowWidth + fSpacing) + 0.0001f);
 		int iMaxCount = Mathf.RoundToInt(Parameters_WindowRow.Instance.WindowCountDimension.ComputeMaxValue());
 		return Mathf.Max(GetMinWindowCount(), Mathf.Min(iFittingCount, iMaxCount));
 	}
 	
-	// The widest spacing that the widest row holds with the current count, zero for one window
+	// The widest spacing that the row holds with the current count, zero for one window
 	public float GetMaxWindowSpacing()
 	{
 		if (windowCount < 2)
 			return 0.0f;
 		
-		float fFittingSpacing = (MaxRowWidth - windowCount * WindowWidth) / (windowCount - 1);
+		float fFittingSpacing = (RowWidth - windowCount * WindowWidth) / (windowCount - 1);
 		float fMaxSpacing = Parameters_WindowRow.Instance.WindowRowSpacingDimension.ComputeMaxValue();
 		return Mathf.Max(0.0f, Mathf.Min(fFittingSpacing, fMaxSpacing));
 	}
@@ -92,14 +86,21 @@ public class WindowRowParameters : MonoBehaviour
 		get { return Parameters_WindowRow.Instance.WindowWidth; }
 	}
 	
-	float MaxRowWidth
+	float RowWidth
 	{
-		get { return accessory.accessoryParameters.AccessoryParameters.width.ComputeMaxValue(); }
+		get { return accessory.size.Width; }
 	}
 	
-	void UpdateRowWidth()
+	void Awake()
 	{
-		float fSpacing = IsWindowSpacingAllowed() ? windowSpacing : 0.0f;
-		accessory.size.Width = windowCount * WindowWidth + (windowCount - 1) * fSpacing;
+		accessory.size.onWidthChange += OnWidthChange;
+	}
+	
+	// A narrower row drops the windows it no longer holds, then narrows their spacing to the room left
+	void OnWidthChange()
+	{
+		int iFittingCount = Mathf.FloorToInt(RowWidth / WindowWidth + 0.0001f);
+		windowCount = Mathf.Max(GetMinWindowCount(), Mathf.Min(windowCount, iFittingCount));
+		WindowSpacing = windowSpacing;
 	}
 }

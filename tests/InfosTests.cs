@@ -62,8 +62,12 @@ public class InfosTests : SceneTest
 	public void TapInDuplicateModeCopiesBesideAndInDeleteModeRemoves()
 	{
 		const string c_oDoors = "Building/Surfaces/Front/Origin/Accessories/SingleDoor(Clone)";
-		Run("tap Front", "tap Duplicate", "tap SingleDoor");
+		// Selected before the mode, the door is still duplicated by a tap
+		Run("tap Front", "tap SingleDoor", "tap Duplicate", "tap SingleDoor");
 		Assert.Equal(new[] { "accessory SingleDoor size (1.0, 2.2) at (1.5, 1.1)", "accessory SingleDoor size (1.0, 2.2) at (2.5, 1.1)" }, ShownAll(c_oDoors));
+		// A third copy fits neither on the second nor against the wall's side: none is kept
+		Run("tap SingleDoor");
+		Assert.Equal(2, ShownAll(c_oDoors).Length);
 
 		Run("tap Delete", "tap SingleDoor#2");
 		Assert.Equal(new[] { "accessory SingleDoor size (1.0, 2.2) at (1.5, 1.1)" }, ShownAll(c_oDoors));

@@ -94,6 +94,8 @@ public class PropertiesTests : SceneTest
 		Assert.Equal("1.00", Shown(c_oProperties + "Width/Value"));
 		Assert.Contains("disabled", ShownAll(c_oProperties + "Width/WidthPlus"));
 		Assert.Throws<System.InvalidOperationException>(() => Run("tap WidthPlus"));
+		// A door stands on the ground
+		Assert.Throws<System.InvalidOperationException>(() => Run("tap PositionYPlus"));
 	}
 
 	[Fact]
@@ -103,6 +105,7 @@ public class PropertiesTests : SceneTest
 
 		Run("slide HeightSlider 0.4");
 		Assert.Equal("2.00", Shown(c_oProperties + "Height/Value"));
+		Assert.Equal(1.0f, Selected.transform.localPosition.y, 3);
 		Assert.Equal("percent 0", Shown(c_oProperties + "HeightSlider"));
 	}
 
@@ -135,28 +138,37 @@ public class WindowRowTests : SceneTest
 	}
 
 	[Fact]
-	public void SpacingControlFollowsItsCheckBoxAndTheRowFollowsItsWindows()
+	public void WindowsAndSpacingFitTheRowWhichKeepsItsWidthWhenRestored()
 	{
+		const string c_oRowAccessory = "Building/Surfaces/Left/Origin/Accessories/WindowRow(Clone)";
 		WindowRowParameters rRow = AccessorySelectionManager.Instance.SelectedAccessory.windowRowParameters;
 		Assert.Equal("3", Shown(c_oWindowRow + "WindowCount/Value"));
-		Assert.Contains("disabled", ShownAll(c_oWindowRow + "WindowSpacingState/WindowSpacing/WindowSpacingPlus"));
+		// Three windows of 1 m fill the 3 m row: no room for a spacing
+		Assert.Contains("disabled", ShownAll(c_oWindowRow + "RadioButtonItem/CheckBox"));
 
-		Run("tap Window spacing", "tap WindowSpacingPlus", "tap WindowCountMinus");
-
-		Assert.True(rRow.EnableWindowSpacing);
+		// A 2.99 m row holds two windows, and room for a spacing
+		Run("tap WidthMinus", "tap Window spacing", "tap WindowSpacingPlus");
 		Assert.Equal(2, rRow.WindowCount);
 		Assert.Equal("0.05", Shown(c_oWindowRow + "WindowSpacingState/WindowSpacing/Value"));
-		Assert.Equal(2 * Parameters_WindowRow.Instance.WindowWidth + 0.05f, AccessorySelectionManager.Instance.SelectedAccessory.size.Width, 3);
+		Assert.Equal(2.99f, AccessorySelectionManager.Instance.SelectedAccessory.size.Width, 3);
+		string oRow = Shown(c_oRowAccessory);
+
+		Run("tap Previous", "tap Next");
+		Assert.Equal(oRow, Shown(c_oRowAccessory));
+		rRow = BuildingSurfaces.Instance.GetSurface(ESurface.Left).Accessories.GetAccessoryList().Single().windowRowParameters;
+		Assert.Equal(2, rRow.WindowCount);
+		Assert.True(rRow.EnableWindowSpacing);
+		Assert.Equal(0.05f, rRow.WindowSpacing, 3);
 	}
 
 	[Fact]
 	public void CountSliderMapsItsPercentToWholeWindowCounts()
 	{
-		Assert.Equal("percent 0.222", Shown(c_oWindowRow + "WindowCountSlider"));
+		Assert.Equal("percent 1", Shown(c_oWindowRow + "WindowCountSlider"));
 
-		Run("slide WindowCountSlider 0.1");
+		Run("slide WindowCountSlider 0.4");
 		Assert.Equal("2", Shown(c_oWindowRow + "WindowCount/Value"));
-		Assert.Equal("percent 0.111", Shown(c_oWindowRow + "WindowCountSlider"));
+		Assert.Equal("percent 0.5", Shown(c_oWindowRow + "WindowCountSlider"));
 	}
 }
 
@@ -176,7 +188,8 @@ public class SizeHandleTests : SceneTest
 	[Fact]
 	public void TopHandleResizesKeepingTheBottomAndSnapsToTheListValues()
 	{
-		Run("tap Front", "tap SingleDoor", "drag SizeHandle#2 0 -0.3");
+		// A door has no bottom handle: its top one is the first
+		Run("tap Front", "tap SingleDoor", "drag SizeHandle 0 -0.3");
 
 		Accessory rDoor = AccessorySelectionManager.Instance.SelectedAccessory;
 		Assert.Equal(2.0f, rDoor.size.Height, 3);
@@ -198,6 +211,8 @@ public class SizeHandleTests : SceneTest
 		Run("drag SizeHandle#3 0 -2");
 		Assert.Equal(1.5f, rRow.size.Height, 3);
 		Assert.Equal(2.25f, rRow.transform.localPosition.y, 3);
+		// Now centred between its girts too: a horizontal centre line joins the two vertical ones
+		Assert.Equal("frame lines 18", Shown("Building/WallFrames"));
 	}
 }
 
@@ -227,22 +242,38 @@ public class GuidesTests : SceneTest
 	[Fact]
 	public void SelectedAccessoryShowsItsArrowsTheWallFramesAndItsCentreLines()
 	{
+		const string c_oArrows = "DimensionArrows/Anchor/AccessoryArrows(Clone)/Arrow(Clone)/Anchor/Orientation/Offset/Value/Text";
 		Run("tap Start", "tap Workshop");
 		CreateProjects("Shed");
 		Run("tap Next", "tap Next", "tap Front");
 		Assert.Null(Shown("Building/WallFrames"));
 
 		Run("tap SingleDoor");
-		Assert.Equal(new[] { "1.00", "2.20", "1.00" }, ShownAll("DimensionArrows/Anchor/AccessoryArrows(Clone)/Arrow(Clone)/Orientation/Offset/Value/Text"));
+		Assert.Equal(new[] { "1.00", "2.20", "1.00" }, ShownAll(c_oArrows));
 		Assert.Equal("frame lines 12", Shown("Building/WallFrames"));
 		Assert.StartsWith("bounds Center: (0.0, 3.2, -9.0), Extents: (4.5, 3.2, 0.0)", ShownAll("Building/WallFrames")[1]);
 
-		// On the centre between the bay's columns, the stud and surface-stud guides add a centre line each
-		Run("drag SingleDoor 0.75 0");
+		// On the next bay's origin the X arrow hides, and shows again as soon as the door leaves it (a
+		// step takes it clear of the bay's column)
+		Run("drag SingleDoor 3.5 0");
+		Assert.Equal(new[] { "1.00", "2.20" }, ShownAll(c_oArrows));
+		Run("tap Properties", "tap PositionXPlus");
+		Assert.Equal(new[] { "1.00", "2.20", "0.20" }, ShownAll(c_oArrows));
+
+		// On the centre between the bay's columns, the stud and surface-stud guides add a centre line
+		// each, until a step by the control takes it off
+		Run("drag SingleDoor -2.95 0");
 		Assert.Equal("frame lines 14", Shown("Building/WallFrames"));
+		Run("tap PositionXPlus");
+		Assert.Equal("frame lines 12", Shown("Building/WallFrames"));
+
+		// Dragged off the wall, the door stays one panel from its side
+		Run("drag SingleDoor 20 0");
+		Assert.Equal(BuildingSurfaces.Instance.GetSurface(ESurface.Front).Polygon.ComputeLocalWidth() - 1.5f, AccessorySelectionManager.Instance.SelectedAccessory.transform.localPosition.x, 3);
+		Assert.Equal(new[] { "1.00", "2.20", "2.50" }, ShownAll(c_oArrows));
 
 		Run("tap EditedSurface");
-		Assert.Empty(ShownAll("DimensionArrows/Anchor/AccessoryArrows(Clone)/Arrow(Clone)/Orientation/Offset/Value/Text"));
+		Assert.Empty(ShownAll(c_oArrows));
 	}
 }
 
