@@ -69,7 +69,7 @@ public class AccessoryTests : SceneTest
 		Run("tap SingleDoor", "tap Colours");
 		Assert.Null(ModeManager.Instance.EditedSurface);
 		Assert.Null(Shown("AccessorySelection/Border"));
-		Assert.Empty(ShownAll("DimensionArrows/Anchor/AccessoryArrows(Clone)/Arrow(Clone)/Orientation/Offset/Value/Text"));
+		Assert.Empty(ShownAll("DimensionArrows/Anchor/AccessoryArrows(Clone)/Arrow(Clone)/Anchor/Orientation/Offset/Value/Text"));
 		Run("tap Front", "tap Bays");
 		Assert.Null(ModeManager.Instance.EditedSurface);
 	}

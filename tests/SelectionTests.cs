@@ -263,11 +263,11 @@ public class GuidesTests : SceneTest
 		Assert.Equal("frame lines 12", Shown("Building/WallFrames"));
 		Assert.StartsWith("bounds Center: (0.0, 3.2, -9.0), Extents: (4.5, 3.2, 0.0)", ShownAll("Building/WallFrames")[1]);
 
-		// On the next bay's origin the X arrow hides, and shows again as soon as the door leaves it (a
-		// step takes it clear of the bay's column)
-		Run("drag SingleDoor 3.5 0");
+		// On the next bay's origin the X arrow hides, and shows again as soon as the door leaves it (the
+		// position control takes it clear of the bay's column)
+		Run("tap Accessory colours", "drag SingleDoor 3.5 0");
 		Assert.Equal(new[] { "1.00", "2.20" }, ShownAll(c_oArrows));
-		Run("tap Properties", "tap PositionXPlus");
+		Run("tap Properties");
 		Assert.Equal(new[] { "1.00", "2.20", "0.20" }, ShownAll(c_oArrows));
 
 		// On the centre between the bay's columns, the stud and surface-stud guides add a centre line
