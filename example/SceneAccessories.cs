@@ -146,7 +146,6 @@ public partial class Scene
 		rController.interGirtsAreaDraggingInfos = AddInfos<InterGirtsAreaDraggingInfos>(rController);
 		rController.interGirtsAreasDraggingInfos = AddInfos<InterGirtsAreasDraggingInfos>(rController);
 		rController.girtDraggingInfos = AddInfos<GirtDraggingInfos>(rController);
-		rController.girtDraggingInfos.girtAttachment = a_eGirtAttachment;
 		rController.studDraggingInfos = AddInfos<StudDraggingInfos>(rController);
 		rController.surfaceStudsDraggingInfos = AddInfos<SurfaceStudsDraggingInfos>(rController);
 		rController.draggingValidityInfos = Add<DraggingValidityInfos>(rControllerObject, v =>

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -109,4 +110,36 @@ public abstract class HandleDraggingConstraint : MonoBehaviour {
         SelectedAccessory.draggingController.studDraggingInfos.UpdateInfos();
     }
     #endregion
+
+	#region Limits of a side constraint
+
+	// The size that the side constraint allows around the accessory's centre, across (x) or up (y) its surface
+	protected static float ComputeConstrainedSize( float a_fWantedSize, Accessory a_rSelectedAccessory, BuildingSurface a_rSurface, bool a_bHorizontal, Func<float, ESelectionHandleType, float> a_rConstrainSide)
+	{
+		Vector3 f3AccessoryCenter = a_rSurface.Origin.transform.InverseTransformPoint( a_rSelectedAccessory.transform.position);
+		float fAccessoryCenter = a_bHorizontal ? f3AccessoryCenter.x : f3AccessoryCenter.y;
+		float fMinConstrainedPosition = a_rConstrainSide( fAccessoryCenter - a_fWantedSize * 0.5f, a_bHorizontal ? ESelectionHandleType.Left : ESelectionHandleType.Bottom);
+		float fMaxConstrainedPosition = a_rConstrainSide( fAccessoryCenter + a_fWantedSize * 0.5f, a_bHorizontal ? ESelectionHandleType.Right : ESelectionHandleType.Top);
+
+		return Mathf.Min( fAccessoryCenter - fMinConstrainedPosition, fMaxConstrainedPosition - fAccessoryCenter) * 2.0f;
+	}
+
+	// The lowest position (of its left or bottom side) in the accessory's placement referential
+	protected static float ComputeConstrainedPositionMin( float a_fWantedPosition, Accessory a_rSelectedAccessory, bool a_bHorizontal, Func<float, ESelectionHandleType, float> a_rConstrainSide)
+	{
+		Vector3 f3ReferentialOffset = a_rSelectedAccessory.accessorySelectionParameters.placementReferential.GetPlacementReferentialOriginInSurfaceSpace();
+		float fReferentialOffset = a_bHorizontal ? f3ReferentialOffset.x : f3ReferentialOffset.y;
+
+		return a_rConstrainSide( a_fWantedPosition + fReferentialOffset, a_bHorizontal ? ESelectionHandleType.Left : ESelectionHandleType.Bottom) - fReferentialOffset;
+	}
+
+	// The highest position, its right or top side kept within the constraint
+	protected static float ComputeConstrainedPositionMax( float a_fWantedPosition, Accessory a_rSelectedAccessory, bool a_bHorizontal, Func<float, ESelectionHandleType, float> a_rConstrainSide)
+	{
+		float fAccessorySize = a_bHorizontal ? a_rSelectedAccessory.size.Width : a_rSelectedAccessory.size.Height;
+
+		return ComputeConstrainedPositionMin( a_fWantedPosition + fAccessorySize, a_rSelectedAccessory, a_bHorizontal, ( f, e) => a_rConstrainSide( f, a_bHorizontal ? ESelectionHandleType.Right : ESelectionHandleType.Top)) - fAccessorySize;
+	}
+
+	#endregion
 }

@@ -9,39 +9,18 @@ public class HandleDraggingConstraint_SnapOnGirt : HandleDraggingConstraint
 
 	public static float ComputeConstrainedSize( float a_fWantedSize, Accessory a_rSelectedAccessory, BuildingSurfaceBay a_rBay, InterGirtsArea a_rInterGirtsArea)
 	{
-		float fHalfWantedSize = a_fWantedSize * 0.5f;
-		float fAccessoryCenter = a_rBay.Surface.Origin.transform.InverseTransformPoint( a_rSelectedAccessory.transform.position).y;
-		float fMinConstrainedPosition = ConstrainPosition( fAccessoryCenter - fHalfWantedSize, a_rBay, a_rInterGirtsArea);
-		float fMaxConstrainedPosition = ConstrainPosition( fAccessoryCenter + fHalfWantedSize, a_rBay, a_rInterGirtsArea);
-
-		float fHalfConstrainedSize = Mathf.Min( fAccessoryCenter - fMinConstrainedPosition, fMaxConstrainedPosition - fAccessoryCenter);
-
-		return fHalfConstrainedSize * 2.0f;
+		return ComputeConstrainedSize( a_fWantedSize, a_rSelectedAccessory, a_rBay.Surface, false, ( f, e) => ConstrainPosition( f, a_rBay, a_rInterGirtsArea));
 	}
-
-	#region CONSTRAINT POSITION
 
 	public static float ComputeConstrainedPositionMin( float a_fWantedBottom, Accessory a_rSelectedAccessory, BuildingSurfaceBay a_rBay, InterGirtsArea a_rInterGirtsArea)
 	{
-		float fReferentialOffset = a_rSelectedAccessory.accessorySelectionParameters.placementReferential.GetPlacementReferentialOriginInSurfaceSpace().y;
-
-		float fConstrainedBottom = ConstrainPosition( a_fWantedBottom + fReferentialOffset, a_rBay, a_rInterGirtsArea);
-
-		return fConstrainedBottom - fReferentialOffset;
+		return ComputeConstrainedPositionMin( a_fWantedBottom, a_rSelectedAccessory, false, ( f, e) => ConstrainPosition( f, a_rBay, a_rInterGirtsArea));
 	}
 
 	public static float ComputeConstrainedPositionMax( float a_fWantedTop, Accessory a_rSelectedAccessory, BuildingSurfaceBay a_rBay, InterGirtsArea a_rInterGirtsArea)
 	{
-		float fReferentialOffset = a_rSelectedAccessory.accessorySelectionParameters.placementReferential.GetPlacementReferentialOriginInSurfaceSpace().y;
-
-		float fAccessoryHeight = a_rSelectedAccessory.size.Height;
-
-		float fConstrainedTop = ConstrainPosition( a_fWantedTop + fReferentialOffset + fAccessoryHeight, a_rBay, a_rInterGirtsArea);
-
-		return fConstrainedTop - fReferentialOffset - fAccessoryHeight;
+		return ComputeConstrainedPositionMax( a_fWantedTop, a_rSelectedAccessory, false, ( f, e) => ConstrainPosition( f, a_rBay, a_rInterGirtsArea));
 	}
-
-	#endregion
 
 	#endregion
 

@@ -10,39 +10,18 @@ public class HandleDraggingConstraint_SnapOnStud : HandleDraggingConstraint
 
 	public static float ComputeConstrainedSize( float a_fWantedSize, Accessory a_rSelectedAccessory, BuildingSurfaceBay a_rBay, InterGirtsArea a_rInterGirtsArea)
 	{
-		float fHalfWantedSize = a_fWantedSize * 0.5f;
-		float fAccessoryCenter = a_rBay.Surface.Origin.transform.InverseTransformPoint( a_rSelectedAccessory.transform.position).x;
-		float fMinConstrainedPosition = ConstrainPosition( fAccessoryCenter - fHalfWantedSize, ESelectionHandleType.Left, a_rSelectedAccessory, a_rBay, a_rInterGirtsArea);
-		float fMaxConstrainedPosition = ConstrainPosition( fAccessoryCenter + fHalfWantedSize, ESelectionHandleType.Right, a_rSelectedAccessory, a_rBay, a_rInterGirtsArea);
-
-		float fHalfConstrainedSize = Mathf.Min( fAccessoryCenter - fMinConstrainedPosition, fMaxConstrainedPosition - fAccessoryCenter);
-
-		return fHalfConstrainedSize * 2.0f;
+		return ComputeConstrainedSize( a_fWantedSize, a_rSelectedAccessory, a_rBay.Surface, true, ( f, e) => ConstrainPosition( f, e, a_rSelectedAccessory, a_rBay, a_rInterGirtsArea));
 	}
-
-	#region CONSTRAINT POSITION
 
 	public static float ComputeConstrainedPositionMin( float a_fWantedLeft, Accessory a_rSelectedAccessory, BuildingSurfaceBay a_rBay, InterGirtsArea a_rInterGirtsArea)
 	{
-		float fReferentialOffset = a_rSelectedAccessory.accessorySelectionParameters.placementReferential.GetPlacementReferentialOriginInSurfaceSpace().x;
-
-		float fConstrainedLeft = ConstrainPosition( a_fWantedLeft + fReferentialOffset, ESelectionHandleType.Left, a_rSelectedAccessory, a_rBay, a_rInterGirtsArea);
-
-		return fConstrainedLeft - fReferentialOffset;
+		return ComputeConstrainedPositionMin( a_fWantedLeft, a_rSelectedAccessory, true, ( f, e) => ConstrainPosition( f, e, a_rSelectedAccessory, a_rBay, a_rInterGirtsArea));
 	}
 
 	public static float ComputeConstrainedPositionMax( float a_fWantedRight, Accessory a_rSelectedAccessory, BuildingSurfaceBay a_rBay, InterGirtsArea a_rInterGirtsArea)
 	{
-		float fReferentialOffset = a_rSelectedAccessory.accessorySelectionParameters.placementReferential.GetPlacementReferentialOriginInSurfaceSpace().x;
-
-		float fAccessoryWidth = a_rSelectedAccessory.size.Width;
-
-		float fConstrainedRight = ConstrainPosition( a_fWantedRight + fReferentialOffset + fAccessoryWidth, ESelectionHandleType.Right, a_rSelectedAccessory, a_rBay, a_rInterGirtsArea);
-
-		return fConstrainedRight - fReferentialOffset - fAccessoryWidth;
+		return ComputeConstrainedPositionMax( a_fWantedRight, a_rSelectedAccessory, true, ( f, e) => ConstrainPosition( f, e, a_rSelectedAccessory, a_rBay, a_rInterGirtsArea));
 	}
-
-	#endregion
 
 	#endregion
 

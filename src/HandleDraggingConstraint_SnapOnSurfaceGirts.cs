@@ -10,39 +10,18 @@ public class HandleDraggingConstraint_SnapOnSurfaceGirts : HandleDraggingConstra
 
 	public static float ComputeConstrainedSize( float a_fWantedSize, Accessory a_rSelectedAccessory, BuildingSurface a_rSurface, List<InterGirtsArea> a_rInterGirtsAreaList)
 	{
-		float fHalfWantedSize = a_fWantedSize * 0.5f;
-		float fAccessoryCenter = a_rSurface.Origin.transform.InverseTransformPoint( a_rSelectedAccessory.transform.position).y;
-		float fMinConstrainedPosition = ConstrainPosition( fAccessoryCenter - fHalfWantedSize, a_rSelectedAccessory, a_rSurface, a_rInterGirtsAreaList);
-		float fMaxConstrainedPosition = ConstrainPosition( fAccessoryCenter + fHalfWantedSize, a_rSelectedAccessory, a_rSurface, a_rInterGirtsAreaList);
-
-		float fHalfConstrainedSize = Mathf.Min( fAccessoryCenter - fMinConstrainedPosition, fMaxConstrainedPosition - fAccessoryCenter);
-
-		return fHalfConstrainedSize * 2.0f;
+		return ComputeConstrainedSize( a_fWantedSize, a_rSelectedAccessory, a_rSurface, false, ( f, e) => ConstrainPosition( f, a_rSelectedAccessory, a_rSurface, a_rInterGirtsAreaList));
 	}
-
-	#region CONSTRAINT POSITION
 
 	public static float ComputeConstrainedPositionMin( float a_fWantedBottom, Accessory a_rSelectedAccessory, BuildingSurface a_rSurface, List<InterGirtsArea> a_rInterGirtsAreaList)
 	{
-		float fReferentialOffset = a_rSelectedAccessory.accessorySelectionParameters.placementReferential.GetPlacementReferentialOriginInSurfaceSpace().y;
-
-		float fConstrainedBottom = ConstrainPosition( a_fWantedBottom + fReferentialOffset, a_rSelectedAccessory, a_rSurface, a_rInterGirtsAreaList);
-
-		return fConstrainedBottom - fReferentialOffset;
+		return ComputeConstrainedPositionMin( a_fWantedBottom, a_rSelectedAccessory, false, ( f, e) => ConstrainPosition( f, a_rSelectedAccessory, a_rSurface, a_rInterGirtsAreaList));
 	}
 
 	public static float ComputeConstrainedPositionMax( float a_fWantedTop, Accessory a_rSelectedAccessory, BuildingSurface a_rSurface, List<InterGirtsArea> a_rInterGirtsAreaList)
 	{
-		float fReferentialOffset = a_rSelectedAccessory.accessorySelectionParameters.placementReferential.GetPlacementReferentialOriginInSurfaceSpace().y;
-
-		float fAccessoryHeight = a_rSelectedAccessory.size.Height;
-
-		float fConstrainedTop = ConstrainPosition( a_fWantedTop + fReferentialOffset + fAccessoryHeight, a_rSelectedAccessory, a_rSurface, a_rInterGirtsAreaList);
-
-		return fConstrainedTop - fReferentialOffset - fAccessoryHeight;
+		return ComputeConstrainedPositionMax( a_fWantedTop, a_rSelectedAccessory, false, ( f, e) => ConstrainPosition( f, a_rSelectedAccessory, a_rSurface, a_rInterGirtsAreaList));
 	}
-
-	#endregion
 
 	#endregion
 

@@ -1,6 +1,6 @@
 /*
- * Keeps the studs of the accessory's inter-girts area on each side of its centre (its own stud
- * left out), and whether the accessory is snapped on the centre between them.
+ * Keeps whether the accessory is snapped on the centre between the studs of its inter-girts area
+ * on each side of its centre (its own stud left out).
  */
 using UnityEngine;
 
@@ -10,25 +10,7 @@ public class StudDraggingInfos : DraggingInfos
 	// Distance under which the accessory counts as snapped
 	private const float c_fSnapTolerance = 0.001f;
 	
-	private Stud m_rLeftStud = null;
-	private Stud m_rRightStud = null;
 	private bool m_bSnappedOnCenter = false;
-	
-	/// <summary>
-	/// The nearest stud ending left of the accessory's centre.
-	/// </summary>
-	public Stud LeftStud
-	{
-		get { return m_rLeftStud; }
-	}
-	
-	/// <summary>
-	/// The nearest stud starting right of the accessory's centre.
-	/// </summary>
-	public Stud RightStud
-	{
-		get { return m_rRightStud; }
-	}
 	
 	public bool SnappedOnCenter
 	{
@@ -37,8 +19,6 @@ public class StudDraggingInfos : DraggingInfos
 	
 	public override void UpdateInfos()
 	{
-		m_rLeftStud = null;
-		m_rRightStud = null;
 		m_bSnappedOnCenter = false;
 		
 		InterGirtsArea rInterGirtsArea = draggingController.interGirtsAreaDraggingInfos.InterGirtsArea;
@@ -48,22 +28,24 @@ public class StudDraggingInfos : DraggingInfos
 			// Stud anchors are in the bay's space
 			float fCenter = GetAccessoryPositionInSurfaceSpace(rBay.Surface).x - rBay.transform.localPosition.x;
 			Stud rAccessoryStud = rInterGirtsArea.GetAccessoryStud(Accessory);
-			
+			// The nearest studs ending left and starting right of the centre
+			Stud rLeftStud = null;
+			Stud rRightStud = null;
 			foreach (Stud rStud in rInterGirtsArea.Studs.StudsList)
 			{
 				if (rStud == rAccessoryStud)
 					continue;
 				
 				SnapAnchor rAnchor = rStud.Anchor;
-				if (rAnchor.Max <= fCenter && (m_rLeftStud == null || rAnchor.Max > m_rLeftStud.Anchor.Max))
-					m_rLeftStud = rStud;
-				if (rAnchor.Min >= fCenter && (m_rRightStud == null || rAnchor.Min < m_rRightStud.Anchor.Min))
-					m_rRightStud = rStud;
+				if (rAnchor.Max <= fCenter && (rLeftStud == null || rAnchor.Max > rLeftStud.Anchor.Max))
+					rLeftStud = rStud;
+				if (rAnchor.Min >= fCenter && (rRightStud == null || rAnchor.Min < rRightStud.Anchor.Min))
+					rRightStud = rStud;
 			}
 			
-			if (m_rLeftStud != null && m_rRightStud != null)
+			if (rLeftStud != null && rRightStud != null)
 			{
-				float fStudsCenter = (m_rLeftStud.Anchor.Max + m_rRightStud.Anchor.Min) * 0.5f;
+				float fStudsCenter = (rLeftStud.Anchor.Max + rRightStud.Anchor.Min) * 0.5f;
 				m_bSnappedOnCenter = Mathf.Abs(fCenter - fStudsCenter) < c_fSnapTolerance;
 			}
 		}

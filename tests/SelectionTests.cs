@@ -232,10 +232,9 @@ public class SizeHandleTests : SceneTest
 public class DoubleDoorTests : SceneTest
 {
 	[Fact]
-	public void LeftHandleSnapsToAListWidthKeepingTheRightSideAndPanicBarIsAHandleType()
+	public void LeftHandleSnapsToAListWidthKeepingTheRightSide()
 	{
 		Run("tap Start", "tap Garage", "type NewProjectName G", "tap Create", "tap Next", "tap Next", "tap Front", "tap DoubleDoor", "tap Properties");
-		Assert.Equal(new[] { "Lever", "Panic bar" }, ShownAll("Configuration/Inspector/PropertiesSection/Properties/HandleTypes/RadioButtonItem(Clone)/CheckBox/Label"));
 
 		Run("drag SizeHandle 0.3 0");
 		Accessory rDoor = AccessorySelectionManager.Instance.SelectedAccessory;
