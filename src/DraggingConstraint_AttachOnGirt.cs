@@ -6,10 +6,12 @@ public class DraggingConstraint_AttachOnGirt : DraggingConstraint
 {
 	public EGirtAttachment girtAttachment = EGirtAttachment.Bottom;
 
+	// Not while it is selected and placeable vertically: its handles and controls place it then
 	public void UpdateGirtAttachement()
 	{
 		InterGirtsArea rInterGirtsArea = draggingController.interGirtsAreaDraggingInfos.InterGirtsArea;
-		if (rInterGirtsArea != null)
+		bool bPlacedByHand = !IsDragging && AccessorySelectionManager.Instance.IsSelected(Accessory) && Accessory.accessorySelectionParameters.placementReferential.canBePlacedVertically;
+		if (rInterGirtsArea != null && !bPlacedByHand)
 		{
 			BuildingSurfaceBay rBay = rInterGirtsArea.Bay;
 			BuildingSurface rSurface = rBay.Surface;

@@ -2,8 +2,8 @@
  * Tells whether the accessory may be dropped where it is: it must be over its surface, usable on
  * it, inside it (a ridge pole accessory only across the surface width; the others with their
  * polygon inside the surface minus the forbidden space under the gutter), one panel from its sides
- * when its constraints keep it so, and clear of the other accessories of the surface. It is
- * computed each time it is read.
+ * when its constraints keep it so, clear of its bays' columns and of the other accessories of the
+ * surface. It is computed each time it is read.
  */
 using UnityEngine;
 
@@ -66,6 +66,19 @@ public class DraggingValidityInfos : DraggingInfos
 			if (DraggingConstraint_KeepOnePanelFromSide.ConstrainPosition(fLeft, a_rSurface, rKeepOnePanelFromSide.padding) > fLeft + c_fTolerance
 				|| DraggingConstraint_KeepOnePanelFromSide.ConstrainPosition(fRight, a_rSurface, rKeepOnePanelFromSide.padding) < fRight - c_fTolerance)
 				return false;
+		}
+		
+		// Clear of the columns of its bays, by the free space kept around an accessory
+		float fThickness = Parameters_ForbiddenZone.Instance.AccessoryForbiddenZoneThickness;
+		foreach (InterGirtsArea rInterGirtsArea in draggingController.interGirtsAreasDraggingInfos.InterGirtsAreaList)
+		{
+			float fBayOffset = rInterGirtsArea.Bay.transform.localPosition.x;
+			foreach (Stud rStud in rInterGirtsArea.Studs.StudsList)
+			{
+				if (rStud.StudType == EStudType.Column
+					&& Overlap(f3Center.x - f2HalfSize.x, f3Center.x + f2HalfSize.x, fBayOffset + rStud.Anchor.Min - fThickness, fBayOffset + rStud.Anchor.Max + fThickness))
+					return false;
+			}
 		}
 		
 		foreach (Accessory rOtherAccessory in a_rSurface.Accessories.GetAccessoryList())

@@ -118,6 +118,12 @@ public abstract class HandleDraggingConstraint : MonoBehaviour {
 	{
 		Vector3 f3AccessoryCenter = a_rSurface.Origin.transform.InverseTransformPoint( a_rSelectedAccessory.transform.position);
 		float fAccessoryCenter = a_bHorizontal ? f3AccessoryCenter.x : f3AccessoryCenter.y;
+		// An accessory that cannot be placed vertically keeps its bottom on its girt: it grows upwards
+		if (!a_bHorizontal && !a_rSelectedAccessory.accessorySelectionParameters.placementReferential.canBePlacedVertically)
+		{
+			float fBottom = fAccessoryCenter - a_rSelectedAccessory.size.Height * 0.5f;
+			return a_rConstrainSide( fBottom + a_fWantedSize, ESelectionHandleType.Top) - fBottom;
+		}
 		float fMinConstrainedPosition = a_rConstrainSide( fAccessoryCenter - a_fWantedSize * 0.5f, a_bHorizontal ? ESelectionHandleType.Left : ESelectionHandleType.Bottom);
 		float fMaxConstrainedPosition = a_rConstrainSide( fAccessoryCenter + a_fWantedSize * 0.5f, a_bHorizontal ? ESelectionHandleType.Right : ESelectionHandleType.Top);
 

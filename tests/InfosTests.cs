@@ -68,8 +68,11 @@ public class InfosTests : SceneTest
 		// A third copy fits neither on the second nor against the wall's side: none is kept
 		Run("tap SingleDoor");
 		Assert.Equal(2, ShownAll(c_oDoors).Length);
+		// Beside the copy, a copy is kept at 3.5; beside that one, at 4.5, it would span the bay's column
+		Run("tap SingleDoor#2", "tap SingleDoor#3");
+		Assert.Equal(3, ShownAll(c_oDoors).Length);
 
 		Run("tap Delete", "tap SingleDoor#2");
-		Assert.Equal(new[] { "accessory SingleDoor size (1.0, 2.2) at (1.5, 1.1)" }, ShownAll(c_oDoors));
+		Assert.Equal(new[] { "accessory SingleDoor size (1.0, 2.2) at (1.5, 1.1)", "accessory SingleDoor size (1.0, 2.2) at (3.5, 1.1)" }, ShownAll(c_oDoors));
 	}
 }

@@ -104,8 +104,15 @@ public class PropertiesTests : SceneTest
 		Assert.Equal("1.00", Shown(c_oProperties + "Width/Value"));
 		Assert.Contains("disabled", ShownAll(c_oProperties + "Width/WidthPlus"));
 		Assert.Throws<System.InvalidOperationException>(() => Run("tap WidthPlus"));
-		// A door stands on the ground
+		// A door stands on the ground, its height going down and back up
 		Assert.Throws<System.InvalidOperationException>(() => Run("tap PositionYPlus"));
+		Run("tap HeightMinus", "tap HeightPlus");
+		Assert.Equal("2.20", Shown(c_oProperties + "Height/Value"));
+		Assert.Equal(1.1f, Selected.transform.localPosition.y, 3);
+
+		// A window row steps down from under its girt, and stays there
+		Run("tap Colours", "tap Left", "tap WindowRow", "tap Properties", "tap PositionYMinus");
+		Assert.Equal("1.99", Shown(c_oProperties + "PositionY/Value"));
 	}
 
 	[Fact]
@@ -223,6 +230,10 @@ public class SizeHandleTests : SceneTest
 		Assert.Equal(2.25f, rRow.transform.localPosition.y, 3);
 		// Now centred between its girts too: a horizontal centre line joins the two vertical ones
 		Assert.Equal("frame lines 18", Shown("Building/WallFrames"));
+
+		// The top handle keeps the bottom
+		Run("drag SizeHandle#4 0 -0.5");
+		Assert.Equal(2.0f, rRow.transform.localPosition.y, 3);
 	}
 }
 
@@ -262,11 +273,10 @@ public class GuidesTests : SceneTest
 		Assert.Equal("frame lines 12", Shown("Building/WallFrames"));
 		Assert.StartsWith("bounds Center: (0.0, 3.2, -9.0), Extents: (4.5, 3.2, 0.0)", ShownAll("Building/WallFrames")[1]);
 
-		// On the next bay's origin the X arrow hides, and shows again as soon as the door leaves it (the
-		// position control takes it clear of the bay's column)
+		// On the next bay's origin the X arrow hides, and shows again as soon as the door leaves it
 		Run("tap Accessory colours", "drag SingleDoor 3.5 0");
 		Assert.Equal(new[] { "1.00", "2.20" }, ShownAll(c_oArrows));
-		Run("tap Properties");
+		Run("drag SingleDoor 0.2 0", "tap Properties");
 		Assert.Equal(new[] { "1.00", "2.20", "0.20" }, ShownAll(c_oArrows));
 
 		// On the centre between the bay's columns, the stud and surface-stud guides add a centre line
