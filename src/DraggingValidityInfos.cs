@@ -40,11 +40,13 @@ public class DraggingValidityInfos : DraggingInfos
 		
 		Vector3 f3Center = GetAccessoryPositionInSurfaceSpace(a_rSurface);
 		Vector2 f2HalfSize = rAccessory.size.Extent;
+		float fLeft = f3Center.x - f2HalfSize.x;
+		float fRight = f3Center.x + f2HalfSize.x;
 		
 		if (rAccessory.IsARidgePoleAccessory)
 		{
 			float fWidth = a_rSurface.Polygon.ComputeLocalWidth();
-			if (!gkSegment1DUtility.SegmentContainsSegment_MinMax(0.0f, fWidth, f3Center.x - f2HalfSize.x, f3Center.x + f2HalfSize.x))
+			if (!gkSegment1DUtility.SegmentContainsSegment_MinMax(0.0f, fWidth, fLeft, fRight))
 				return false;
 		}
 		else
@@ -61,8 +63,6 @@ public class DraggingValidityInfos : DraggingInfos
 		DraggingConstraint_KeepOnePanelFromSide rKeepOnePanelFromSide = draggingController.keepOnePanelFromSide;
 		if (rKeepOnePanelFromSide != null)
 		{
-			float fLeft = f3Center.x - f2HalfSize.x;
-			float fRight = f3Center.x + f2HalfSize.x;
 			if (DraggingConstraint_KeepOnePanelFromSide.ConstrainPosition(fLeft, a_rSurface, rKeepOnePanelFromSide.padding) > fLeft + c_fTolerance
 				|| DraggingConstraint_KeepOnePanelFromSide.ConstrainPosition(fRight, a_rSurface, rKeepOnePanelFromSide.padding) < fRight - c_fTolerance)
 				return false;
@@ -76,7 +76,7 @@ public class DraggingValidityInfos : DraggingInfos
 			foreach (Stud rStud in rInterGirtsArea.Studs.StudsList)
 			{
 				if (rStud.StudType == EStudType.Column
-					&& Overlap(f3Center.x - f2HalfSize.x, f3Center.x + f2HalfSize.x, fBayOffset + rStud.Anchor.Min - fThickness, fBayOffset + rStud.Anchor.Max + fThickness))
+					&& Overlap(fLeft, fRight, fBayOffset + rStud.Anchor.Min - fThickness, fBayOffset + rStud.Anchor.Max + fThickness))
 					return false;
 			}
 		}
@@ -88,7 +88,7 @@ public class DraggingValidityInfos : DraggingInfos
 			
 			Vector3 f3OtherCenter = a_rSurface.Origin.InverseTransformPoint(rOtherAccessory.transform.position);
 			Vector2 f2OtherHalfSize = rOtherAccessory.size.Extent;
-			if (Overlap(f3Center.x - f2HalfSize.x, f3Center.x + f2HalfSize.x, f3OtherCenter.x - f2OtherHalfSize.x, f3OtherCenter.x + f2OtherHalfSize.x)
+			if (Overlap(fLeft, fRight, f3OtherCenter.x - f2OtherHalfSize.x, f3OtherCenter.x + f2OtherHalfSize.x)
 				&& Overlap(f3Center.y - f2HalfSize.y, f3Center.y + f2HalfSize.y, f3OtherCenter.y - f2OtherHalfSize.y, f3OtherCenter.y + f2OtherHalfSize.y))
 				return false;
 		}
