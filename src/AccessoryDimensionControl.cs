@@ -479,7 +479,7 @@ public class AccessoryDimensionControl : MonoBehaviour
 
 		// Uses the same mapping as the thumb, with 1 as the fixed-type fallback, so fixed and
 		// panel dimensions get no invalid zone at the top.
-		float fCurrentDimensionValue = accessoryDimensionControlValue.GetMaxValidValue();
+		float fCurrentDimensionValue = GetMaxValidDimensionValue( a_rAccessoryDimension );
 		sliderPercentValue = GetSliderPercentValue( a_rAccessoryDimension, fCurrentDimensionValue, 1.0f );
 
 		return sliderPercentValue;
@@ -611,12 +611,32 @@ public class AccessoryDimensionControl : MonoBehaviour
 		// through GetDimensionValueFromPercent, so the result is a value of the dimension's own
 		// kind (a list entry, a constrained range value or the fixed value) rather than the raw
 		// max. Values at or below the max pass through unchanged.
-		float fMaxValidBayHeight = accessoryDimensionControlValue.GetMaxValidValue();
+		float fMaxValidBayHeight = GetMaxValidDimensionValue( a_rAccessoryDimension );
 
 		if( a_fCurrentDimensionValue > fMaxValidBayHeight )
 			return GetDimensionValueFromPercent( a_rAccessoryDimension, GetSliderPercentValue( a_rAccessoryDimension, fMaxValidBayHeight, 0.0f ) );
 
 		return a_fCurrentDimensionValue;
+	}
+
+
+
+	// <summary>
+	/// Gets the max valid value; for a list, the last entry at or below it, since the percent of a
+	/// value between two entries gives the nearest entry, which may lie above the max
+	private float GetMaxValidDimensionValue( AccessoryDimension a_rAccessoryDimension )
+	{
+		float fMaxValidValue = accessoryDimensionControlValue.GetMaxValidValue();
+
+		if( a_rAccessoryDimension.dimensionType == EAccessoryDimensionType.List )
+		{
+			int iValueIndex = GetCurrentDimensionValueIndex( fMaxValidValue, a_rAccessoryDimension );
+			// The same tolerance as the lock state, for computation precision errors
+			if( iValueIndex > 0 && a_rAccessoryDimension.SortedValueList[iValueIndex] - fMaxValidValue > 0.005f )
+				fMaxValidValue = a_rAccessoryDimension.SortedValueList[iValueIndex - 1];
+		}
+
+		return fMaxValidValue;
 	}
 
 

@@ -56,7 +56,7 @@ public class AccessoryPlacementReferential : MonoBehaviour
     
     /// <summary>
     /// Only the Bay referential has a non-zero origin. A bay passed in is used as is; otherwise it
-    /// is looked up from the dragging infos.
+    /// is looked up from the dragging infos; with no bay found, the origin stays at zero.
     /// </summary>
     public Vector3 GetPlacementReferentialOriginInSurfaceSpace(BuildingSurfaceBay a_rBay = null, bool a_bForSave = false)
     {
@@ -65,13 +65,14 @@ public class AccessoryPlacementReferential : MonoBehaviour
         {
         	if (a_rBay == null)
         		a_rBay = GetBay(a_bForSave);
-            origin = a_rBay.transform.localPosition;
+        	if (a_rBay != null)
+            	origin = a_rBay.transform.localPosition;
         }
         return origin;
     }
     
     /// <summary>
-    /// For Bay this is the bay polygon's size, and for Surface the size of the surface currently
+    /// For Bay this is the bay polygon's size (zero with no bay found), and for Surface the size of the surface currently
     /// tracked by the dragging controller. Any other type gives zero.
     /// </summary>
     public Vector2 GetPlacementReferentialSize()
@@ -80,7 +81,9 @@ public class AccessoryPlacementReferential : MonoBehaviour
     	switch (placementReferentialType)
     	{
     		case EPlacementReferentialType.Bay:
-    			size = GetBay().Polygon.ComputeLocalSize();
+    			var bay = GetBay();
+    			if (bay != null)
+    				size = bay.Polygon.ComputeLocalSize();
     		break;
     		
     		case EPlacementReferentialType.Surface:

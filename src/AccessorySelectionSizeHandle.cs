@@ -178,7 +178,7 @@ public class AccessorySelectionSizeHandle : MonoBehaviour
                 break;
         }
 
-        handleBody.localPosition = handleBody.worldToLocalMatrix.MultiplyVector(transform.parent.localToWorldMatrix.MultiplyVector(lOffset));
+        handleBody.localPosition = handleBody.parent.worldToLocalMatrix.MultiplyVector(transform.parent.localToWorldMatrix.MultiplyVector(lOffset));
 
         handleRenderer.localPosition = Vector3.left * handleOffset;
 

@@ -99,6 +99,13 @@ public class BluePrintsFrameRenderer : BuildingShapeAndDimensionsAttribute
         m_bNeedRebuild = true;
     }
 
+    protected override void OnClear()
+    {
+        // The lines mesh is made at run time; a duplicate destroyed in Awake has none
+        if (m_oLinesMesh != null)
+            Destroy(m_oLinesMesh);
+    }
+
     protected override void Awake()
     {
         if(ms_oInstance == null)

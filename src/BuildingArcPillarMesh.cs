@@ -251,6 +251,10 @@ public class BuildingArcPillarMesh : BuildingShapeAndDimensionsAttribute
 
     private void UpdateGroupedVertexMeshShapeAndDimension()
     {
+        // Without a pillar or bar mesh no creator was made
+        if (!m_bValid)
+            return;
+
         UpdateShapeAndDimensions(ShapeAndDimensions.Width, ShapeAndDimensions.Length,
                                  ShapeAndDimensions.Height, ShapeAndDimensions.RoofHeight,
                                  ShapeAndDimensions.RoofAngleRad,

@@ -152,7 +152,7 @@ public static class  BuildingMeshUtility
 		{
 			fSizeU = fWidthAxisSize / a_fTileUWorldWidthSize;
 		}
-		float fOffsetU = fWidthAxisSize * a_fOffsetUInPercent;
+		float fOffsetU = fSizeU * a_fOffsetUInPercent;
 
 		SetQuadUV(a_iIndex1, a_iIndex2, a_iIndex3, a_iIndex4, a_rUVs, fSizeU, a_fSizeV, fOffsetU, a_fOffsetV, a_bCentered, a_bInvertU, a_bInvertV);
 	}

@@ -38,6 +38,8 @@ public class CheckBox : MonoBehaviour
     void Awake()
     {
         Check = check;
+        // The setter only updates the tick on a change
+        UpdateCheckedState();
 
         if(Application.isPlaying)
         {

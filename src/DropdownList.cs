@@ -140,7 +140,7 @@ public class DropdownList : UIControl
 
             GUI.skin = guiSkin != null ? guiSkin : l_oCurrentGUISkin;
 
-            GUIStyle l_rTextFieldStyle = guiSkin.textField;
+            GUIStyle l_rTextFieldStyle = GUI.skin.textField;
             l_rTextFieldStyle.alignment = alignement;
             l_rTextFieldStyle.wordWrap  = true;
             l_rTextFieldStyle.fontSize  = (int)(Screen.height * fontSizeByScreenPixel);
@@ -150,7 +150,7 @@ public class DropdownList : UIControl
 
             if (m_bInvalid)
             {   
-                l_rCurrentStyle = guiSkin.GetStyle("InvalidTextField");
+                l_rCurrentStyle = GUI.skin.GetStyle("InvalidTextField");
                 l_rCurrentStyle.alignment = l_rTextFieldStyle.alignment;
                 l_rCurrentStyle.wordWrap = l_rTextFieldStyle.wordWrap;
                 l_rCurrentStyle.fontSize = l_rTextFieldStyle.fontSize;
@@ -240,10 +240,10 @@ public class DropdownList : UIControl
                     int l_iNumberOfDisplayedItem = Mathf.Min(maxDisplayedItem, itemNames.Count);
                     l_oListRectangleScreen.height *= l_iNumberOfDisplayedItem;
 
-                    GUIStyle l_rViewGUIStyle = guiSkin.GetStyle("DropdownList");
+                    GUIStyle l_rViewGUIStyle = GUI.skin.GetStyle("DropdownList");
                     int l_iScrollbarWidth = (int)(Screen.height * scrollBarWidthByScreenPixel);
-                    guiSkin.verticalScrollbar.fixedWidth = l_iScrollbarWidth;
-                    guiSkin.verticalScrollbarThumb.fixedWidth = l_iScrollbarWidth;
+                    GUI.skin.verticalScrollbar.fixedWidth = l_iScrollbarWidth;
+                    GUI.skin.verticalScrollbarThumb.fixedWidth = l_iScrollbarWidth;
 
                     bool l_bClicked = false;
 

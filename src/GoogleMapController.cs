@@ -37,6 +37,8 @@ public class GoogleMapController : MonoBehaviour
     {
         GoogleMapLocation oLocation = GetOrCreateLocation();
         oLocation.address = street.Text + " " + zipCode.Text + " " + city.Text + " " + country.Text;
+        if (oLocation.address.Trim() == string.Empty)
+            oLocation.address = string.Empty;
         oLocation.latitude = 0;
         oLocation.longitude = 0;
         AfterLocationChange();
@@ -59,7 +61,7 @@ public class GoogleMapController : MonoBehaviour
     void AfterLocationChange()
     {
         GoogleMapLocation oLocation = GetOrCreateLocation();
-        if (oLocation.address!=string.Empty || (oLocation.longitude != 0 && oLocation.latitude != 0))
+        if (oLocation.address!=string.Empty || (oLocation.longitude != 0 || oLocation.latitude != 0))
             googleMap.zoom = 16;
         else
             googleMap.zoom = 1;

@@ -23,8 +23,8 @@ public class IntegerTextField : TextField
     {
         string l_oText;
 
-        // Update text that user sees (only ints).
-        Regex l_oRegex = new Regex(@"[0-9]*");
+        // Update text that user sees (only ints: the first one, or the minus that starts it).
+        Regex l_oRegex = new Regex(@"-?[0-9]+|^-");
         l_oText = l_oRegex.Match(a_oTextInput).Value;
         return l_oText;
     }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 using UnityEngine;
 
@@ -63,23 +64,23 @@ public class SideWallBaySpacings
         {
             if (oChildNode.Name == "Default")
             {
-                parameters.defaultInnerBaySpacing = float.Parse(oChildNode.InnerText);
+                parameters.defaultInnerBaySpacing = float.Parse(oChildNode.InnerText, CultureInfo.InvariantCulture);
             }
             else if (oChildNode.Name == "Min")
             {
-                parameters.baySpacingMin = float.Parse(oChildNode.InnerText);
+                parameters.baySpacingMin = float.Parse(oChildNode.InnerText, CultureInfo.InvariantCulture);
             }
             else if (oChildNode.Name == "Max")
             {
-                parameters.baySpacingMax = float.Parse(oChildNode.InnerText);
+                parameters.baySpacingMax = float.Parse(oChildNode.InnerText, CultureInfo.InvariantCulture);
             }
             else if (oChildNode.Name == "ExtremityMin")
             {
-                parameters.extremityBaySpacingMin = float.Parse(oChildNode.InnerText);
+                parameters.extremityBaySpacingMin = float.Parse(oChildNode.InnerText, CultureInfo.InvariantCulture);
             }
             else if (oChildNode.Name == "ExtremityMax")
             {
-                parameters.extremityBaySpacingMax = float.Parse(oChildNode.InnerText);
+                parameters.extremityBaySpacingMax = float.Parse(oChildNode.InnerText, CultureInfo.InvariantCulture);
             }
         }
 
@@ -129,7 +130,7 @@ public class EndWallBaySpacings
                 foreach (string a_fValue in splitValues)
                 {
                     float fValue;
-                    if (float.TryParse(a_fValue, out fValue))
+                    if (float.TryParse(a_fValue, NumberStyles.Float, CultureInfo.InvariantCulture, out fValue))
                     {
                         parameters.baySpacings.Add(fValue);
                     }

@@ -62,7 +62,7 @@ public class Parameters_Accessories : XmlParametersContainer
 
     private void Awake()
     {
-        if (ms_oInstance != this)
+        if (ms_oInstance == null)
         {
             ms_oInstance = this;
         }

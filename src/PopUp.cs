@@ -100,18 +100,22 @@ public class PopUp : MonoBehaviour
 
     void OnValidateButtonClick()
     {
-        if (m_rOnValidateButton != null)
-            m_rOnValidateButton();
+        // Closed before the call, so that a pop-up shown by the callback stays open
+        System.Action rOnValidateButton = m_rOnValidateButton;
         m_rOnValidateButton = null;
         Close();
+        if (rOnValidateButton != null)
+            rOnValidateButton();
     }
 
     void OnCancelButtonClick()
     {
-        if (m_rOnCancelButton != null)
-            m_rOnCancelButton();
+        // Closed before the call, so that a pop-up shown by the callback stays open
+        System.Action rOnCancelButton = m_rOnCancelButton;
         m_rOnCancelButton = null;
         Close();
+        if (rOnCancelButton != null)
+            rOnCancelButton();
     }
 
     void Open()

@@ -34,6 +34,10 @@ public class Tabs : MonoBehaviour
 
 	public Tab						GetTab(int _iTabIndex)
 	{
+		// A tab content may wake before its tabs
+		if (m_oTabs.Count == 0)
+			this.CreateTabs();
+		
 		return m_oTabs[_iTabIndex];
 	}
 	
@@ -72,7 +76,8 @@ public class Tabs : MonoBehaviour
 	{
 		this.modelTab.gameObject.SetActive(false);
 		
-		this.CreateTabs();
+		if (m_oTabs.Count == 0)
+			this.CreateTabs();
 	}
 	
 	void							Start()

@@ -139,8 +139,7 @@ public class TextField : UIControl
         }
 
         // Restore enable state
-        if(!m_bLockAllTextFields)
-            GUI.enabled = bGuiEnable;
+        GUI.enabled = bGuiEnable;
 
         // Force to validate if the mouse down
         if (bMouseDown)

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Linq;
 
 /// <summary>
 /// This is a simple scheduler used to manage UIControls
@@ -83,7 +84,8 @@ public class UIControlsScheduler : MonoBehaviour
     /// </summary>
     private void UpdatePriority()
     {
-        m_oControlsSortedByPriorities.Sort(CompareControls);
+        // OrderBy keeps the registration order of equal priorities, which List.Sort does not
+        m_oControlsSortedByPriorities = m_oControlsSortedByPriorities.OrderBy(rControl => rControl, Comparer<UIControl>.Create(CompareControls)).ToList();
         m_bIsPriorityDirty=false;
     }
 

@@ -238,7 +238,8 @@ public class SizeHandleTests : SceneTest
 }
 
 /// <summary>
-/// J18 and J21 on the garage's double door: its list width and its own handle types.
+/// J18, J19 and J21 on the garage's double door: its list width, by handle and by control, and its
+/// own handle types.
 /// </summary>
 public class DoubleDoorTests : SceneTest
 {
@@ -251,6 +252,12 @@ public class DoubleDoorTests : SceneTest
 		Accessory rDoor = AccessorySelectionManager.Instance.SelectedAccessory;
 		Assert.Equal(1.5f, rDoor.size.Width, 3);
 		Assert.Equal(3.0f, rDoor.transform.localPosition.x + rDoor.size.Width * 0.5f, 3);
+
+		// Moved off the side, it may grow to 1.9 about its centre: under the next list width
+		Run("drag DoubleDoor -0.2 0", "tap WidthPlus");
+		Assert.Equal(1.5f, rDoor.size.Width, 3);
+		Run("slide WidthSlider 1");
+		Assert.Equal(1.5f, rDoor.size.Width, 3);
 	}
 }
 
