@@ -96,9 +96,9 @@ public class AccessoriesDimensionsArrows : MonoBehaviour
 	
 	private void ClearDimensionsArrowsList ()
 	{
-		foreach (AccessoryDimensionsArrows aDimensionsArrows in m_oDimensionsArrowsList)
+		foreach (AccessoryDimensionsArrows rDimensionsArrows in m_oDimensionsArrowsList)
 		{
-			Destroy(aDimensionsArrows.gameObject);
+			Destroy(rDimensionsArrows.gameObject);
 		}
 		m_oDimensionsArrowsList.Clear();
 	}

@@ -136,14 +136,14 @@ public class AccessoryDimensionControl : MonoBehaviour
 	/// </summary>
 	private void UpdateEmptyState()
 	{
-		bool bWasEmpty = IsEmpty();
+		bool bIsEmpty = IsEmpty();
 
 		// Acts only on a change. For example, when the selection is cleared this frame, true
 		// against a cached false sets the text to "-" and centres the slider once; going back to
 		// non-empty only updates the cache.
-		if( bWasEmpty != m_bIsEmpty )
+		if( bIsEmpty != m_bIsEmpty )
 		{
-			m_bIsEmpty = bWasEmpty;
+			m_bIsEmpty = bIsEmpty;
 
 			if( m_bIsEmpty )
 			{
@@ -159,13 +159,13 @@ public class AccessoryDimensionControl : MonoBehaviour
 	/// </summary>
 	private void UpdateSliderUsedState()
 	{
-		bool bWasSliderUsed = IsSliderUsed();
+		bool bIsSliderUsed = IsSliderUsed();
 
 		// When editing stops, the slider returns to full validity and its middle position; when
 		// editing resumes, UpdateControlValue repositions it in the same LateUpdate.
-		if( bWasSliderUsed != m_bIsSliderUsed )
+		if( bIsSliderUsed != m_bIsSliderUsed )
 		{
-			m_bIsSliderUsed = bWasSliderUsed;
+			m_bIsSliderUsed = bIsSliderUsed;
 
 			if( false == m_bIsSliderUsed )
 			{
@@ -479,8 +479,8 @@ public class AccessoryDimensionControl : MonoBehaviour
 
 		// Uses the same mapping as the thumb, with 1 as the fixed-type fallback, so fixed and
 		// panel dimensions get no invalid zone at the top.
-		float fCurrentDimensionValue = GetMaxValidDimensionValue( a_rAccessoryDimension );
-		sliderPercentValue = GetSliderPercentValue( a_rAccessoryDimension, fCurrentDimensionValue, 1.0f );
+		float fMaxValidValue = GetMaxValidDimensionValue( a_rAccessoryDimension );
+		sliderPercentValue = GetSliderPercentValue( a_rAccessoryDimension, fMaxValidValue, 1.0f );
 
 		return sliderPercentValue;
 	}
@@ -496,8 +496,8 @@ public class AccessoryDimensionControl : MonoBehaviour
 
 		// Uses 0 as the fixed-type fallback, so there is no invalid zone at the bottom for fixed
 		// and panel dimensions.
-		float fCurrentDimensionValue = accessoryDimensionControlValue.GetMinValidValue();
-		sliderPercentValue = GetSliderPercentValue( a_rAccessoryDimension, fCurrentDimensionValue, 0.0f );
+		float fMinValidValue = accessoryDimensionControlValue.GetMinValidValue();
+		sliderPercentValue = GetSliderPercentValue( a_rAccessoryDimension, fMinValidValue, 0.0f );
 
 		return sliderPercentValue;
 	}
@@ -611,10 +611,10 @@ public class AccessoryDimensionControl : MonoBehaviour
 		// through GetDimensionValueFromPercent, so the result is a value of the dimension's own
 		// kind (a list entry, a constrained range value or the fixed value) rather than the raw
 		// max. Values at or below the max pass through unchanged.
-		float fMaxValidBayHeight = GetMaxValidDimensionValue( a_rAccessoryDimension );
+		float fMaxValidValue = GetMaxValidDimensionValue( a_rAccessoryDimension );
 
-		if( a_fCurrentDimensionValue > fMaxValidBayHeight )
-			return GetDimensionValueFromPercent( a_rAccessoryDimension, GetSliderPercentValue( a_rAccessoryDimension, fMaxValidBayHeight, 0.0f ) );
+		if( a_fCurrentDimensionValue > fMaxValidValue )
+			return GetDimensionValueFromPercent( a_rAccessoryDimension, GetSliderPercentValue( a_rAccessoryDimension, fMaxValidValue, 0.0f ) );
 
 		return a_fCurrentDimensionValue;
 	}
@@ -647,10 +647,10 @@ public class AccessoryDimensionControl : MonoBehaviour
 	private float ClampValueByMinValidValue( AccessoryDimension a_rAccessoryDimension, float a_fCurrentDimensionValue )
 	{
 		// Mirror of the max clamp, for values below the valid min.
-		float fMinValidBayHeight = accessoryDimensionControlValue.GetMinValidValue();
+		float fMinValidValue = accessoryDimensionControlValue.GetMinValidValue();
 
-		if( a_fCurrentDimensionValue < fMinValidBayHeight )
-			return GetDimensionValueFromPercent( a_rAccessoryDimension, GetSliderPercentValue( a_rAccessoryDimension, fMinValidBayHeight, 0.0f ) );
+		if( a_fCurrentDimensionValue < fMinValidValue )
+			return GetDimensionValueFromPercent( a_rAccessoryDimension, GetSliderPercentValue( a_rAccessoryDimension, fMinValidValue, 0.0f ) );
 
 		return a_fCurrentDimensionValue;
 	}

@@ -167,9 +167,9 @@ public class AccessoryPlacementReferential : MonoBehaviour
 	    	// of RidgePoleSaveSurface.
 	    	if (a_bForSave && accessory.IsARidgePoleAccessory && bay.Surface.surface != AccessoryLayer.RidgePoleSaveSurface)
 	    	{
-	    		// compute the fake girt to save
-	    		var girtIndex = bay.Surface.Bays.NumberOfBays - 1 - bay.BayIndex;
-	    		bay = BuildingSurfaces.Instance.GetSurface(AccessoryLayer.RidgePoleSaveSurface).Bays.GetBay(girtIndex);
+	    		// compute the fake bay to save
+	    		var bayIndex = bay.Surface.Bays.NumberOfBays - 1 - bay.BayIndex;
+	    		bay = BuildingSurfaces.Instance.GetSurface(AccessoryLayer.RidgePoleSaveSurface).Bays.GetBay(bayIndex);
 	    	}
         }
         
