@@ -70,8 +70,7 @@ public class AccessoriesDimensionsArrows : MonoBehaviour
 	private void UpdateDimensionsArrows ()
 	{
 		// Remove infos about accessory that are no more necessary to display, and destroy his dimensions arrows.
-		int iDimensionsArrowCount = m_oDimensionsArrowsList.Count;
-		for (int i=iDimensionsArrowCount-1 ; i>=0 ; i--)
+		for (int i=m_oDimensionsArrowsList.Count-1 ; i>=0 ; i--)
 		{
 			AccessoryDimensionsArrows rDimensionsArrows = m_oDimensionsArrowsList[i];
 			if (!m_oAccessoryToDisplayThisFrame.Contains(rDimensionsArrows.Accessory))

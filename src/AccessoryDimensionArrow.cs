@@ -44,9 +44,7 @@ public class AccessoryDimensionArrow : MonoBehaviour
 	{
 		get
 		{
-			float fDimensionInCentimeters = (m_fArrowLength * 100.0f);
-			int iDimensionInCentimeters = Mathf.RoundToInt(fDimensionInCentimeters);
-			return iDimensionInCentimeters;
+			return Mathf.RoundToInt(m_fArrowLength * 100.0f);
 		}
 	}
 
@@ -92,8 +90,7 @@ public class AccessoryDimensionArrow : MonoBehaviour
     /// </summary>
 	private void UpdateArrowVisibility ()
 	{
-		int iDimensionInCentimeters = DimensionInCentimeters;
-		if (iDimensionInCentimeters > 0)
+		if (DimensionInCentimeters > 0)
         {
             arrowAnchor.gameObject.SetActive(true);
         }
@@ -161,14 +158,12 @@ public class AccessoryDimensionArrow : MonoBehaviour
 			break;
 		case EArrowDimensionType.PositionX:
 			Vector3 f3AccessoryLeftPosition = f3AccessoryPosition + (Vector3.left * m_rAccessory.size.Width * 0.5f);
-			Vector3 f3AccessoryPlacementReferentialOrigin = GetAccessoryPlacementReferentialOrigin();
-			a_fArrowLength = f3AccessoryLeftPosition.x - f3AccessoryPlacementReferentialOrigin.x;
+			a_fArrowLength = f3AccessoryLeftPosition.x - GetAccessoryPlacementReferentialOrigin().x;
 			a_f3ArrowPosition = f3AccessoryLeftPosition + (Vector3.left * a_fArrowLength * 0.5f);
             break;
 		case EArrowDimensionType.PositionY:
 			Vector3 f3AccessoryBottomPosition = f3AccessoryPosition + (Vector3.down * m_rAccessory.size.Height * 0.5f);
-            Vector3 f3AccessoryPlacementReferentialOrigin2 = GetAccessoryPlacementReferentialOrigin();
-			a_fArrowLength = f3AccessoryBottomPosition.y - f3AccessoryPlacementReferentialOrigin2.y;
+			a_fArrowLength = f3AccessoryBottomPosition.y - GetAccessoryPlacementReferentialOrigin().y;
 			a_f3ArrowPosition = f3AccessoryBottomPosition + (Vector3.down * a_fArrowLength * 0.5f);
             break;
 		}
@@ -186,8 +181,7 @@ public class AccessoryDimensionArrow : MonoBehaviour
 	
 	private void UpdateDimensionValueText ()
 	{
-		string sValue = DimensionUtility.MetersToString_CentimetersPrecison(m_fArrowLength);
-        dimensionValueTextMesh.SetText(sValue);
+        dimensionValueTextMesh.SetText(DimensionUtility.MetersToString_CentimetersPrecison(m_fArrowLength));
 		
 		switch (m_eArrowDimensionType)
 		{

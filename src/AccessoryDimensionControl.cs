@@ -369,13 +369,12 @@ public class AccessoryDimensionControl : MonoBehaviour
 					const float fDefaultDeltaStep = 0.01f;
 
 					float fDeltaStep = fDefaultDeltaStep;
-					float fOldDimensionValue = fCurrentDimensionValue;
 
 					float fDimensionStep = oAccessoryDimension.Step;
 					if( fDimensionStep != 0 )
 						fDeltaStep = fDimensionStep;
 
-					fUpdatedDimensionValue = fOldDimensionValue + a_fValueToAdd * fDeltaStep;
+					fUpdatedDimensionValue = fCurrentDimensionValue + a_fValueToAdd * fDeltaStep;
 
 					fUpdatedDimensionValue = oAccessoryDimension.Constrain( fUpdatedDimensionValue );
 				}
@@ -509,10 +508,9 @@ public class AccessoryDimensionControl : MonoBehaviour
 	/// </summary>
 	private void SetValue( float a_fValue )
 	{
-		EAccessoryDimensionType eAccesseoryDimensionType = accessoryDimensionControlValue.GetAccessoryDimension().dimensionType;
 		// Integer ranges are rounded here, the one point that both buttons and slider pass
 		// through; a slider value of 3.6 is written as 4.
-		if( eAccesseoryDimensionType == EAccessoryDimensionType.IntRange )
+		if( accessoryDimensionControlValue.GetAccessoryDimension().dimensionType == EAccessoryDimensionType.IntRange )
 		{
 			a_fValue = Mathf.Round( a_fValue );
 		}

@@ -41,8 +41,7 @@ public class AccessoryUnselector : MonoBehaviour
 
     private void Unselect()
     {
-        AccessorySelectionManager accessorySelectionManager = AccessorySelectionManager.Instance;
-        accessorySelectionManager.Select(null);
+        AccessorySelectionManager.Instance.Select(null);
     }
     #endregion
 }

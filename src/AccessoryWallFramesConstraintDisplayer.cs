@@ -19,8 +19,7 @@ public class AccessoryWallFramesConstraintDisplayer : MonoBehaviour
 		var accessory = selectionParameters.Accessory;
 		var draggingController = accessory.draggingController;
 
-		var modeManager = ModeManager.Instance;
-		var surface = modeManager.EditedSurface;
+		var surface = ModeManager.Instance.EditedSurface;
 		if (surface != null)
 		{
 			var wallFramesRenderer = WallFramesRenderer.Instance;

@@ -51,9 +51,7 @@ public class AccessoryXControlValue : AccessoryDimensionControlValue
 	{
 		AccessoryPlacementReferential placementReferential = AccessorySelectionManager.Instance.SelectedAccessory.accessorySelectionParameters.placementReferential;
 
-		float value = placementReferential.GetPlacementInReferentialSpace().x;
-		
-		return value;
+		return placementReferential.GetPlacementInReferentialSpace().x;
 	}
 	
 	public override void SetDimensionValue (float a_fValue)
