@@ -53,7 +53,7 @@ public class AccessoryDimensionsArrows : MonoBehaviour
 	{
 		WallFrameDisplayFilter rWallFrameDisplayFilter = m_rAccessory.accessorySelectionParameters.wallFramesDisplayer.wallFramesDisplayFilter;
 		ClearDimensionsArrows();
-		for (int i=0, l=4 ; i<l ; i++)
+		for (int i=0, l=(int)EArrowDimensionType.Count ; i<l ; i++)
 		{
 			EArrowDimensionType eArrowDimensionType = (EArrowDimensionType)i;
 			if (rWallFrameDisplayFilter.MustDisplayArrow(eArrowDimensionType, m_rAccessory))

@@ -110,7 +110,7 @@ public class AccessorySelectionSizeHandles : MonoBehaviour
 
     private void CreateHandles()
     {
-        int numHandles = 4; // Construire le handle pour chacun des ESelectionHandleType en utilisant handleType comme itérateur
+        int numHandles = (int)ESelectionHandleType.Count; // Construire le handle pour chacun des ESelectionHandleType en utilisant handleType comme itérateur
         for (int i = 0; i < numHandles; i++)
         {
             AccessorySelectionSizeHandle sizeHandle;
