@@ -337,7 +337,7 @@ public class BuildingArcPillarMesh : BuildingShapeAndDimensionsAttribute
         float fPillarSlopeDecreaseAngleRad = Mathf.Atan(fPanelConstructionLength);
         float fPillarSlopeDecreaseAngleDeg = fPillarSlopeDecreaseAngleRad * Mathf.Rad2Deg;
 
-        float fPillarSlopeDecreaseWallerAngle = -90.0f;
+        float fPillarRoofJointAngleDeg = -90.0f;
 
         float fPillarTopInternHeightOffset = 0.0f;
         float fPillarTopInternTrussHeightIncrease = Mathf.Tan(a_fRoofAngleRad) * a_fPillarWidth - fPillarTopInternHeightOffset;
@@ -365,28 +365,28 @@ public class BuildingArcPillarMesh : BuildingShapeAndDimensionsAttribute
 
             fPillarMeshSlopeDecreaseAngleDeg *= -1.0f;
 
-            fPillarSlopeDecreaseWallerAngle = -fPillarSlopeDecreaseWallerAngle;
+            fPillarRoofJointAngleDeg = -fPillarRoofJointAngleDeg;
         }
 
-        Vector3 f3InternTopPosition = a_f3BottomExtern + a_fPillarWidth * Vector3.right;
-        Vector3 f3InternBottomPosition = a_f3TopExtern + a_fPillarWidth * Vector3.right;
+        Vector3 f3InternBottomPosition = a_f3BottomExtern + a_fPillarWidth * Vector3.right;
+        Vector3 f3InternTopPosition = a_f3TopExtern + a_fPillarWidth * Vector3.right;
 
         if(bTraussSizeCategory)
-            f3InternBottomPosition += fPillarTopInternTrussHeightIncrease * Vector3.up;
+            f3InternTopPosition += fPillarTopInternTrussHeightIncrease * Vector3.up;
         else
-        f3InternBottomPosition -= fPillarTopInternHeightDecrease * Vector3.up;
+        f3InternTopPosition -= fPillarTopInternHeightDecrease * Vector3.up;
         Vector3 f3InternRoofPosition = a_f3RoofExtern - fPillarTopExternHeightDecrease * Vector3.up;
 
         //body
 
-        m_oArcPillarBaseMeshCreators[(int)a_ePillarSide].UpdateBase(dimensions, a_f3BottomExtern, f3InternTopPosition, 
-            a_f3TopExtern, f3InternBottomPosition, fPillarMeshSlopeDecreaseAngleDeg);
+        m_oArcPillarBaseMeshCreators[(int)a_ePillarSide].UpdateBase(dimensions, a_f3BottomExtern, f3InternBottomPosition, 
+            a_f3TopExtern, f3InternTopPosition, fPillarMeshSlopeDecreaseAngleDeg);
 
         //strecha
         m_oArcPillarRoofMeshCreators[(int)a_ePillarSide].UpdateRoof(dimensions,
-                                                                    a_f3TopExtern, f3InternBottomPosition,
+                                                                    a_f3TopExtern, f3InternTopPosition,
                                                                    a_f3RoofExtern, f3InternRoofPosition, 
-                                                                   fPillarSlopeDecreaseAngleDeg, fPillarSlopeDecreaseWallerAngle);
+                                                                   fPillarSlopeDecreaseAngleDeg, fPillarRoofJointAngleDeg);
 
         //truss
 
@@ -404,7 +404,7 @@ public class BuildingArcPillarMesh : BuildingShapeAndDimensionsAttribute
         if (a_ePillarSide == EArcPillarSide.Right)
             f3VerticalTrussTopExtern = a_f3TopExtern;
         else
-            f3VerticalTrussTopExtern = f3InternBottomPosition;
+            f3VerticalTrussTopExtern = f3InternTopPosition;
 
 
 
@@ -418,7 +418,7 @@ public class BuildingArcPillarMesh : BuildingShapeAndDimensionsAttribute
                                               f3ExternLowHorizontalTrussExtern,
                                               f3InternHighHorizontalTrussExtern,
                                               f3InternLowHorizontalTrussExtern,
-                                              fPillarSlopeDecreaseAngleDeg,fPillarSlopeDecreaseWallerAngle);
+                                              fPillarSlopeDecreaseAngleDeg,fPillarRoofJointAngleDeg);
 
         //lista
 
@@ -433,7 +433,7 @@ public class BuildingArcPillarMesh : BuildingShapeAndDimensionsAttribute
         }
         else
         {
-            f3BarTopBasePoint = f3InternBottomPosition;
+            f3BarTopBasePoint = f3InternTopPosition;
             fBarTopAngle = a_fRoofAngleRad;
         }
 

@@ -55,9 +55,9 @@ public class BuildingArcPillarMeshInstance : MonoBehaviour
 
         for (int iPillarTypeIndex = 0; iPillarTypeIndex < iPillarTypeCount; iPillarTypeIndex++)
         {
-            for (int iPillarSideCountIndex = 0; iPillarSideCountIndex < iPillarSideCount; iPillarSideCountIndex++)
+            for (int iPillarSideIndex = 0; iPillarSideIndex < iPillarSideCount; iPillarSideIndex++)
             {
-                int iElementIndex = iPillarSideCountIndex * iPillarTypeCount + iPillarTypeIndex;
+                int iElementIndex = iPillarSideIndex * iPillarTypeCount + iPillarTypeIndex;
                 BuildingArcPillarElementMeshInstance oArcPillarElement = m_oArcPillarElementMeshInstances[iElementIndex];
                 oArcPillarElement.UpdateCreation();              
             }
@@ -143,9 +143,9 @@ public class BuildingArcPillarMeshInstance : MonoBehaviour
 
         for (int iPillarTypeIndex = 0; iPillarTypeIndex < iPillarTypeCount; iPillarTypeIndex++)
         {
-            for (int iPillarSideCountIndex = 0; iPillarSideCountIndex < iPillarSideCount; iPillarSideCountIndex++)
+            for (int iPillarSideIndex = 0; iPillarSideIndex < iPillarSideCount; iPillarSideIndex++)
             {
-                int iElementIndex = iPillarSideCountIndex * iPillarTypeCount + iPillarTypeIndex;
+                int iElementIndex = iPillarSideIndex * iPillarTypeCount + iPillarTypeIndex;
                 BuildingArcPillarElementMeshInstance oArcPillarElement = m_oArcPillarElementMeshInstances[iElementIndex];
                 if (oArcPillarElement == null)
                 {
@@ -153,7 +153,7 @@ public class BuildingArcPillarMeshInstance : MonoBehaviour
                     m_oArcPillarElementMeshInstances[iElementIndex] = oArcPillarElement;
                 }
                         
-                SetupPillarElement((EArcPillarSide)iPillarSideCountIndex, (EArcPillarType)iPillarTypeIndex,
+                SetupPillarElement((EArcPillarSide)iPillarSideIndex, (EArcPillarType)iPillarTypeIndex,
                                    oArcPillarElement);
             }
         }
