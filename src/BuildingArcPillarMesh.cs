@@ -275,9 +275,8 @@ public class BuildingArcPillarMesh : BuildingShapeAndDimensionsAttribute
 
         float fBuildingRoofHeight = a_fRoofHeight;
         float fBuildingRoofAngleRad = a_fRoofAngleRad;
-        float fBuildingPanelThickness = a_fPanelThickness;
 
-        float fBuildingPanelVerticalLength = fBuildingPanelThickness / Mathf.Cos(fBuildingRoofAngleRad);
+        float fBuildingPanelVerticalLength = a_fPanelThickness / Mathf.Cos(fBuildingRoofAngleRad);
 
         float fPillarFloorHeightCompensation = (1.0f / Mathf.Cos(fBuildingRoofAngleRad) - Mathf.Tan(fBuildingRoofAngleRad));
 

@@ -25,9 +25,7 @@ public class BuildingArcPillarMeshInstance : MonoBehaviour
     {
         get
         {
-            int iElementCount = mc_iArcPillarTypeCount;
-            int iArcPillarSideCount = mc_iArcPillarSideCount;
-            return iElementCount * iArcPillarSideCount;
+            return mc_iArcPillarTypeCount * mc_iArcPillarSideCount;
         }
     }
 

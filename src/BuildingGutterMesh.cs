@@ -135,8 +135,7 @@ public class BuildingGutterMesh : BuildingGroupedVertexMesh
 
         if (this.centerOnWallSpace)
         {
-            float fWallFullWidth = a_fWallThickness;
-            float fWallHalfWidth = fWallFullWidth * 0.5f;
+            float fWallHalfWidth = a_fWallThickness * 0.5f;
             fGutterMeshWidth -= fWallHalfWidth;
             fGutterMeshLength -= fWallHalfWidth;
         }
