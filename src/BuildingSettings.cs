@@ -33,7 +33,7 @@ public class BuildingSettings : MonoBehaviour
 	
 	void Initialize()
 	{
-		int controlsCount = 3;
+		int controlsCount = (int)EBuildingSettingsItemType.Count;
 
 		for (int i=0; i<controlsCount; ++i)
 		{
