@@ -49,7 +49,7 @@ public class SizeCategoryButtons : MonoBehaviour
 
     private void AddButton( Vector2 a_f2Offset,  float a_fScale, int a_iSizeCategory)
     {
-        SizeCategoryButton l_rSizeCategoryButton = GameObject.Instantiate(sizeCategoryButtonModel) as SizeCategoryButton;
+        SizeCategoryButton l_rSizeCategoryButton = GameObject.Instantiate(sizeCategoryButtonModel);
         
         Transform newTransform = l_rSizeCategoryButton.transform;
         

@@ -155,7 +155,7 @@ public class Tabs : MonoBehaviour
 	
 	Tab								CreateTab()
 	{
-		Tab		oNewTab = (Tab)Instantiate(this.modelTab);
+		Tab		oNewTab = Instantiate(this.modelTab);
 		
 		oNewTab.gameObject.SetActive(true);
 		
