@@ -97,7 +97,7 @@ public class TextField : UIControl
 
         bool bTryToValidate     =   false;
         bool bForceValidation   =   false;
-        bool bMouseDown         =   false; 
+        bool bValidated         =   false; 
         bool bFocused           =   false;
 
         // Disable lock state
@@ -120,7 +120,7 @@ public class TextField : UIControl
             rGUIStyle.padding.left = (int)(Screen.height * textLeftPaddingByScreenPixel);
 
             // Display the GUI & Update text
-            string oTextInput = DisplayTextField(a_oRectangleScreen, rGUIStyle, out bMouseDown, out bFocused);
+            string oTextInput = DisplayTextField(a_oRectangleScreen, rGUIStyle, out bValidated, out bFocused);
 
             // Format the text
             if (!multiLine)
@@ -141,8 +141,8 @@ public class TextField : UIControl
         // Restore enable state
         GUI.enabled = bGuiEnable;
 
-        // Force to validate if the mouse down
-        if (bMouseDown)
+        // Force to validate if the keyboard validated
+        if (bValidated)
         {
             bTryToValidate = true;
             bForceValidation = true;

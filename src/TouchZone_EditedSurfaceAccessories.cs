@@ -35,11 +35,11 @@ public class TouchZone_EditedSurfaceAccessories : gkTouchZoneBase
         {
             List<Accessory> accessories = rEditedSurface.Accessories.GetAccessoryList();
 
-            foreach (Accessory oAccessories in accessories)
+            foreach (Accessory rAccessory in accessories)
             {
-                if (oAccessories.polygonShape.polygon.ContainsAsConvex(a_f2CursorPosition, a_rCamera))
+                if (rAccessory.polygonShape.polygon.ContainsAsConvex(a_f2CursorPosition, a_rCamera))
                 {
-                    m_rLastTouchedAccessory = oAccessories;
+                    m_rLastTouchedAccessory = rAccessory;
                     return true;
                 }
             }
