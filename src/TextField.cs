@@ -23,8 +23,8 @@ public class TextField : UIControl
     private string        m_oControlName;
     private bool          m_bFocused                   =   false;
     private string        m_oLastValidatedText;
-    private static bool   m_bHideAllTextFields         = false;
-    private static bool   m_bLockAllTextFields         = false;
+    private static bool   ms_bHideAllTextFields        = false;
+    private static bool   ms_bLockAllTextFields        = false;
     private bool          m_bTouchScreenKeyboardWasVisible = false;
 
     /// <summary>
@@ -33,8 +33,8 @@ public class TextField : UIControl
     /// <value><c>true</c> if all text fields are hidden; otherwise, <c>false</c>.</value>
     public static bool HideAllTextFields
     {
-        get{return m_bHideAllTextFields;}
-        set{m_bHideAllTextFields=value;}
+        get{return ms_bHideAllTextFields;}
+        set{ms_bHideAllTextFields=value;}
     }
 
     /// <summary>
@@ -43,8 +43,8 @@ public class TextField : UIControl
     /// <value><c>true</c> if all text fields are locked; otherwise, <c>false</c>.</value>
     public static bool LockAllTextFields
     {
-        get{return m_bLockAllTextFields;}
-        set{m_bLockAllTextFields=value;}
+        get{return ms_bLockAllTextFields;}
+        set{ms_bLockAllTextFields=value;}
     }
 
     /// <summary>
@@ -92,7 +92,7 @@ public class TextField : UIControl
     /// </summary>
     protected override void OnDisplayControlGUI(Rect a_oRectangleScreen)
     {
-        if(m_bHideAllTextFields)
+        if(ms_bHideAllTextFields)
             return;
 
         bool bTryToValidate     =   false;
@@ -102,7 +102,7 @@ public class TextField : UIControl
 
         // Disable lock state
         bool bGuiEnable = GUI.enabled;
-        if(m_bLockAllTextFields || (controlEnableState!=null && !controlEnableState.EnableState))
+        if(ms_bLockAllTextFields || (controlEnableState!=null && !controlEnableState.EnableState))
             GUI.enabled = false;
 
         // Update UI logic
