@@ -33,9 +33,7 @@ public class TouchZone_EditedSurfaceAccessories : gkTouchZoneBase
 
         if (rEditedSurface != null)
         {
-            List<Accessory> accessories = rEditedSurface.Accessories.GetAccessoryList();
-
-            foreach (Accessory rAccessory in accessories)
+            foreach (Accessory rAccessory in rEditedSurface.Accessories.GetAccessoryList())
             {
                 if (rAccessory.polygonShape.polygon.ContainsAsConvex(a_f2CursorPosition, a_rCamera))
                 {
