@@ -11,7 +11,7 @@ public class SizeCategoryButtons : MonoBehaviour
     void Awake()
     {
         int iPlusButtonCount = 1;
-        int l_iSizeCategoryCount = 9 - iPlusButtonCount;
+        int l_iSizeCategoryCount = (int)ESizeCategory.Count - iPlusButtonCount;
 
         int l_iColumnCount = Mathf.Min( l_iSizeCategoryCount, buttonCountByLine);
         int l_iLineCount = ((l_iSizeCategoryCount - 1) / buttonCountByLine) + 1;
