@@ -3,7 +3,7 @@ using System.Linq;
 using Xunit;
 
 /// <summary>
-/// J15, J16, J11 and J4 for accessories and settings: the project's accessories on the building's
+/// Accessories and settings: the project's accessories on the building's
 /// surfaces, surface edition and the building settings.
 /// </summary>
 public class AccessoryTests : SceneTest

@@ -4,7 +4,7 @@ using System.Linq;
 using Xunit;
 
 /// <summary>
-/// J26: the building site's address and coordinates centre the map.
+/// The building site's address and coordinates centre the map.
 /// </summary>
 public class BuildingSiteTests : SceneTest
 {

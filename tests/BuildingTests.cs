@@ -4,7 +4,7 @@ using System.Linq;
 using Xunit;
 
 /// <summary>
-/// J9, J10 and J4 for the building: size categories, the 3D building and its saved state.
+/// The building: size categories, the 3D building and its saved state.
 /// </summary>
 public class BuildingTests : SceneTest
 {

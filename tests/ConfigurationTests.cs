@@ -3,7 +3,7 @@ using System.Linq;
 using Xunit;
 
 /// <summary>
-/// J12 to J14, J27 and J4 for them: the building's colours, the side wall bays and the end wall
+/// The building's colours, the side wall bays and the end wall
 /// spacings in the Configuration category.
 /// </summary>
 public class ConfigurationTests : SceneTest

@@ -1,7 +1,7 @@
 using Xunit;
 
 /// <summary>
-/// J24 and J25: the inspector's info line and the duplicate and delete instructions.
+/// The inspector's info line and the duplicate and delete instructions.
 /// </summary>
 public class InfosTests : SceneTest
 {

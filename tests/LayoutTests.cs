@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J27: the scheduler draws the controls by priority; anchors and 3D viewports follow the screen.
+/// The scheduler draws the controls by priority; anchors and 3D viewports follow the screen.
 /// </summary>
 public class LayoutTests : SceneTest
 {

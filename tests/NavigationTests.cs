@@ -3,7 +3,7 @@ using System.Linq;
 using Xunit;
 
 /// <summary>
-/// J1 and J8: the start screen, the navigation bar and the category tabs.
+/// The start screen, the navigation bar and the category tabs.
 /// </summary>
 public class NavigationTests : SceneTest
 {

@@ -4,7 +4,7 @@ using System.Linq;
 using Xunit;
 
 /// <summary>
-/// J2 to J7: the project list, creation, opening, renaming, deletion and saving.
+/// The project list, creation, opening, renaming, deletion and saving.
 /// </summary>
 public class ProjectTests : SceneTest
 {

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// J17: tapping an accessory of the edited surface selects it and opens its properties; tapping
+/// Tapping an accessory of the edited surface selects it and opens its properties; tapping
 /// off it or leaving the surface unselects it.
 /// </summary>
 public class SelectionTests : SceneTest
@@ -72,7 +72,7 @@ public class SelectionTests : SceneTest
 }
 
 /// <summary>
-/// J19, J21 and J27 for the selected accessory's properties: position and size controls, door
+/// The selected accessory's properties: position and size controls, door
 /// handle types.
 /// </summary>
 public class PropertiesTests : SceneTest
@@ -141,7 +141,7 @@ public class PropertiesTests : SceneTest
 }
 
 /// <summary>
-/// J20: a window row's count, spacing check box and spacing control.
+/// A window row's count, spacing check box and spacing control.
 /// </summary>
 public class WindowRowTests : SceneTest
 {
@@ -190,7 +190,7 @@ public class WindowRowTests : SceneTest
 }
 
 /// <summary>
-/// J18: dragging a size handle changes the accessory's size within its dimension rules, keeping
+/// Dragging a size handle changes the accessory's size within its dimension rules, keeping
 /// the opposite side.
 /// </summary>
 public class SizeHandleTests : SceneTest
@@ -238,7 +238,7 @@ public class SizeHandleTests : SceneTest
 }
 
 /// <summary>
-/// J18, J19 and J21 on the garage's double door: its list width, by handle and by control, and its
+/// The garage's double door: its list width, by handle and by control, and its
 /// own handle types.
 /// </summary>
 public class DoubleDoorTests : SceneTest
@@ -262,7 +262,7 @@ public class DoubleDoorTests : SceneTest
 }
 
 /// <summary>
-/// J23: the selected accessory's dimension arrows with their values, and the wall frames.
+/// The selected accessory's dimension arrows with their values, and the wall frames.
 /// </summary>
 public class GuidesTests : SceneTest
 {
@@ -304,7 +304,7 @@ public class GuidesTests : SceneTest
 }
 
 /// <summary>
-/// J22: the selected accessory's colour selectors.
+/// The selected accessory's colour selectors.
 /// </summary>
 public class AccessoryColourTests : SceneTest
 {
