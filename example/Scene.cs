@@ -87,22 +87,22 @@ public partial class Scene
 	/// <summary>
 	/// The Localisation category's panel: the building site's address, coordinates and map.
 	/// </summary>
-	private void BuildLocalisationPanel(Transform rParent)
+	private void BuildLocalisationPanel(Transform a_rParent)
 	{
-		Add<UIBox>(MakeRectangle("AddressBox", rParent, -2.5f, 1.0f, 4.2f, 4.0f), b => { b.cameraComponent = uiCamera; b.ControlDisplayPriority = -1; });
-		TextField rStreet = MakeTextField<TextField>("Street", rParent, -2.5f, 2.5f);
-		IntegerTextField rZipCode = MakeTextField<IntegerTextField>("ZipCode", rParent, -2.5f, 1.75f);
-		TextField rCity = MakeTextField<TextField>("City", rParent, -2.5f, 1.0f);
-		TextField rCountry = MakeTextField<TextField>("Country", rParent, -2.5f, 0.25f);
-		DoubleTextField rLatitude = MakeTextField<DoubleTextField>("Latitude", rParent, -2.5f, -0.5f);
+		Add<UIBox>(MakeRectangle("AddressBox", a_rParent, -2.5f, 1.0f, 4.2f, 4.0f), b => { b.cameraComponent = uiCamera; b.ControlDisplayPriority = -1; });
+		TextField rStreet = MakeTextField<TextField>("Street", a_rParent, -2.5f, 2.5f);
+		IntegerTextField rZipCode = MakeTextField<IntegerTextField>("ZipCode", a_rParent, -2.5f, 1.75f);
+		TextField rCity = MakeTextField<TextField>("City", a_rParent, -2.5f, 1.0f);
+		TextField rCountry = MakeTextField<TextField>("Country", a_rParent, -2.5f, 0.25f);
+		DoubleTextField rLatitude = MakeTextField<DoubleTextField>("Latitude", a_rParent, -2.5f, -0.5f);
 		rLatitude.min = -90;
 		rLatitude.max = 90;
-		DoubleTextField rLongitude = MakeTextField<DoubleTextField>("Longitude", rParent, -2.5f, -1.25f);
+		DoubleTextField rLongitude = MakeTextField<DoubleTextField>("Longitude", a_rParent, -2.5f, -1.25f);
 		rLongitude.min = -180;
 		rLongitude.max = 180;
 
 		// The country list; the fields are disabled while it is open
-		GameObject rCountryList = MakeRectangle("CountryList", rParent, 2.5f, 3.3f, 3.0f, 0.4f);
+		GameObject rCountryList = MakeRectangle("CountryList", a_rParent, 2.5f, 3.3f, 3.0f, 0.4f);
 		DropdownList rDropdownList = Add<DropdownList>(rCountryList, d =>
 		{
 			d.rectangleShape = rCountryList.GetComponent<gkRectangleShape>();
@@ -124,7 +124,7 @@ public partial class Scene
 			d.dropDownList = rDropdownList;
 		});
 
-		GameObject rMap = MakeRectangle("Map", rParent, 2.0f, 0.5f, 4.0f, 4.0f);
+		GameObject rMap = MakeRectangle("Map", a_rParent, 2.0f, 0.5f, 4.0f, 4.0f);
 		GoogleMap rGoogleMap = Add<GoogleMap>(rMap);
 		Add<GoogleMapController>(rMap, c =>
 		{

@@ -19,41 +19,41 @@ public partial class Scene
 	/// <summary>
 	/// The objects that the others use when they wake up; they wake up first.
 	/// </summary>
-	private void BuildProgram(GameObject rProgram)
+	private void BuildProgram(GameObject a_rProgram)
 	{
 		List<XmlParametersContainer> oContainers = new List<XmlParametersContainer>
 		{
-			Add<Parameters_Countries>(rProgram),
-			Add<Parameters_SizeCategories>(rProgram),
-			Add<Parameters_BaySpacing>(rProgram),
-			Add<Parameters_Colors>(rProgram),
-			Add<Parameters_Columns>(rProgram),
-			Add<Parameters_ForbiddenZone>(rProgram),
-			Add<Parameters_Accessories>(rProgram),
-			Add<Parameters_WindowRow>(rProgram),
-			Add<Parameters_DoorHandleTypes>(rProgram),
-			Add<Parameters_PanelThickness>(rProgram)
+			Add<Parameters_Countries>(a_rProgram),
+			Add<Parameters_SizeCategories>(a_rProgram),
+			Add<Parameters_BaySpacing>(a_rProgram),
+			Add<Parameters_Colors>(a_rProgram),
+			Add<Parameters_Columns>(a_rProgram),
+			Add<Parameters_ForbiddenZone>(a_rProgram),
+			Add<Parameters_Accessories>(a_rProgram),
+			Add<Parameters_WindowRow>(a_rProgram),
+			Add<Parameters_DoorHandleTypes>(a_rProgram),
+			Add<Parameters_PanelThickness>(a_rProgram)
 		};
-		Add<XmlParametersLoader>(rProgram, l =>
+		Add<XmlParametersLoader>(a_rProgram, l =>
 		{
 			l.parametersFile = dataFiles["Parameters"];
 			l.containers = oContainers;
 		});
-		Add<Localisation>(rProgram, l => l.stringsFile = dataFiles["Strings"]);
-		Add<SizeCategory>(rProgram);
-		Add<BuildingShapeAndDimensions>(rProgram);
-		Add<BluePrintSideWallBaySelector>(rProgram);
-		Add<AccessorySelectionManager>(rProgram, m => m.accessorySelection = m_rAccessorySelection);
-		Add<ProjectInfos>(rProgram);
-		Add<ProjectStorage>(rProgram);
-		Add<TemplateFilesManager>(rProgram, m => m.templateFiles = new List<TextAsset> { dataFiles["Garage"], dataFiles["Workshop"] });
-		Add<EditedFile>(rProgram, e => e.projectFilesLoader = m_rProjectFilesLoader);
+		Add<Localisation>(a_rProgram, l => l.stringsFile = dataFiles["Strings"]);
+		Add<SizeCategory>(a_rProgram);
+		Add<BuildingShapeAndDimensions>(a_rProgram);
+		Add<BluePrintSideWallBaySelector>(a_rProgram);
+		Add<AccessorySelectionManager>(a_rProgram, m => m.accessorySelection = m_rAccessorySelection);
+		Add<ProjectInfos>(a_rProgram);
+		Add<ProjectStorage>(a_rProgram);
+		Add<TemplateFilesManager>(a_rProgram, m => m.templateFiles = new List<TextAsset> { dataFiles["Garage"], dataFiles["Workshop"] });
+		Add<EditedFile>(a_rProgram, e => e.projectFilesLoader = m_rProjectFilesLoader);
 		// The accessories are saved to the project before the project is saved to its file
-		BuildAccessoryPrefabs(rProgram);
-		Add<AccessoryLayer>(rProgram);
-		Add<SaveEditedFile>(rProgram);
-		Add<PopUpManager>(rProgram, m => m.popUp = m_rPopUp);
-		Add<ModeManager>(rProgram, m =>
+		BuildAccessoryPrefabs(a_rProgram);
+		Add<AccessoryLayer>(a_rProgram);
+		Add<SaveEditedFile>(a_rProgram);
+		Add<PopUpManager>(a_rProgram, m => m.popUp = m_rPopUp);
+		Add<ModeManager>(a_rProgram, m =>
 		{
 			m.startButton = m_rStartButton;
 			m.categoryPanels = categoryPanels;
