@@ -87,7 +87,7 @@ public class AccessoryTests : SceneTest
 		Assert.Equal(Parameters_PanelThickness.Instance.GetPanelThicknessValues(EPanelGenre.Wall, EPanelType.LPA).Length + Parameters_PanelThickness.Instance.GetPanelThicknessValues(EPanelGenre.Roof, EPanelType.POLAR).Length,
 			ShownAll(c_oItems + "/PanelThicknesses/RadioButtonItem(Clone)/CheckBox/Label").Length);
 		Assert.NotEqual(iPolarThicknesses, ShownAll(c_oItems + "/PanelThicknesses/RadioButtonItem(Clone)/CheckBox/Label").Length);
-		Assert.Equal(AccessoryParameters(ESurface.Front, "SingleDoor"), Shown(c_oDoor) != null);
+		Assert.Equal(AccessoryCanBeUsed(ESurface.Front, "SingleDoor"), Shown(c_oDoor) != null);
 	}
 
 	[Fact]
@@ -113,7 +113,7 @@ public class AccessoryTests : SceneTest
 		Assert.Equal(3.0f, DraggingConstraint_KeepOnePanelFromSide.ConstrainPosition(3.0f, rFront, 0), 3);
 	}
 
-	private static bool AccessoryParameters(ESurface a_eSurface, string a_oID)
+	private static bool AccessoryCanBeUsed(ESurface a_eSurface, string a_oID)
 	{
 		return Parameters_Accessories.Instance.GetAccessoryParameters(a_oID).CanBeUsed(BuildingSurfaces.Instance.GetSurface(a_eSurface));
 	}
