@@ -116,16 +116,16 @@ public class DropdownList : UIControl
         itemNames.Sort(1, itemNames.Count - 1, new CompareLocalisedItemName());
     }
 
-    public static string LocalisedItemName(string m_oItemName)
+    public static string LocalisedItemName(string a_oItemName)
     {
         string l_oLocalisedItemName;        
 
-        if (Localisation.TryGetString(m_oItemName, out l_oLocalisedItemName))
+        if (Localisation.TryGetString(a_oItemName, out l_oLocalisedItemName))
         {
             return l_oLocalisedItemName;
         }
 
-        return m_oItemName;
+        return a_oItemName;
     }
 
     protected override void OnDisplayControlGUI(Rect a_oRectangleScreen)
