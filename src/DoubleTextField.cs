@@ -35,11 +35,11 @@ public class DoubleTextField : TextField
 
         string l_oText;
 
-        double l_lValue;
-        if (double.TryParse(a_oTextInput, NumberStyles.Float, CultureInfo.InvariantCulture, out l_lValue))
+        double l_dValue;
+        if (double.TryParse(a_oTextInput, NumberStyles.Float, CultureInfo.InvariantCulture, out l_dValue))
         {
-            m_dDoubleValue = l_lValue;
-            ConstraintFloatValue();
+            m_dDoubleValue = l_dValue;
+            ConstraintDoubleValue();
             l_oText = m_dDoubleValue.ToString(parseFormat);
         }
         else
@@ -53,7 +53,7 @@ public class DoubleTextField : TextField
 
     // Private
 
-    private void ConstraintFloatValue()
+    private void ConstraintDoubleValue()
     {
         if (m_dDoubleValue < min)
         {

@@ -36,10 +36,10 @@ public class IntegerTextField : TextField
         string l_oText;
 
         // Update text that user sees (only ints).        
-        int l_lValue;
-        if (int.TryParse(a_oTextInput, out l_lValue))
+        int l_iValue;
+        if (int.TryParse(a_oTextInput, out l_iValue))
         {
-            m_iIntegerValue = l_lValue;
+            m_iIntegerValue = l_iValue;
             ConstraintIntegerValue();
             l_oText = m_iIntegerValue.ToString(parseFormat);
         }
