@@ -36,18 +36,18 @@ public class HandleDraggingConstraint_SnapOnStud : HandleDraggingConstraint
 			BuildingSurface rSurface = a_rBay.Surface;
 			float fHalfPillarWidth = Parameters_Columns.Instance.ColumnHalfWidth;
 
-			float fForbiddenZoneHalfThickness = 0f;
+			float fForbiddenZoneOffset = 0f;
 			switch( a_eHandleType)
 			{
 				case ESelectionHandleType.Left:
-					fForbiddenZoneHalfThickness = - Parameters_ForbiddenZone.Instance.AccessoryForbiddenZoneThickness;
+					fForbiddenZoneOffset = - Parameters_ForbiddenZone.Instance.AccessoryForbiddenZoneThickness;
 					break;
 				case ESelectionHandleType.Right:
-					fForbiddenZoneHalfThickness = + Parameters_ForbiddenZone.Instance.AccessoryForbiddenZoneThickness;
+					fForbiddenZoneOffset = + Parameters_ForbiddenZone.Instance.AccessoryForbiddenZoneThickness;
 					break;
 			}
 
-			a_fHandleAbscisse += fForbiddenZoneHalfThickness;
+			a_fHandleAbscisse += fForbiddenZoneOffset;
 
 			float fAccessoryCenter = rSurface.Origin.transform.InverseTransformPoint( a_rSelectedAccessory.transform.position).x;
 
@@ -95,7 +95,7 @@ public class HandleDraggingConstraint_SnapOnStud : HandleDraggingConstraint
 
 			a_fHandleAbscisse = Mathf.Clamp( a_fHandleAbscisse, fBoundaryLeft, fBoundaryRight);
 
-			a_fHandleAbscisse -= fForbiddenZoneHalfThickness;
+			a_fHandleAbscisse -= fForbiddenZoneOffset;
 		}
 
 		return a_fHandleAbscisse;

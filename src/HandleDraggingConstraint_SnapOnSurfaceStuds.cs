@@ -90,23 +90,23 @@ public class HandleDraggingConstraint_SnapOnSurfaceStuds : HandleDraggingConstra
 
         if( a_rInterGirtsAreaList != null)
         {
-            float fForbiddenZoneHalfThickness = 0f;
+            float fForbiddenZoneOffset = 0f;
             switch( a_eHandleType)
             {
                 case ESelectionHandleType.Left:
-                    fForbiddenZoneHalfThickness = - Parameters_ForbiddenZone.Instance.AccessoryForbiddenZoneThickness;
+                    fForbiddenZoneOffset = - Parameters_ForbiddenZone.Instance.AccessoryForbiddenZoneThickness;
                     break;
                 case ESelectionHandleType.Right:
-                    fForbiddenZoneHalfThickness = + Parameters_ForbiddenZone.Instance.AccessoryForbiddenZoneThickness;
+                    fForbiddenZoneOffset = + Parameters_ForbiddenZone.Instance.AccessoryForbiddenZoneThickness;
                     break;
                 case ESelectionHandleType.Bottom:
                 case ESelectionHandleType.Top:
                     break;
             }
 
-            a_fHandleAbscisse += fForbiddenZoneHalfThickness;
+            a_fHandleAbscisse += fForbiddenZoneOffset;
 
-            float fAccessoryMin = a_rSurface.Origin.transform.InverseTransformPoint( a_rSelectedAccessory.transform.position).x;
+            float fAccessoryCenter = a_rSurface.Origin.transform.InverseTransformPoint( a_rSelectedAccessory.transform.position).x;
             
             float fSurfaceBoundaryLeftMin = fHalfPillarWidth;
 
@@ -155,10 +155,10 @@ public class HandleDraggingConstraint_SnapOnSurfaceStuds : HandleDraggingConstra
 
             foreach( var anchor in anchors)
             {
-                UpdateBoundsInf( anchor.Max, fAccessoryMin, ref fSurfaceBoundaryLeftMin);
-                UpdateBoundsInf( anchor.Min, fAccessoryMin, ref fSurfaceBoundaryLeftMin);
-                UpdateBoundsSup( anchor.Min, fAccessoryMin, ref fSurfaceBoundaryRightMin);
-                UpdateBoundsSup( anchor.Max, fAccessoryMin, ref fSurfaceBoundaryRightMin);
+                UpdateBoundsInf( anchor.Max, fAccessoryCenter, ref fSurfaceBoundaryLeftMin);
+                UpdateBoundsInf( anchor.Min, fAccessoryCenter, ref fSurfaceBoundaryLeftMin);
+                UpdateBoundsSup( anchor.Min, fAccessoryCenter, ref fSurfaceBoundaryRightMin);
+                UpdateBoundsSup( anchor.Max, fAccessoryCenter, ref fSurfaceBoundaryRightMin);
             }
 
             //fix the moving accessory with boundaries.
@@ -167,8 +167,8 @@ public class HandleDraggingConstraint_SnapOnSurfaceStuds : HandleDraggingConstra
 
             GetWidthBounds( a_rSelectedAccessory, a_rSurface, out fSloppedRoofBoundaryLeft, out fSloppedRoofBoundaryRight);
 
-            fSloppedRoofBoundaryLeft += fForbiddenZoneHalfThickness;
-            fSloppedRoofBoundaryRight += fForbiddenZoneHalfThickness;
+            fSloppedRoofBoundaryLeft += fForbiddenZoneOffset;
+            fSloppedRoofBoundaryRight += fForbiddenZoneOffset;
 
             fSurfaceBoundaryLeftMin = Mathf.Max( fSurfaceBoundaryLeftMin, fSloppedRoofBoundaryLeft);
 
@@ -177,7 +177,7 @@ public class HandleDraggingConstraint_SnapOnSurfaceStuds : HandleDraggingConstra
             //Clamp position
             a_fHandleAbscisse = Mathf.Clamp( a_fHandleAbscisse, fSurfaceBoundaryLeftMin, fSurfaceBoundaryRightMin);
 
-            a_fHandleAbscisse -= fForbiddenZoneHalfThickness;
+            a_fHandleAbscisse -= fForbiddenZoneOffset;
         }
 
         return a_fHandleAbscisse;
