@@ -35,7 +35,7 @@ public class GoogleMapController : MonoBehaviour
 
     void OnValidateAdressTextField()
     {
-        GoogleMapLocation oLocation = GetOrCreateLocation();
+        GoogleMapLocation oLocation = GetLocation();
         oLocation.address = street.Text + " " + zipCode.Text + " " + city.Text + " " + country.Text;
         if (oLocation.address.Trim() == string.Empty)
             oLocation.address = string.Empty;
@@ -46,21 +46,21 @@ public class GoogleMapController : MonoBehaviour
 
     void OnValidateCoordinatesTextField()
     {
-        GoogleMapLocation oLocation = GetOrCreateLocation();
+        GoogleMapLocation oLocation = GetLocation();
         oLocation.address = string.Empty;
         oLocation.latitude = latitude.DoubleValue;
         oLocation.longitude = longitude.DoubleValue;
         AfterLocationChange();
     }
 
-    GoogleMapLocation GetOrCreateLocation()
+    GoogleMapLocation GetLocation()
     {
         return googleMap.centerLocation;
     }
 
     void AfterLocationChange()
     {
-        GoogleMapLocation oLocation = GetOrCreateLocation();
+        GoogleMapLocation oLocation = GetLocation();
         if (oLocation.address!=string.Empty || (oLocation.longitude != 0 || oLocation.latitude != 0))
             googleMap.zoom = 16;
         else
