@@ -128,11 +128,11 @@ public class ColorSelectors : MonoBehaviour
     /// </summary>
     /// <param name="a_iColorSelectorIndex">Index of the position.</param>
     /// <param name="a_rColorItem">The color item.</param>
-    /// <param name="a_iColorIndex">Index of the color.</param>
+    /// <param name="a_iColorValueIndex">Index of the color value.</param>
     /// <param name="a_iMaxColorByLine">The max color by line.</param>
     /// <param name="a_fSpaceBetweenLine">The space between line.</param>
     /// <returns>The color selector.</returns>
-	private ColorSelector CreateColorSelector (int a_iColorSelectorIndex, ColorItem a_rColorItem, int a_iColorIndex, int a_iMaxColorByLine, float a_fSpaceBetweenLine)
+	private ColorSelector CreateColorSelector (int a_iColorSelectorIndex, ColorItem a_rColorItem, int a_iColorValueIndex, int a_iMaxColorByLine, float a_fSpaceBetweenLine)
 	{
         m_iMaxColorByLine = a_iMaxColorByLine;
         m_fSpaceBetweenLine = a_fSpaceBetweenLine;
@@ -141,7 +141,7 @@ public class ColorSelectors : MonoBehaviour
 		rColorSelector.gameObject.SetActive(true);
 		PlaceColorSelector(a_iColorSelectorIndex, rColorSelector);
 
-        rColorSelector.Initialize(this, a_rColorItem, a_iColorIndex);
+        rColorSelector.Initialize(this, a_rColorItem, a_iColorValueIndex);
 		return rColorSelector;
 	}
 
