@@ -6,8 +6,6 @@ public class HandleDraggingConstraint_KeepOnePanelFromSide : HandleDraggingConst
     #region Compute constrained size
     public static float ComputeConstrainedSize( float a_fWantedSize, Accessory a_rSelectedAccessory, BuildingSurface a_rSurface )
     {
-        float lConstrainedSize;
-
         float lSizeHalf = a_fWantedSize * 0.5f;
         float lOrigin = a_rSurface.Origin.transform.InverseTransformPoint( a_rSelectedAccessory.transform.position ).x;
         float lWantedLeft = lOrigin - lSizeHalf;
@@ -17,40 +15,30 @@ public class HandleDraggingConstraint_KeepOnePanelFromSide : HandleDraggingConst
         float lConstrainedRight = DraggingConstraint_KeepOnePanelFromSide.ConstrainPosition( lWantedRight, a_rSurface, 0.0f ); // Padding
 
         float lConstrainedHalfSize = Mathf.Min( lOrigin - lConstrainedLeft, lConstrainedRight - lOrigin );
-        lConstrainedSize = lConstrainedHalfSize * 2.0f;
-
-        return lConstrainedSize;
+        return lConstrainedHalfSize * 2.0f;
     }
     #endregion
 
     #region Compute constrained position
     public static float ComputeConstrainedPositionMin( float a_fWantedLeft, Accessory a_rSelectedAccessory, BuildingSurface a_rSurface )
     {
-        float lConstrainedPositionMin;
-
         float lSelectedAccessoryOffset = a_rSelectedAccessory.accessorySelectionParameters.placementReferential.GetPlacementReferentialOriginInSurfaceSpace().x;
         a_fWantedLeft += lSelectedAccessoryOffset;
-        float lConstrainedPositionMin_Temp = DraggingConstraint_KeepOnePanelFromSide.ConstrainPosition(a_fWantedLeft, a_rSurface, 0.0f);
-        lConstrainedPositionMin_Temp -= lSelectedAccessoryOffset;
-
-        lConstrainedPositionMin = lConstrainedPositionMin_Temp;
+        float lConstrainedPositionMin = DraggingConstraint_KeepOnePanelFromSide.ConstrainPosition(a_fWantedLeft, a_rSurface, 0.0f);
+        lConstrainedPositionMin -= lSelectedAccessoryOffset;
 
         return lConstrainedPositionMin;
     }
 
     public static float ComputeConstrainedPositionMax( float a_fWantedRight, Accessory a_rSelectedAccessory, BuildingSurface a_rSurface )
     {
-        float lConstrainedPositionMax;
-
         float lSelectedAccessoryOffset = a_rSelectedAccessory.accessorySelectionParameters.placementReferential.GetPlacementReferentialOriginInSurfaceSpace().x;
         a_fWantedRight += lSelectedAccessoryOffset;
         float lAccessoryWidth = a_rSelectedAccessory.size.Width;
-        float lConstrainedPositionMax_Temp = DraggingConstraint_KeepOnePanelFromSide.ConstrainPosition(a_fWantedRight + lAccessoryWidth, a_rSurface, 0.0f);
-        lConstrainedPositionMax_Temp -= lSelectedAccessoryOffset;
+        float lConstrainedPositionMax = DraggingConstraint_KeepOnePanelFromSide.ConstrainPosition(a_fWantedRight + lAccessoryWidth, a_rSurface, 0.0f);
+        lConstrainedPositionMax -= lSelectedAccessoryOffset;
 
-        lConstrainedPositionMax = lConstrainedPositionMax_Temp - lAccessoryWidth;
-
-        return lConstrainedPositionMax;
+        return lConstrainedPositionMax - lAccessoryWidth;
     }
     #endregion
 

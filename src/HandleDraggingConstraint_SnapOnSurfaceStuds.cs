@@ -12,8 +12,6 @@ public class HandleDraggingConstraint_SnapOnSurfaceStuds : HandleDraggingConstra
 
 	public static float ComputeConstrainedSize( float a_fWantedSize, Accessory a_rSelectedAccessory, BuildingSurface a_rSurface, List<InterGirtsArea> a_rInterGirtsAreaList)
     {
-        float fConstrainedSize;
-
         float fHalfWantedSize = a_fWantedSize * 0.5f;
         float fAccessoryCenter = a_rSurface.Origin.transform.InverseTransformPoint( a_rSelectedAccessory.transform.position).x;
         float fAccessoryMin = fAccessoryCenter - fHalfWantedSize;
@@ -23,9 +21,7 @@ public class HandleDraggingConstraint_SnapOnSurfaceStuds : HandleDraggingConstra
 
         float fHalfConstraintedWantedSize = Mathf.Min( fAccessoryCenter - fMinConstrainedPosition,
                                                        fMaxConstrainedPosition - fAccessoryCenter);
-        fConstrainedSize = fHalfConstraintedWantedSize * 2.0f;
-
-        return fConstrainedSize;
+        return fHalfConstraintedWantedSize * 2.0f;
     }
 
     #region CONSTRAINT POSITION
