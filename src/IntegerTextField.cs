@@ -11,7 +11,7 @@ public class IntegerTextField : TextField
 
     private int m_iIntegerValue;
 
-    public int IntergerValue
+    public int IntegerValue
     {
         get
         {
