@@ -2,8 +2,8 @@ using UnityEngine;
 
 public class MobileGUI : MonoBehaviour
 {
-    private static string a_oCurrentTextFieldID = string.Empty;
-    private static TouchScreenKeyboard a_rCurrentTouchScreenKeyboard;
+    private static string ms_oCurrentTextFieldID = string.Empty;
+    private static TouchScreenKeyboard ms_rCurrentTouchScreenKeyboard;
 
     // Return the text that the user edit
     public static string TextField(string a_oTextFieldID, Rect a_oRectangle, string a_oText, int a_iMaxLength, GUIStyle a_rGUIStyle, TouchScreenKeyboardType a_eKeyboardType, bool a_bAutocorrect, out bool a_bValidated, out bool a_bFocused)
@@ -20,15 +20,15 @@ public class MobileGUI : MonoBehaviour
 
         if (GUI.Button(a_oRectangle, a_oText, a_rGUIStyle))
         {
-            a_rCurrentTouchScreenKeyboard = TouchScreenKeyboard.Open(a_oText, a_eKeyboardType, a_bAutocorrect);            
-            a_oCurrentTextFieldID = a_oTextFieldID;
+            ms_rCurrentTouchScreenKeyboard = TouchScreenKeyboard.Open(a_oText, a_eKeyboardType, a_bAutocorrect);            
+            ms_oCurrentTextFieldID = a_oTextFieldID;
 
             GUI.FocusControl(a_oTextFieldID);            
         }
 
-        if (a_rCurrentTouchScreenKeyboard != null && a_oCurrentTextFieldID == a_oTextFieldID)
+        if (ms_rCurrentTouchScreenKeyboard != null && ms_oCurrentTextFieldID == a_oTextFieldID)
         {
-            string l_oText = a_rCurrentTouchScreenKeyboard.text;
+            string l_oText = ms_rCurrentTouchScreenKeyboard.text;
             if (a_iMaxLength > 0 && l_oText.Length > a_iMaxLength)
             {
                 a_oText = l_oText.Substring(0, a_iMaxLength);                
@@ -38,11 +38,11 @@ public class MobileGUI : MonoBehaviour
                 a_oText = l_oText;
             }
 
-            if (a_rCurrentTouchScreenKeyboard.done || a_rCurrentTouchScreenKeyboard.wasCanceled || !a_rCurrentTouchScreenKeyboard.active)
+            if (ms_rCurrentTouchScreenKeyboard.done || ms_rCurrentTouchScreenKeyboard.wasCanceled || !ms_rCurrentTouchScreenKeyboard.active)
             {                
                 a_bValidated = true;
-                a_rCurrentTouchScreenKeyboard = null;
-                a_oCurrentTextFieldID = string.Empty;
+                ms_rCurrentTouchScreenKeyboard = null;
+                ms_oCurrentTextFieldID = string.Empty;
             }
         }
 

@@ -57,10 +57,10 @@ public class SideWallBaySpacings
         }
     }
 
-    public static SideWallBaySpacings CreateFromXml(XmlNode a_rAccessoryXmlNode)
+    public static SideWallBaySpacings CreateFromXml(XmlNode a_rSpacingsXmlNode)
     {
         SideWallBaySpacings parameters = new SideWallBaySpacings();
-        foreach (XmlNode oChildNode in a_rAccessoryXmlNode.ChildNodes)
+        foreach (XmlNode oChildNode in a_rSpacingsXmlNode.ChildNodes)
         {
             if (oChildNode.Name == "Default")
             {
@@ -107,11 +107,11 @@ public class EndWallBaySpacings
     }
 
     #region Functions
-    public static EndWallBaySpacings CreateFromXml(XmlNode a_rAccessoryXmlNode)
+    public static EndWallBaySpacings CreateFromXml(XmlNode a_rSpacingsXmlNode)
     {
         EndWallBaySpacings parameters = new EndWallBaySpacings();
 
-        string sInnerText = a_rAccessoryXmlNode.InnerText;
+        string sInnerText = a_rSpacingsXmlNode.InnerText;
 
         parameters.spacingType = EEndWallBaySpacingType.List;
         for (int i = 0; i < 3; ++i)
@@ -127,10 +127,10 @@ public class EndWallBaySpacings
         {
             case EEndWallBaySpacingType.List:
                 string[] splitValues = sInnerText.Split('|');
-                foreach (string a_fValue in splitValues)
+                foreach (string sValue in splitValues)
                 {
                     float fValue;
-                    if (float.TryParse(a_fValue, NumberStyles.Float, CultureInfo.InvariantCulture, out fValue))
+                    if (float.TryParse(sValue, NumberStyles.Float, CultureInfo.InvariantCulture, out fValue))
                     {
                         parameters.baySpacings.Add(fValue);
                     }
@@ -535,12 +535,12 @@ public class CategoryBayParameters
     public SideWallBaySpacings sideWallBaySpacings;
     public List<EndWallBaySpacings> endWallBaySpacingsList = new List<EndWallBaySpacings>();
 
-    public static CategoryBayParameters CreateFromXml(XmlNode a_rAccessoryXmlNode)
+    public static CategoryBayParameters CreateFromXml(XmlNode a_rCategoryXmlNode)
     {
         CategoryBayParameters oParameters = new CategoryBayParameters();
-        oParameters.sizeCategory = (ESizeCategory)System.Enum.Parse(typeof(ESizeCategory), a_rAccessoryXmlNode.Name);
+        oParameters.sizeCategory = (ESizeCategory)System.Enum.Parse(typeof(ESizeCategory), a_rCategoryXmlNode.Name);
 
-        foreach (XmlNode oChildNode in a_rAccessoryXmlNode.ChildNodes)
+        foreach (XmlNode oChildNode in a_rCategoryXmlNode.ChildNodes)
         {
             if (oChildNode.Name == "SideWallBaySpacings")
             {

@@ -62,9 +62,9 @@ public class RadioButtonList : MonoBehaviour
 
     public void Initialize(List<RadioButtonName> a_oItemNames, int a_iInitialCheckedItem, ControlEnableState a_rCheckBoxEnableStateParent = null)
     {   
-        foreach (var l_rRadioButtonListIndex in m_oRadioButtonListItems)
+        foreach (var l_rRadioButtonListItem in m_oRadioButtonListItems)
         {
-            Destroy(l_rRadioButtonListIndex.gameObject);
+            Destroy(l_rRadioButtonListItem.gameObject);
         }
         m_oRadioButtonListItems.Clear();        
 
@@ -96,9 +96,9 @@ public class RadioButtonList : MonoBehaviour
 
             Vector2 l_f2Center = -Vector2.right * l_fMaxPositionX * 0.5f;
 
-            foreach (var l_rRadioButtonListIndex in m_oRadioButtonListItems)
+            foreach (var l_rRadioButtonListItem in m_oRadioButtonListItems)
             {
-                l_rRadioButtonListIndex.transform.localPosition += (Vector3)l_f2Center;
+                l_rRadioButtonListItem.transform.localPosition += (Vector3)l_f2Center;
             }
         }
 
@@ -119,9 +119,9 @@ public class RadioButtonList : MonoBehaviour
 
             Vector2 l_f2Center = Vector2.up * l_fMaxPositionY * 0.5f;
 
-            foreach (var l_rRadioButtonListIndex in m_oRadioButtonListItems)
+            foreach (var l_rRadioButtonListItem in m_oRadioButtonListItems)
             {
-                l_rRadioButtonListIndex.transform.localPosition += (Vector3)l_f2Center;
+                l_rRadioButtonListItem.transform.localPosition += (Vector3)l_f2Center;
             }
         }
 
@@ -134,9 +134,9 @@ public class RadioButtonList : MonoBehaviour
         {
             m_iSelectedItemIndex = a_iItemIndex;
 
-            foreach (var l_rRadioButtonListIndex in m_oRadioButtonListItems)
+            foreach (var l_rRadioButtonListItem in m_oRadioButtonListItems)
             {
-                l_rRadioButtonListIndex.OnRadioButtonSelected(a_iItemIndex);
+                l_rRadioButtonListItem.OnRadioButtonSelected(a_iItemIndex);
             }
 
             if (onItemSelect != null)
