@@ -459,7 +459,7 @@ public class EndWallBaySpacings
             {
                 if (loopGoing == 1)
                 {
-                    m_bayspaces[0] = (double)range;
+                    m_bayspaces[0] = range;
                     m_NumBays = 1;
                     return true;
                 }
