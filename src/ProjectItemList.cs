@@ -114,8 +114,7 @@ public class ProjectItemList : MonoBehaviour
 	
 	ProjectItem CreateItem()
 	{
-		ProjectItem projectItem = GameObject.Instantiate(projectItemModel) as ProjectItem;
-		return projectItem;
+		return GameObject.Instantiate(projectItemModel) as ProjectItem;
 	}
 	
 	void PlaceNextItem(ProjectItem a_rProjectItem)
