@@ -71,7 +71,7 @@ public class NavigationBar : MonoBehaviour
 
     private void CreateBar()
     {
-        int iNumberOfButton = 2;
+        int iNumberOfButton = (int)ENavigationAction.Count;
 
         float fButtonRenderingSize = navigationButtonModel.buttonRendererScale.localScale.x * buttonScale;
         float fOffset = -(fButtonRenderingSize + spaceBetweenButton) * (iNumberOfButton - 1) * 0.5f;

@@ -113,7 +113,7 @@ public class NavigationButton : MonoBehaviour
                 return iModeIndex > 0;
 
             case ENavigationAction.Next:
-                return iModeIndex < 6 && EditedFile.Instance.SelectedProjectFile != null;
+                return iModeIndex < (int)EModeCategory.Pricing && EditedFile.Instance.SelectedProjectFile != null;
         }
         return false;
     }

@@ -61,7 +61,7 @@ public class PanelTypeList : MonoBehaviour
 	{
 		List<RadioButtonName> panelTypeRadioButtonNames = new List<RadioButtonName>();
         
-		for (int i = 0; i < 2; ++i)
+		for (int i = 0; i < (int)EPanelType.Count; ++i)
 		{
 			panelTypeRadioButtonNames.Add(new RadioButtonName(GetPanelTypeNameID((EPanelType) i), true, true, this.maxPanelTypeTextLength, panelTypeTextKeepRatio));
 		}

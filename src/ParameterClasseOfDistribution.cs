@@ -114,7 +114,7 @@ public class EndWallBaySpacings
         string sInnerText = a_rSpacingsXmlNode.InnerText;
 
         parameters.spacingType = EEndWallBaySpacingType.List;
-        for (int i = 0; i < 3; ++i)
+        for (int i = 0; i < (int)EEndWallBaySpacingType.Count; ++i)
         {
             EEndWallBaySpacingType eSpacingType = (EEndWallBaySpacingType)i;
             if (sInnerText == eSpacingType.ToString())

@@ -44,7 +44,7 @@ public class ProjectCategoryTabs : MonoBehaviour
         ModeManager.onLaunchModeCategory += OnLaunchModeCategory;
         EditedFile.onSelectedFileChange += OnSelectedFileChange;
 
-        int numberOfCategory = 7;
+        int numberOfCategory = (int)EModeCategory.Count;
         float offset = (numberOfCategory * tabScale + (numberOfCategory - 1) * spaceBetweenTab) / 2;
         List<StartingAnimation> startingAnimations = new List<StartingAnimation>();
         for (int i = 0; i < numberOfCategory; i++)
