@@ -104,7 +104,7 @@ public class AccessoriesDimensionsArrows : MonoBehaviour
 	
 	private AccessoryDimensionsArrows CreateDimensionsArrows (Accessory a_rSelectedAccessory)
 	{
-		AccessoryDimensionsArrows rDimensionsArrows = Instantiate(dimensionsArrowsModel) as AccessoryDimensionsArrows;
+		AccessoryDimensionsArrows rDimensionsArrows = Instantiate(dimensionsArrowsModel);
 		rDimensionsArrows.gameObject.SetActive(true);
 		Transform rDimensionsArrowsTransform = rDimensionsArrows.transform;
 		rDimensionsArrowsTransform.parent = arrowsAnchor;

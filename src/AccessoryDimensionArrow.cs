@@ -68,7 +68,7 @@ public class AccessoryDimensionArrow : MonoBehaviour
 	
 	private Transform CreateArrowHead ()
 	{
-		Transform rArrowHead = Instantiate(arrowHead) as Transform;
+		Transform rArrowHead = Instantiate(arrowHead);
 		rArrowHead.parent = arrowHead.parent;
 		rArrowHead.localPosition = arrowHead.localPosition;
 		rArrowHead.localRotation = arrowHead.localRotation;

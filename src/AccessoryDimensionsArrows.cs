@@ -65,7 +65,7 @@ public class AccessoryDimensionsArrows : MonoBehaviour
 	
 	private void CreateDimensionArrow (EArrowDimensionType a_eArrowDimensionType)
 	{
-		AccessoryDimensionArrow rAccessoryDimensionArrow = Instantiate(dimensionArrowModel) as AccessoryDimensionArrow;
+		AccessoryDimensionArrow rAccessoryDimensionArrow = Instantiate(dimensionArrowModel);
 		rAccessoryDimensionArrow.gameObject.SetActive(true);
 		Transform rDimensionArrowTransform = rAccessoryDimensionArrow.transform;
 		rDimensionArrowTransform.parent = this.transform;

@@ -19,7 +19,7 @@ public abstract class AccessoryPlugin : AccessoryComponent
 	
 	public static void Plug(AccessoryPlugin a_rAccessoryPluginPrefab, Accessory a_rAccessory)
 	{
-		var instance = (AccessoryPlugin)GameObject.Instantiate(a_rAccessoryPluginPrefab);
+		var instance = GameObject.Instantiate(a_rAccessoryPluginPrefab);
 		var accessoryTransform = a_rAccessory.transform;
 		var pluginTransform = instance.transform;
 		

@@ -169,7 +169,7 @@ public class BluePrintsFrameRenderer : BuildingShapeAndDimensionsAttribute
         bool a_bReflect = false)
     {
         BluePrintsDimensionValueLabel oDimensionValueLabel =
-            Object.Instantiate(dimensionValueLabelModel) as BluePrintsDimensionValueLabel;
+            Object.Instantiate(dimensionValueLabelModel);
         oDimensionValueLabel.gameObject.SetActive(true);
         oDimensionValueLabel.transform.parent = dimensionValueLabelModel.transform.parent;
         oDimensionValueLabel.transform.localPosition = Vector3.zero;
@@ -196,7 +196,7 @@ public class BluePrintsFrameRenderer : BuildingShapeAndDimensionsAttribute
     private void CreateSideBayBluePrint(Vector2 a_f2Center, Vector2 a_f2Size, int a_iBayIndex)
     {
         SideBayBluePrint oSideBayBluePrint =
-            Object.Instantiate(sideBayBluePrintModel) as SideBayBluePrint;
+            Object.Instantiate(sideBayBluePrintModel);
         oSideBayBluePrint.gameObject.SetActive(true);
         oSideBayBluePrint.transform.parent = dimensionValueLabelModel.transform.parent;
         oSideBayBluePrint.transform.localPosition = Vector3.zero;

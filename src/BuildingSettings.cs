@@ -46,7 +46,7 @@ public class BuildingSettings : MonoBehaviour
 	
 	void CreateItem(int a_iItemIndex, EBuildingSettingsItemType a_eBuildingSettingsItemType)
 	{
-		BuildingSettingsItem item = Instantiate(buildingSettingsItemModel) as BuildingSettingsItem;
+		BuildingSettingsItem item = Instantiate(buildingSettingsItemModel);
 		
 		Vector2 position = GetItemPosition(a_iItemIndex);
 

@@ -87,7 +87,7 @@ public abstract class ColorInspector : MonoBehaviour
     /// <returns>The selector.</returns>
 	private ColorSelectors CreateColorSelectors (int a_iColorIndex, int a_iPositionIndex, ColorsParameters a_rAccessoryColorsParameters)
 	{
-		ColorSelectors rColorSelectors = Instantiate(colorSelectorsPrefab) as ColorSelectors;
+		ColorSelectors rColorSelectors = Instantiate(colorSelectorsPrefab);
 		rColorSelectors.gameObject.SetActive(true);
 		PlaceColorSelectors(a_iPositionIndex, rColorSelectors);
 		rColorSelectors.Initialize(a_rAccessoryColorsParameters, a_iColorIndex, GetCurrentColorValueIndex(a_iColorIndex), OnColorSelection, maxColorByLine, spaceBetweenLine, MustDisplayColorNames());

@@ -137,7 +137,7 @@ public class ColorSelectors : MonoBehaviour
         m_iMaxColorByLine = a_iMaxColorByLine;
         m_fSpaceBetweenLine = a_fSpaceBetweenLine;
 
-		ColorSelector rColorSelector = Instantiate(colorSelectorModel) as ColorSelector;
+		ColorSelector rColorSelector = Instantiate(colorSelectorModel);
 		rColorSelector.gameObject.SetActive(true);
 		PlaceColorSelector(a_iColorSelectorIndex, rColorSelector);
 

@@ -26,7 +26,7 @@ public class HandleDraggingControllerPlug : MonoBehaviour
             
             if( a_rHandleDraggingControllerPrefab != null)
             {
-                m_oHandleDraggingController = Object.Instantiate(a_rHandleDraggingControllerPrefab) as HandleDraggingController;
+                m_oHandleDraggingController = Object.Instantiate(a_rHandleDraggingControllerPrefab);
                 
                 Transform newTransform = m_oHandleDraggingController.transform;
                 

@@ -78,7 +78,7 @@ public class NavigationBar : MonoBehaviour
 
         for (int i = 0; i < iNumberOfButton; ++i)
         {
-            NavigationButton rNewNavigationButton = Instantiate(navigationButtonModel) as NavigationButton;
+            NavigationButton rNewNavigationButton = Instantiate(navigationButtonModel);
             Transform rTransform = rNewNavigationButton.transform;
 
             rTransform.parent = navigationButtonModel.transform.parent;

@@ -116,7 +116,7 @@ public class PanelTypeList : MonoBehaviour
 		case EBuildingSettingsItemType.Gutter:
 
 			// Copy panel radio button list item, activate it 
-			RadioButtonListItem item = Instantiate(radioButtonList.radioButtonListItemPrefab) as RadioButtonListItem;
+			RadioButtonListItem item = Instantiate(radioButtonList.radioButtonListItemPrefab);
 			item.gameObject.SetActive(true);
 
 			CheckBox checkBox = item.checkBox;

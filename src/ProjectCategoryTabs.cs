@@ -49,7 +49,7 @@ public class ProjectCategoryTabs : MonoBehaviour
         List<StartingAnimation> startingAnimations = new List<StartingAnimation>();
         for (int i = 0; i < numberOfCategory; i++)
         {
-            ProjectCategoryTab projectCategoryTab = GameObject.Instantiate(projectCategoryTabModel) as ProjectCategoryTab;
+            ProjectCategoryTab projectCategoryTab = GameObject.Instantiate(projectCategoryTabModel);
             Transform trans = projectCategoryTab.transform;
             trans.parent = transform;
             float height = (tabScale + spaceBetweenTab) * i - offset;

@@ -114,7 +114,7 @@ public class ProjectItemList : MonoBehaviour
 	
 	ProjectItem CreateItem()
 	{
-		return GameObject.Instantiate(projectItemModel) as ProjectItem;
+		return GameObject.Instantiate(projectItemModel);
 	}
 	
 	void PlaceNextItem(ProjectItem a_rProjectItem)

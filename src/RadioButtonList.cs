@@ -151,7 +151,7 @@ public class RadioButtonList : MonoBehaviour
 
     private RadioButtonListItem CreateRadioButtonListItem(int a_iItemIndex, RadioButtonName a_oItemName, ControlEnableState a_rCheckBoxEnableStateParent)
     {
-        RadioButtonListItem l_oRadioButtonListItem = Instantiate(radioButtonListItemPrefab) as RadioButtonListItem;
+        RadioButtonListItem l_oRadioButtonListItem = Instantiate(radioButtonListItemPrefab);
 
         Vector2 l_f2Position = GetItemPosition(a_iItemIndex);
 
