@@ -67,7 +67,7 @@ public class ProjectItem : MonoBehaviour
 		}
 	}
 	
-	public void Intialize(ProjectItemList a_rProjectItemList, ProjectObject a_rProjectObject, int a_iItemIndex)
+	public void Initialize(ProjectItemList a_rProjectItemList, ProjectObject a_rProjectObject, int a_iItemIndex)
 	{
 		m_iItemIndex = a_iItemIndex;
 		if(a_rProjectObject != null)

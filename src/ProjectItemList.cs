@@ -83,7 +83,7 @@ public class ProjectItemList : MonoBehaviour
 		PlaceNextItem(a_rProjectItem);
 		m_oProjectItems.Add(a_rProjectItem);
 		int indexOfTheAddedItem = m_oProjectItems.Count - 1;
-		a_rProjectItem.Intialize(this, a_rProjectObject, indexOfTheAddedItem);
+		a_rProjectItem.Initialize(this, a_rProjectObject, indexOfTheAddedItem);
 		a_rProjectItem.gameObject.SetActive(true);
 		if(a_bRefreshSelection && indexOfTheAddedItem == m_iSelectedItemIndex)
 		{
