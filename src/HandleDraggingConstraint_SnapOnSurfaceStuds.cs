@@ -12,46 +12,19 @@ public class HandleDraggingConstraint_SnapOnSurfaceStuds : HandleDraggingConstra
 
 	public static float ComputeConstrainedSize( float a_fWantedSize, Accessory a_rSelectedAccessory, BuildingSurface a_rSurface, List<InterGirtsArea> a_rInterGirtsAreaList)
     {
-        float fHalfWantedSize = a_fWantedSize * 0.5f;
-        float fAccessoryCenter = a_rSurface.Origin.transform.InverseTransformPoint( a_rSelectedAccessory.transform.position).x;
-        float fAccessoryMin = fAccessoryCenter - fHalfWantedSize;
-        float fAccessoryMax = fAccessoryCenter + fHalfWantedSize;
-		float fMinConstrainedPosition =	ConstrainPosition( fAccessoryMin, ESelectionHandleType.Left, a_rSelectedAccessory, a_rSurface, a_rInterGirtsAreaList);
-		float fMaxConstrainedPosition =	ConstrainPosition( fAccessoryMax, ESelectionHandleType.Right, a_rSelectedAccessory, a_rSurface, a_rInterGirtsAreaList);
-
-        float fHalfConstraintedWantedSize = Mathf.Min( fAccessoryCenter - fMinConstrainedPosition,
-                                                       fMaxConstrainedPosition - fAccessoryCenter);
-        return fHalfConstraintedWantedSize * 2.0f;
+        return ComputeConstrainedSize( a_fWantedSize, a_rSelectedAccessory, a_rSurface, true, ( f, e) => ConstrainPosition( f, e, a_rSelectedAccessory, a_rSurface, a_rInterGirtsAreaList));
     }
 
     #region CONSTRAINT POSITION
 
     public static float ComputeConstrainedPositionMin( float a_fWantedLeft, Accessory a_rSelectedAccessory, BuildingSurface a_rSurface, List<InterGirtsArea> a_rInterGirtsAreaList)
     {
-        float fReferentialOffset = a_rSelectedAccessory.accessorySelectionParameters.placementReferential.GetPlacementReferentialOriginInSurfaceSpace().x;
-
-        a_fWantedLeft += fReferentialOffset;
-
-        float fConstrainedLeft = ConstrainPosition( a_fWantedLeft, ESelectionHandleType.Left, a_rSelectedAccessory, a_rSurface, a_rInterGirtsAreaList);
-
-        fConstrainedLeft -= fReferentialOffset;
-
-        return fConstrainedLeft;
+        return ComputeConstrainedPositionMin( a_fWantedLeft, a_rSelectedAccessory, true, ( f, e) => ConstrainPosition( f, e, a_rSelectedAccessory, a_rSurface, a_rInterGirtsAreaList));
     }
 
     public static float ComputeConstrainedPositionMax( float a_fWantedRight, Accessory a_rSelectedAccessory, BuildingSurface a_rSurface, List<InterGirtsArea> a_rInterGirtsAreaList)
     {
-        float fReferentialOffset = a_rSelectedAccessory.accessorySelectionParameters.placementReferential.GetPlacementReferentialOriginInSurfaceSpace().x;
-
-        a_fWantedRight += fReferentialOffset;
-
-        float fAccessoryWidth = a_rSelectedAccessory.size.Width;
-
-        float fConstrainedRight = ConstrainPosition( a_fWantedRight + fAccessoryWidth, ESelectionHandleType.Right, a_rSelectedAccessory, a_rSurface, a_rInterGirtsAreaList);
-
-        fConstrainedRight -= fReferentialOffset;
-
-        return fConstrainedRight - fAccessoryWidth;
+        return ComputeConstrainedPositionMax( a_fWantedRight, a_rSelectedAccessory, true, ( f, e) => ConstrainPosition( f, e, a_rSelectedAccessory, a_rSurface, a_rInterGirtsAreaList));
     }
 
     #endregion
